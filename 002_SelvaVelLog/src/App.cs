@@ -1,0 +1,5 @@
+namespace SelvaVelLog;
+
+public partial class App : System.Windows.Application
+{
+}

@@ -1,0 +1,11 @@
+namespace ConsoleApp1
+{
+    /// <summary>
+    /// Adds no members of its own, so every behaviour comes from Robot; the type only distinguishes
+    /// this device.
+    /// </summary>
+    public class EnvDeviceXRobot : Robot
+    {
+        public EnvDeviceXRobot(int id, int type, int level) : base(id, type, level) { }
+    }
+} 

@@ -1,0 +1,578 @@
+using DotNetty.Buffers;
+using DotNetty.Common.Internal;
+using DotNetty.Transport.Channels;
+using DotNetty.Transport.Channels.Sockets;
+using System;
+using System.Diagnostics;
+using System.Net;
+using System.Runtime.InteropServices;
+using System.Threading.Tasks;
+
+public class GateManager : GateServiceObject {
+
+	public const int MAX_CHANNEL_NUM = 1000; //最大使用文件描述符数量
+
+	public const int UDP_PORT_ROBOT = 62101; //监听UDP端口(接受从反射内存发过来的消息)
+	public const int UDP_PORT_CLIENT = 62103; //监听UDP端口(接受client发过来的消息)
+	public const int TCP_PORT_ROBOT = 15861; //监听TCP端口(供机器人连接，主要为登陆协议)
+	public const int TCP_PORT_CLIENT = 15862; //监听TCP端口(供client连接，主要为登陆协议)
+	public const int TCP_PORT_SIMULATOR = 15863; //监听TCP端口(供模拟器连接，主要为登陆协议)
+	public RobotLoginHandler robotLoginHandler;
+	public ClientLoginHandler clientLoginHandler;
+	public SimulatorLoginHandler simulatorLoginHandler;
+
+	Retransmis m_retransmission;
+
+	[DllImport("NDIServerSendDll", EntryPoint = "RM_AR_Send_Server_Init")]
+	public static extern void RM_AR_Send_Server_Init(string senderName, int sendBufferSize);
+
+	[DllImport("NDIServerSendDll", EntryPoint = "RM_AR_Send_Server_Destroy")]
+	public static extern void RM_AR_Send_Server_Destroy();
+
+	[DllImport("NDIServerSendDll", EntryPoint = "RM_AR_Send_Server_Data")]
+	public static extern void RM_AR_Send_Server_Data(int cmd_id, long timestamp, IntPtr serverData, int length);
+
+	private static GateManager m_instance;
+	public static GateManager Instance {
+		get {
+			if(m_instance == null) {
+				m_instance = new GateManager();
+			}
+			return m_instance;
+		}
+	}
+
+	private GateManager() {
+		this.AddEvent(EventDef.Register_AddEvent_SvcID, new Action<Register_AddEvent_SvcID_Event>(this.OnRegister_AddEvent_SvcID));
+		this.AddEvent(EventDef.SendProto, new Action<SendProtoEvent>(this.OnSendProto));
+		this.AddEvent(EventDef.RemoveSession, new Action<RemoveSessionEvent>(this.OnRemoveSession));
+		this.AddEvent(EventDef.SendRetransmissionAck, new Action<SendRetransmissionAckEvent>(this.OnSendRetransmissionAck));
+	}
+
+	public int[] m_evmapArr = new int[EventDef.MAX_EVENTID];
+	public IPEndPoint EP_CLIENT_MULTICAST = new IPEndPoint(IPAddress.Parse("127.0.0.1"), 17642); //反射内存机器人和客户端组播通信目标端口
+	public IPEndPoint EP_ROBOT_BROADCAST = new IPEndPoint(IPAddress.Parse("192.168.1.255"), 60000); //反射内存机器人和客户端组播通信目标端口
+	public GateSession m_session = new GateSession();
+	public IChannel m_udpRobot = null;
+	public IChannel m_udpClient = null;
+	public override void Start() {
+		NetworkingInitHandler networkingHandler = new NetworkingInitHandler();
+		networkingHandler.InitNetworking();
+
+		this.robotLoginHandler = new RobotLoginHandler();
+		this.clientLoginHandler = new ClientLoginHandler();
+		this.simulatorLoginHandler = new SimulatorLoginHandler();
+
+		m_retransmission = Retransmis.Instance;
+		if (GlobeConfig.EnableNDISender) {
+			RM_AR_Send_Server_Init(GlobeConfig.NDISenderName, 10);
+		}
+	}
+
+	public override void Update() {
+	}
+
+	public override void OnDestroy() {
+		if(this.m_udpRobot != null) {
+			Task task = this.m_udpRobot.CloseAsync();
+			task.Wait();
+		}
+		if(this.m_udpClient != null) {
+			Task task = this.m_udpClient.CloseAsync();
+			task.Wait();
+		}
+		if (GlobeConfig.EnableNDISender) {
+			RM_AR_Send_Server_Destroy();
+		}
+	}
+
+	public int GetEventServiceID(int eventid) {
+		if(eventid < 0 || eventid >= this.m_evmapArr.Length) {
+			return 0;
+		}
+		return this.m_evmapArr[eventid];
+	}
+
+	private void OnRegister_AddEvent_SvcID(Register_AddEvent_SvcID_Event ev) {
+		if(ev == null || ev.protoid == 0 || ev.svcid == 0) {
+			return;
+		}
+		this.m_evmapArr[ev.protoid] = ev.svcid;
+	}
+
+	private void OnSendProto(SendProtoEvent ev) {
+		if(ev == null) {
+			return;
+		}
+		if((ev.userid >= ProtoDef.CGWA && ev.userid < ProtoDef.CGL) ||
+		   (ev.userid >= ProtoDef.CGQA && ev.userid < ProtoDef.CGQL) ||
+		   ev.userid == ProtoDef.CGAUTO || ev.userid == ProtoDef.CGWAL || ev.userid == ProtoDef.CGQAL) { //机器人
+			this.SendRobotProto(ev);
+		}
+		else if ((ev.userid >= ProtoDef.CGAA && ev.userid < ProtoDef.CGAL) || ev.userid == ProtoDef.CGENVL || ev.userid == 145 || ev.userid == 146) {
+			SendEnvProto(ev);
+		}
+		else if((ev.userid >= ProtoDef.CGHA && ev.userid <= ProtoDef.CGHL) || (ev.userid >= ProtoDef.CGSAND && ev.userid <= ProtoDef.CGNOTIFY)) { //调度器alser监控器(调试Log)
+			this.SendLogProto(ev);
+		} else if(ev.userid == ProtoDef.GGSAND) {
+			this.SendLogProtoAll(ev);
+		} else if(ev.userid == ProtoDef.RSTSAND) {
+			this.SendMapProtoAll(ev);
+		} else { //客户端
+			this.SendClientProto(ev);
+		}
+	}
+
+	private void OnSendRetransmissionAck(SendRetransmissionAckEvent ev) {
+		if(ev == null) {
+			return;
+		}
+		IByteBuffer pack = ProtoV1Encoder.ACKEncode(ev.recvEv);
+		this.SendRobotUdp(ev.recvEv.userid, pack);
+	}
+
+	public void SendClientProto(SendProtoEvent ev) {
+		IByteBuffer buf = ProtoClientEncoder.Encode(ev);
+		if (GlobeConfig.EnableNDISender && ev.userid == 179) {
+			Type type = ProtoDef.GetType(ev.protoid);
+			IntPtr intPtrStruct = Marshal.AllocHGlobal(Marshal.SizeOf(type));
+			Marshal.StructureToPtr(ev.proto, intPtrStruct, false);
+			long timestamp;
+			DateTime dt = DateTime.Now;
+			dt = dt.ToUniversalTime();
+			timestamp = dt.Ticks - 621355968000000000;
+			RM_AR_Send_Server_Data(ev.protoid, timestamp, intPtrStruct,Marshal.SizeOf(type));
+		} else { 
+			if (ev.userid == ProtoDef.CGA) {
+				this.SendClientTcp(ProtoDef.CGA, buf.Copy());
+				this.SendClientTcp(ProtoDef.CGJNP, buf.Copy());
+				for (int i = ProtoDef.CGP; i <= ProtoDef.CGU; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+				for (int i = ProtoDef.CGNA; i <= ProtoDef.CGNF; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+			}
+			else if (ev.userid < ProtoDef.CCSL) {
+				this.SendClientTcp(ev.userid, buf.Copy());
+				return;
+			}
+
+			if (ev.userid == 195) {
+				this.SendClientTcp(ProtoDef.CGA, buf.Copy());
+				this.SendClientTcp(ProtoDef.CGJNP, buf.Copy());
+				for (int i = ProtoDef.CGNA; i <= ProtoDef.CGNF; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+				for (int i = ProtoDef.CGP; i <= ProtoDef.CGU; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+				for (int i = ProtoDef.CGK1; i <= ProtoDef.CGK6; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+				for (int i = ProtoDef.CGN1; i <= ProtoDef.CGN6; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+				for (int i = 63; i <= 64; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+				for (int i = 131; i <= 135; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+				for (int i = ProtoDef.CGZA; i <= ProtoDef.CGZI; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+				this.SendClientTcp(ProtoDef.CGGRA, buf.Copy());
+				this.SendClientTcp(ProtoDef.CGM, buf.Copy());
+				this.SendClientTcp(ProtoDef.CGN, buf.Copy());
+				this.SendClientTcp(ProtoDef.CGVCA, buf.Copy());
+				this.SendClientTcp(ProtoDef.CGVCB, buf.Copy());
+				for (int i = ProtoDef.CGTA; i <= ProtoDef.CGTJ; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+			}
+			else if(ev.userid == ProtoDef.CGRAU) {
+				for(int i = ProtoDef.CGK1; i <= ProtoDef.CGK6; i++) {
+					SendClientTcp(i, buf.Copy());
+				}
+				for(int i = ProtoDef.CGN1; i <= ProtoDef.CGN6; i++) {
+					SendClientTcp(i, buf.Copy());
+				}
+			}
+			else if(ev.userid == ProtoDef.CGRIU) {
+				for(int i = ProtoDef.CGK1; i <= ProtoDef.CGK6; i++) {
+					SendClientTcp(i, buf.Copy());
+				}
+			}
+			else if(ev.userid == ProtoDef.CGRMU) {
+				for(int i = ProtoDef.CGN1; i <= ProtoDef.CGN6; i++) {
+					SendClientTcp(i, buf.Copy());
+				}
+			} else if(ev.userid == ProtoDef.CGRFI) {
+				this.SendClientTcp(ProtoDef.CGA, buf.Copy());
+				this.SendClientTcp(ProtoDef.CGJNP, buf.Copy());
+				for (int i = ProtoDef.CGP; i <= ProtoDef.CGU; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+			} 
+			else if(ev.userid == ProtoDef.CGRBID) {
+				for (int i = ProtoDef.CGZA; i <= ProtoDef.CGZI; i++) {
+					this.SendClientTcp(i, buf.Copy());
+				}
+			}
+		}
+	}
+
+	private void SendEnvProto(SendProtoEvent ev) {
+		ushort seq = 0;
+		IByteBuffer sendBuf = null;
+		if (ev.bUDPReliable && DataManager.Instance.GameStyle==GameStyle.BasketballRoboCup) {
+			sendBuf = ProtoV1Encoder.Encode(ev, ref seq);
+		} else {
+			sendBuf = ProtoV3Encoder.Encode(ev);
+			ev.bUDPReliable = false;
+		}
+		if (ev.userid < ProtoDef.CCSL) {
+			SendRobotUdp(ev.userid, sendBuf.Copy());
+			TrySaveReliableUDPProto(ev.bUDPReliable, ev.userid, ev.protoid, seq, sendBuf.Copy());
+		}else if(ev.userid == ProtoDef.CGENVL) {
+			for (int i = ProtoDef.CGAA + 1; i < ProtoDef.CGAL; i++) {
+				SendRobotUdp(i, sendBuf.Copy());
+				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
+			}
+		}
+	}
+
+	public void SendRobotProto(SendProtoEvent ev) {
+		ushort seq=0;
+		IByteBuffer sendBuf = null;
+		if(ev.bUDPReliable && DataManager.Instance.GameStyle==GameStyle.BasketballRoboCup) {
+			sendBuf = ProtoV1Encoder.Encode(ev, ref seq);
+		} else {
+			sendBuf = ProtoV3Encoder.Encode(ev);
+			ev.bUDPReliable = false;
+		}
+		if(ev.userid < ProtoDef.CCSL) {
+			SendRobotUdp(ev.userid, sendBuf.Copy());
+			TrySaveReliableUDPProto(ev.bUDPReliable, ev.userid, ev.protoid, seq, sendBuf.Copy());
+		} else if(ev.userid == ProtoDef.CGAUTO) {
+			for(int i = ProtoDef.CGWA; i < ProtoDef.CGL; i++) {
+				SendRobotUdp(i, sendBuf.Copy());
+				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
+			}
+			for (int i = ProtoDef.CGQA; i < ProtoDef.CGQL; i++) {
+				SendRobotUdp(i, sendBuf.Copy());
+				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
+			}
+		} else if(ev.userid == ProtoDef.CGWAL) {
+			for (int i = ProtoDef.CGWA; i < ProtoDef.CGL; i++) {
+				SendRobotUdp(i, sendBuf.Copy());
+				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
+			}
+		} else if(ev.userid == ProtoDef.CGQAL) {
+			for (int i = ProtoDef.CGQA; i < ProtoDef.CGQL; i++) {
+				SendRobotUdp(i, sendBuf.Copy());
+				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
+			}
+		}
+	}
+
+	void TrySaveReliableUDPProto(bool bUDPReliable, int targetUid, int cmdid, ushort seq, IByteBuffer data) {
+		if (targetUid >= ProtoDef.CCSL) {
+			return;
+		}
+		if (m_udpRobot == null) return;
+		SessionItem session = m_session.GetSession(targetUid);
+		if (session == null || session.locked == true || session.udpEndPoint == null) {
+			return;
+		}
+		if (!bUDPReliable) {
+			return;
+		}
+		Retransmis.Instance.Save(targetUid, seq, cmdid, data);
+	}
+
+	public void SendLogProtoAll(SendProtoEvent ev) {
+		IByteBuffer buf = ProtoClientEncoder.Encode(ev);
+		SendClientUdp(ProtoDef.CGHA, buf.Copy());
+		SendClientUdp(ProtoDef.CGHA + 1, buf.Copy());
+		SendClientUdp(ProtoDef.CGHA + 2, buf.Copy());
+		SendClientUdp(ProtoDef.CGHA + 3, buf.Copy());
+		SendClientUdp(ProtoDef.CGHA + 4, buf.Copy());
+		SendClientUdp(ProtoDef.CGHL, buf.Copy());
+	}
+
+	public void SendLogProto(SendProtoEvent ev) {
+		IByteBuffer buf = null;
+		buf = ProtoClientEncoder.Encode(ev);
+		this.SendClientUdp(ev.userid, buf.Copy());
+	}
+
+	public void SendMapProto(SendProtoEvent ev) {
+		IByteBuffer buf = null;
+		buf = ProtoClientEncoder.Encode(ev); 
+		this.SendClientUdp(ev.userid, buf.Copy());
+	}
+
+	public void SendMapProtoAll(SendProtoEvent ev) {
+		IByteBuffer buf = null;
+		buf = ProtoClientEncoder.Encode(ev);
+		this.SendClientUdp(ProtoDef.CGSAND, buf.Copy());
+		this.SendClientUdp(ProtoDef.CGSAND + 1, buf.Copy());
+		this.SendClientUdp(ProtoDef.CGNOTIFY, buf.Copy());
+	}
+	/// <summary>
+	/// 发送client协议(带加锁判断)
+	/// </summary>
+	/// <param name="_userid"></param>
+	/// <param name="sendBuffer"></param>
+	public void SendClientTcp(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null) {
+			return;
+		}
+		if(session.locked == true) {
+			return;
+		}
+		if(session.tcpChannel == null) {
+			return;
+		}
+		int repeatCount = 1;
+		if(_userid==ProtoDef.CGA) {
+			try {
+				send_count += repeatCount;
+				send_totals += sendBuffer.Capacity* repeatCount;
+			} catch(Exception e) {
+				Debug.WriteLine("eee = " + e.ToString());
+				return;
+			}
+
+		}
+
+			for (uint i = 0; i < repeatCount-1; i++) {
+				session.tcpChannel.WriteAsync(sendBuffer);
+			}
+			session.tcpChannel.WriteAndFlushAsync(sendBuffer);
+
+	}
+	static long send_count = 0;
+	static long send_totals=0;
+	/// <summary>
+	/// 发送client协议(带加锁判断)
+	/// </summary>
+	/// <param name="_userid"></param>
+	/// <param name="sendBuffer"></param>
+	public void SendClientUdp(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		if(m_udpClient == null) return;
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null || session.locked == true) {
+			return;
+		}
+		if(session.udpEndPoint == null) {
+			return;
+		}
+		DatagramPacket packet = new DatagramPacket(sendBuffer, session.udpEndPoint);
+		m_udpClient.WriteAndFlushAsync(packet);
+	}
+	/// <summary>
+	/// 发送client协议(无加锁判断)
+	/// </summary>
+	/// <param name="_userid"></param>
+	/// <param name="sendBuffer"></param>
+	public void SendClientTcp_Force(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null) {
+			return;
+		}
+		if(session.tcpChannel == null) {
+			return;
+		}
+		session.tcpChannel.WriteAndFlushAsync(sendBuffer);
+	}
+
+	public void SendClientTcp_ForceWithChannel(int _userid, IChannel channel, IByteBuffer sendBuffer) {
+		channel.WriteAndFlushAsync(sendBuffer);
+	}
+
+	public void SendClientTcp_Force(IChannel tcpChannel, IByteBuffer sendBuffer) {
+		tcpChannel.WriteAndFlushAsync(sendBuffer);
+	}
+
+	/// <summary>
+	/// 发送client协议(无加锁判断)
+	/// </summary>
+	/// <param name="_userid"></param>
+	/// <param name="sendBuffer"></param>
+	public void SendClientUdp_Force(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null) {
+			return;
+		}
+		if(session.udpEndPoint == null) {
+			return;
+		}
+		DatagramPacket packet = new DatagramPacket(sendBuffer, session.udpEndPoint);
+		m_udpClient.WriteAndFlushAsync(packet);
+	}
+	/// <summary>
+	/// 发送client组播UDP协议(无加锁判断)
+	/// </summary>
+	public void SendClientUdpMulticast(IByteBuffer sendBuffer) {
+		DatagramPacket packet = new DatagramPacket(sendBuffer, EP_CLIENT_MULTICAST);
+		m_udpClient.WriteAndFlushAsync(packet);
+	}
+	/// <summary>
+	/// 发送模拟器协议(加锁)
+	/// </summary>
+	/// <param name="_userid"></param>
+	/// <param name="sendBuffer"></param>
+	public void SendSimulatorTcp(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null) {
+			return;
+		}
+		if(session.locked == true) {
+			return;
+		}
+		if(session.tcpChannel == null) {
+			return;
+		}
+		session.tcpChannel.WriteAndFlushAsync(sendBuffer);
+	}
+
+	/// <summary>
+	/// 发送模拟器协议(无加锁判断)
+	/// </summary>
+	/// <param name="_userid"></param>
+	/// <param name="sendBuffer"></param>
+	public void SendSimulatorTcp_Force(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null) {
+			return;
+		}
+		if(session.tcpChannel == null) {
+			return;
+		}
+		session.tcpChannel.WriteAndFlushAsync(sendBuffer);
+	}
+
+	/// <summary>
+	/// 发送机器协议(加锁)
+	/// </summary>
+	/// <param name="_userid"></param>
+	/// <param name="sendBuffer"></param>
+	public void SendRobotTcp(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null) {
+			return;
+		}
+		if(session.locked == true) {
+			return;
+		}
+		if(session.tcpChannel == null) {
+			return;
+		}
+		session.tcpChannel.WriteAndFlushAsync(sendBuffer);
+	}
+
+	/// <summary>
+	/// 发送机器人协议(加锁)
+	/// </summary>
+	/// <param name="_userid"></param>
+	/// <param name="sendBuffer"></param>
+	public void SendRobotUdp(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		if(m_udpRobot == null) return;
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null || session.locked == true) {
+			return;
+		}
+		if(session.udpEndPoint == null) {
+			return;
+		}
+		DatagramPacket packet = new DatagramPacket(sendBuffer, session.udpEndPoint);
+		m_udpRobot.WriteAndFlushAsync(packet);
+	}
+    /// <summary>
+    /// 发送机器协议(无加锁判断)
+    /// </summary>
+    /// <param name="_userid"></param>
+    /// <param name="sendBuffer"></param>
+    public void SendRobotTcp_Force(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null) {
+			return;
+		}
+		if(session.tcpChannel == null) {
+			return;
+		}
+		session.tcpChannel.WriteAndFlushAsync(sendBuffer);
+	}
+
+
+	/// <summary>
+	/// 发送机器,程序人协议(无加锁判断)
+	/// </summary>
+	/// <param name="_userid"></param>
+	/// <param name="sendBuffer"></param>
+	public void SendRobotUdp_Force(int _userid, IByteBuffer sendBuffer) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		SessionItem session = this.m_session.GetSession(_userid);
+		if(session == null) {
+			return;
+		}
+		if(session.udpEndPoint == null) {
+			return;
+		}
+		DatagramPacket packet = new DatagramPacket(sendBuffer, session.udpEndPoint);
+		m_udpRobot.WriteAndFlushAsync(packet);
+	}
+
+	/// <summary>
+	/// 发送机器人协议(无加锁判断)
+	/// </summary>
+	public void SendRobotUdp_Force_ByEndPoint(int _userid, IByteBuffer sendBuffer, EndPoint endpoint) {
+		if(_userid >= ProtoDef.CCSL) {
+			return;
+		}
+		DatagramPacket packet = new DatagramPacket(sendBuffer, endpoint);
+		m_udpRobot.WriteAndFlushAsync(packet);
+	}
+
+	public void SendRobotUdpBroadcast(IByteBuffer sendBuffer) {
+		DatagramPacket packet = new DatagramPacket(sendBuffer, EP_ROBOT_BROADCAST);
+		m_udpRobot.WriteAndFlushAsync(packet);
+	}
+
+	private void OnRemoveSession(RemoveSessionEvent ev) {
+		this.m_session.RemoveSession(ev.userid);
+	}
+}

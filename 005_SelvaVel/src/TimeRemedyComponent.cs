@@ -1,0 +1,68 @@
+using System;
+using System.Diagnostics;
+
+public class TimeRemedyComponent : GameServiceObject
+{
+    private Stopwatch curWatchTime;
+
+    private float curTime;
+
+    public const long FixDeviationMs = 200; // ms
+
+    public override void Start()
+    {
+        curWatchTime = new Stopwatch();
+        AddEvent(EventDef.NotifyGameProgress, OnNotifyGameProgress);
+    }
+
+    private void OnNotifyGameProgress(NotifyGameProgressEvent ev)
+    {
+        if (ev.progress == 1 ||
+            ev.progress == 4 ||
+            ev.progress == 2 ||
+            ev.progress == 5 ||
+            ev.progress == 6)
+        {
+            InitCompTime();
+        }
+    }
+
+    long tmp;
+    public override void Update()
+    {
+        curTime += GameService.deltaTime;
+        tmp = curWatchTime.ElapsedMilliseconds;
+        RemedyDeltTime((long)(curTime * 1000), tmp);
+    }
+
+
+    /// <summary>
+    /// 调整driver端里的现实时间，补掉偏差
+    /// </summary>
+    void RemedyDeltTime(long curAccumuTime, long curRealTime)
+    {
+        long tmpTime = Math.Abs(curAccumuTime - curRealTime);
+        if (tmpTime > FixDeviationMs)
+        {
+            if (curAccumuTime < curRealTime)
+            {
+                GameService.remedyDeltTimeMs = tmpTime;
+            }
+            else
+            {
+                GameService.remedyDeltTimeMs = -tmpTime;
+            }
+        }
+    }
+
+    public override void OnDestroy()
+    {
+        RemoveEvent(EventDef.NotifyGameProgress, OnNotifyGameProgress);
+    }
+
+    void InitCompTime()
+    {
+        curWatchTime.Restart();
+        curTime = 0; // driver end，计算补偿时间
+    }
+}
