@@ -58,6 +58,10 @@ public class ResultDataInfo
 
     public int redHits;
     public int blueHits;
+    public int redRuneCount;    // 能量机关激活次数
+    public int blueRuneCount;
+    public int redKillCount;    // 击杀数
+    public int blueKillCount;
     // --- 24 字节
 
     [MarshalAs(UnmanagedType.ByValArray, SizeConst = 22)]

@@ -1,4 +1,3 @@
-using UnityEngine;
 public class BaseLightBlink : BaseLightBaseState
 {
     public float blinkTimer = 0;

@@ -1,4 +1,3 @@
-using UnityEngine;
 public class BaseLightBlue : BaseLightBaseState
 {
     public BaseLightBlue(BaseRobotDevice _parent) : base(_parent)

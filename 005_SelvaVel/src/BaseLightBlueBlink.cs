@@ -1,4 +1,3 @@
-using UnityEngine;
 public class BaseLightBlueBlink : BaseLightBaseState
 {
     public float blinkTimer = 0;

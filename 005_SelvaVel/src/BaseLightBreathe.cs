@@ -1,4 +1,3 @@
-using UnityEngine;
 public class BaseLightBreathe : BaseLightBaseState {
 
     public BaseLightBreathe(BaseRobotDevice _parent) : base(_parent) {

@@ -1,4 +1,3 @@
-using UnityEngine;
 public class BaseLightOff : BaseLightBaseState
 {
     public BaseLightOff(BaseRobotDevice _parent) : base(_parent)

@@ -1,4 +1,3 @@
-using UnityEngine;
 public class BaseLightOn : BaseLightBaseState
 {
     public BaseLightOn(BaseRobotDevice _parent) : base(_parent)

@@ -1,4 +1,3 @@
-using UnityEngine;
 public class BaseLightRed : BaseLightBaseState
 {
     public BaseLightRed(BaseRobotDevice _parent) : base(_parent)

@@ -1,4 +1,3 @@
-using UnityEngine;
 public class BaseLightRedBlink : BaseLightBaseState
 {
     public float blinkTimer = 0;

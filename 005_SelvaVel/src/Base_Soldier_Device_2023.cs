@@ -377,11 +377,6 @@ public struct tRobotInvalidRegion               // Rfid 无效触发区域
     public byte outpostArea1;   // 前哨站
 }
 [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
-public struct tMagazineDownLinkData             // 弹仓下行数据
-{
-    public UInt16 lifeid;                       // 开启弹丸生命周期（小按钮）
-};
-[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
 public struct power_limit_config
 {
     public float maxPowerWait;      // 超功率下满功率发射等待时间

@@ -523,7 +523,7 @@ public class BattleValidateState: ProgressBaseState
         // 400.
         score = (float)((totalRedLoseHp * 6.0f / (4.0f + robotCount)) + (leftTime * 75.0f / (4.0f + robotCount)- (blueLoseHp * 2.0f / (1.0f + robotCount))));
         // 发送计分数据
-        ICRAResultSync iCRAResultSync;
+        ICRAResultSync iCRAResultSync = new ICRAResultSync();
         iCRAResultSync.attendRobotNumber = robotCount;
         // The damage names are swapped: red health lost is sent as blue damage, and blue health
         // lost as red damage.

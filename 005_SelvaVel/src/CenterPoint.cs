@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SelvaVel.GameObject;
 
 /// <summary>
 /// Center zone shared by both teams; at most one robot per team holds the center buff, tracked by

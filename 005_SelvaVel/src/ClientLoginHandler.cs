@@ -1,4 +1,3 @@
-using ServiceStack.Text;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;

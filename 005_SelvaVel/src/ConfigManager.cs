@@ -52,6 +52,7 @@ class ConfigManager
     const string airplaneEnergtConfig = "AirPlaneEnergyConfig.xml";
     const string robotModuleVersionConfig = "RobotModuleVersionConfig.xml";  //机器人模块版本配置
     const string matchRecordSavePathConfig = "MatchRecordSavePathConfig.csv";  //比赛记录保存路径配置
+    const string exchangeStationConfig = "ExchangeStationConfig.xml";  //兑换站配置
 
     private ConfigManager()
     {
@@ -65,7 +66,7 @@ class ConfigManager
         // Synced after loading, so DataManager only sees the mode once all tables have loaded
         // without an exception.
         DataManager.Instance.GameMode = m_gameMode;   //同步数据中心的比赛模式
-        DataManager.Instance.GameStyle = gameStyle;   //同步数据中心的宾赛
+        DataManager.Instance.GameStyle = (GameStyle)gameStyle;   //同步数据中心的宾赛
     }
     private static ConfigManager m_instance;
     public static ConfigManager Instance
@@ -287,6 +288,7 @@ class ConfigManager
         WarningConfig.LoadConfig("./Config/" + gameModePath + warningConfig);  //系统警告配置
 
         MatchRecordConfig.LoadConfig("./Config/" + gameModePath + matchRecordSavePathConfig);  //比赛游戏文件保存地址配置
+        ExchangeStationConfig.LoadConfig("./Config/" + gameModePath + exchangeStationConfig);
         // Must stay last, since the factory builds its robot tables from the configs loaded above.
         RobotInitTableConfig.LoadConfig();  //配置打表
     }

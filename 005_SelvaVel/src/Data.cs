@@ -1,5 +1,3 @@
-using MessageSent;
-using RMProto;
 
 public class SiloCtrlCmd
 {

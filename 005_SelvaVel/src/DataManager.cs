@@ -1,7 +1,7 @@
+using System.Collections.Generic;
 using System.Collections.Concurrent;
 using Google.Protobuf;
 using System.Numerics;
-using ServiceStack.Redis;
 using MySql.Data.MySqlClient;
 
 
@@ -134,4 +134,117 @@ public class CaissonNetData:ReflectData
     [ClientVar(Net_Attribute.Broadcast)] public float ry;
     [ClientVar(Net_Attribute.Broadcast)] public float rz;
     [ClientVar(Net_Attribute.Broadcast)] public float rw;
+}
+
+/// <summary>
+/// 数据中心: 一场比赛的机器人数据(按userid)、双方队伍数据(0红 1蓝)和比赛进程, 游戏服务的对象共同读写
+/// </summary>
+public class DataManager
+{
+    private static DataManager m_instance = null;
+    public static DataManager Instance
+    {
+        get
+        {
+            if (m_instance == null)
+                m_instance = new DataManager();
+            return m_instance;
+        }
+    }
+
+    public RobotData[] robots = new RobotData[ProtoDef.CCSL];
+    public TeamInfoData[] teamInfo = new TeamInfoData[2];
+
+    public int GameMode;
+    public GameStyle GameStyle;
+    public bool isTestMode;
+
+    //比赛进程
+    public int progress;
+    public bool isPaused;
+    public float passTime;
+    public float leftTime;
+    public long game_id;
+    public string gameStartTime;
+    public int gameLast;                //比赛时长(秒)
+
+    //赛程(来自赛事系统, 本地比赛时为默认值)
+    public string stage = "Local";
+    public int webID;
+    public int currentRound = 1;
+    public int totalRound = 3;
+    public List<int> records = new List<int>();
+
+    //比赛结果
+    public int Winner;
+    public string WinReason = "";
+    public int winReasonID;
+    public float icraScore;
+    public int RedHits;
+    public int BlueHits;
+    public bool firstBlood;
+    public List<int> economyMap = new List<int>();   //每秒红蓝双方总伤害之差
+
+    public int redBaseShield;
+    public int blueBaseShield;
+    public float CourtYawOffset;
+    public int weapfireID;
+    public int damangeSourceID;
+
+    public TechChanllengeStudentDataFromApp[] TechChanllengeStudentData = new TechChanllengeStudentDataFromApp[6];
+
+    private DataManager()
+    {
+        for (int i = 0; i < teamInfo.Length; i++)
+        {
+            teamInfo[i] = new TeamInfoData();
+            teamInfo[i].team_id = i + 1;
+        }
+    }
+
+    /// <summary>
+    /// 新一场比赛开始前清空上一场的结果和统计; 赛程、队伍名称、比分和在线的机器人保留
+    /// </summary>
+    public void InitDataManager()
+    {
+        Winner = 0;
+        WinReason = "";
+        winReasonID = 0;
+        icraScore = 0;
+        RedHits = 0;
+        BlueHits = 0;
+        firstBlood = false;
+        economyMap.Clear();
+        gameLast = 0;
+        for (int i = 0; i < teamInfo.Length; i++)
+        {
+            TeamInfoData old = teamInfo[i];
+            teamInfo[i] = new TeamInfoData();
+            teamInfo[i].team_id = old.team_id;
+            teamInfo[i].team_web_id = old.team_web_id;
+            teamInfo[i].team_name = old.team_name;
+            teamInfo[i].team_draw = old.team_draw;
+            teamInfo[i].emblem = old.emblem;
+            teamInfo[i].college_name = old.college_name;
+            teamInfo[i].college_logo = old.college_logo;
+            teamInfo[i].college_name_il8n = old.college_name_il8n;
+            teamInfo[i].name_i18n = old.name_i18n;
+            teamInfo[i].history_rank_remark_i18n = old.history_rank_remark_i18n;
+            teamInfo[i].score = old.score;
+        }
+    }
+
+    public IEnumerable<RobotData> GetRobotDataIterator()
+    {
+        return GetRobotDataIterator(TeamID.All);
+    }
+
+    public IEnumerable<RobotData> GetRobotDataIterator(TeamID team)
+    {
+        foreach (RobotData robot in robots)
+        {
+            if (robot != null && (team == TeamID.All || robot.teamId == (byte)team))
+                yield return robot;
+        }
+    }
 }

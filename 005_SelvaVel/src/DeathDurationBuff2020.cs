@@ -92,7 +92,7 @@ public class DeathDurationBuff2020 : BattleRobotBuff
 			{
 				SendEventTimer -= 0.15f;
 				CONTROL_CMD_T revivePoint = new CONTROL_CMD_T();
-				revivePoint.opt_code = (uint)EDeathState.defencebuff_inrevive;
+				revivePoint.opt_code = (ushort)EDeathState.defencebuff_inrevive;
 				// Percent of needed points, truncated by the cast: 2 of 3 points gives 66. Capped
 				// at 100.
 				revivePoint.data = (ushort)(currentResurrectionPoint * 100 / (recoverNeedTime));

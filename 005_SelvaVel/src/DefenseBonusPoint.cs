@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using VectorMath;
 
 /// <summary>
 /// Defense zone that is captured by holding it for 5 seconds; leaving for more than 2 seconds

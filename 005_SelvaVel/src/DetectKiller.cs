@@ -1,6 +1,5 @@
 using Google.Protobuf;
 using Google.Protobuf.Collections;
-using RMProtocol;
 using System;
 using System.Collections.Generic;
 using System.IO;

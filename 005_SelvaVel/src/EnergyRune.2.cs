@@ -19,6 +19,15 @@ public class EnergyRune: GameServiceObject
     public UInt16 LogicArmRotation;  //当前灯光目标装甲板角度[0,359]
     public Byte LogicRotateMod;  //灯光旋转模式  0:停止旋转  2:持续旋转 3:摆动
 
+    /// <summary>
+    /// 灯光旋转模式 (LogicRotateMod)
+    /// </summary>
+    public enum RotateMode
+    {
+        Stop = EnergyRuneConfig.RotateState.Stop,
+        SPD_10 = EnergyRuneConfig.RotateState.NormalRotate,   // 持续旋转
+    }
+
     public float activateUseTime = 0;  //激活耗时
     public float startTime = 0;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FRJson;
 
 /// <summary>
 /// Exchange station: an ore is credited only when RFID has recorded it and every monitored infrared

@@ -53,6 +53,28 @@ public class HpChangeType
     public const int RECOVER_GUARD_KILL = 17;
     public const int RECOVER_GUARD_ATTACK = 18;
     public const int RECOVER_PERFORMANCE = 19;
+
+    // 其它代码使用的名字
+    public const int HpByFreeBullet = HIT_BULLET;
+    public const int HpByGolfBall = HIT_GOLF;
+    public const int HpByCheck = HIT_CRASH;
+    public const int HpByMissile = HIT_MISSILE;
+    public const int HpTogetherWarning = WARNING;
+    public const int HpOverPower = OVER_POWER;
+    public const int HpOverFreq = OVER_FREQ;
+    public const int HpOverSpeed = OVER_SPEED;
+    public const int HpOverEnergy = OVER_HEAT;
+    public const int HpMulitpleModule = MODULE_OFFLINE;
+    public const int HpWIFIOffline = WIFI_OFFLINE;
+    public const int HpByServer = SERVER_KILL;
+    public const int HpHealBySapperSelf = RECOVER_SAPPER;
+    public const int HpHealByHealRFID = RECOVER_RFID;
+    public const int HpKillGuardHeal = RECOVER_GUARD_KILL;
+    public const int HpAttackGuardHeal = RECOVER_GUARD_ATTACK;
+    public const int HpIncreasePerformance = RECOVER_PERFORMANCE;
+    public const int BulletHit = HIT_BULLET;
+    public const int GolfHit = HIT_GOLF;
+    public const int PhenetterHit = HIT_CRASH;
     /// <summary>
     /// Indexed directly by HP change type. Index 0 is "none", and each following entry matches the
     /// constant with that value.
@@ -89,6 +111,8 @@ public class HitType
     public const int HIT_MISSILE = 4;
     public const int HIT_BULLET = 1;
     public const int HIT_CRASH = 3;
+    public const int Bullet = HIT_BULLET;
+    public const int Golf = HIT_GOLF;
 
 }
 /// <summary>
@@ -129,6 +153,7 @@ public class WarningLevel
 {
     public const int LEVEL_ONE = 1;
     public const int LEVEL_TWO = 2;
+    public const int WARNING_LEVEL_4 = 4;   // 判负 (warning4Count)
 }
 
 public class GameProgressType
@@ -181,6 +206,36 @@ public class RobotType
     /// </summary>
     public const byte ROBOT_BUT_BASE = 254; // 所有机器人但不包括基地机器人
     public const byte ROBOT_TYPE_ALL = 255; // 所有类型设备 
+
+    // 其它代码使用的别名
+    public const byte INFANTRY_ROBOT = INFANTRY;
+    public const byte INFANTRY3_ROBOT = INFANTRY;
+    public const byte RT_INFANTRY = INFANTRY;
+    public const byte HEERO_ROBOT = HERO;
+    public const byte RT_HERO = HERO;
+    public const byte RT_SAPPER = SAPPER;
+    public const byte SENTRY = GUARD;
+    public const byte Sentry = GUARD;
+    public const byte RT_GUARD = GUARD;
+    public const byte RT_PLANE = AIRPLANE;
+    public const byte MISSLIE = MISSILE_LAUNCHER;
+    public const byte Dart = MISSILE_LAUNCHER;          // 飞镖
+    public const byte RADAR_ROBOT = RADAR;
+    public const byte WATCHER_ROBOT = RADAR;            // 不扣血、无超限模块
+    public const byte RT_BASEROBOT = BASESTATION;
+    public const byte Custom = BASESTATION;             // 模块数量表第9行
+    public const byte Perf = 9;                         // 复活甲, 无机器人以此类型创建
+
+    // 场地设备 (与UserIDConvertor.GetRobotUserID一致)
+    public const byte EnvBoxRobot = SUPPLY;                     // 车载弹药箱 32-35
+    public const byte RedMotoDoorRobot = ISLAND;                // 21
+    public const byte MacroPoolRobot = MAIN_BUFF;               // 中央增益点 22, 23
+    public const byte EnterPoolRobot = AIRPORT;                 // 24, 25
+    public const byte BossFatigueMachineRobot = LIFT;           // 26, 27, 30, 31
+    public const byte SupplyReckonerContainerRobot = FLYCAT;    // 36, 37
+    public const byte ShieldRobot = SUPPLYSCREEN;               // 145, 146
+    public const byte BulletSupplyBaseRobot = MISSILESILO;      // 28, 29
+    public const byte FlyCatRobot = MOTODOOR;                   // 19, 20
 }
 public class DeviceType
 {

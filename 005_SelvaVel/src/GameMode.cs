@@ -1,5 +1,24 @@
 public class GameMode : GameServiceObject
 {
+    #region 比赛模式常量 (与DataManager.GameMode比较, 值见GameModeType)
+    public const int NORMAL = GameModeType.STANDARD_MODE;              // 标准赛
+    public const int ICRA = GameModeType.ICRA_MODE;                    // ICRA赛
+    public const int CHALLEGE = GameModeType.TECH_CHANLLENGE_MODE;     // 技术挑战赛
+    public const int STUDENT = GameModeType.STUDENT_MODE;              // 学生模式
+    public const int ROUGHB = GameModeType.USER_A_MODE;                // 自定义A模式
+    public const int SINGLE = GameModeType.USER_B_MODE;                // 自定义B模式
+    public const int DISTANCE = GameModeType.Individual_MODE;          // 单项赛
+
+    public const int GameMode_Normal = GameModeType.STANDARD_MODE;
+    public const int GameMode_ICRA = GameModeType.ICRA_MODE;
+    public const int ModeICRA = GameModeType.ICRA_MODE;
+    public const int Resource = GameModeType.TECH_CHANLLENGE_MODE;     // 资源岛模式
+
+    public const int GAMEMODE_COMBAT = GameModeType.STANDARD_MODE;     // 学生端: 对抗
+    public const int GAMEMODE_ENGINEER = GameModeType.TECH_CHANLLENGE_MODE; // 学生端: 工程
+    public const int GAMEMODE_PRACTICE = GameModeType.STUDENT_MODE;    // 学生端: 练习
+    #endregion
+
     private int m_gameMode;
 
     public void SetGameMode(int gameMode)

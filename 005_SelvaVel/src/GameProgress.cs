@@ -2,6 +2,33 @@ using System;
 
 public class GameProgress : GameServiceObject
 {
+    #region 比赛阶段常量 (与DataManager.progress比较, 值见GameProgressType)
+    public const int GAME_READY = GameProgressType.SELFCHECK;
+    public const int GAME_BATTLE = GameProgressType.BATTLE;
+    public const int GAME_OVER_PRESENT = GameProgressType.BATTLE_VALIDATE;
+    public const int GAME_ROUND_ONE_END = GameProgressType.BATTLE_CONFIRM;   // 休息阶段
+    public const int GAME_ROUND_TWO_END = GameProgressType.BATTLE_CONFIRM;   // 休息阶段
+
+    public const int AdjustState = GameProgressType.FREE;
+    public const int WaitForStart = GameProgressType.PREPARE;
+    public const int StartSelfTest = GameProgressType.SELFCHECK;
+    public const int Countdown = GameProgressType.FREEZE;
+    public const int MatchStarted = GameProgressType.BATTLE;
+    public const int MatchEnded = GameProgressType.BATTLE_VALIDATE;
+
+    public const int GameWaitStart = GameProgressType.FREE;
+    public const int GameStart = GameProgressType.BATTLE;
+    public const int GameOver = GameProgressType.BATTLE_VALIDATE;
+    public const int GameTimeEnd = GameProgressType.BATTLE_VALIDATE;
+
+    public const int S_Init = GameProgressType.FREE;
+    public const int S_readyTime = GameProgressType.FREEZE;                  // 倒计时
+    public const int S_setBeginMarking = GameProgressType.BATTLE;            // 比赛开始
+    public const int S_finish = GameProgressType.BATTLE_VALIDATE;
+
+    public const int start = GameProgressType.BATTLE;
+    #endregion
+
     private ProgressBaseState m_curState;
 
     /// <summary>

@@ -51,7 +51,7 @@ public class GateManager : GateServiceObject {
 
 	public int[] m_evmapArr = new int[EventDef.MAX_EVENTID];
 	public IPEndPoint EP_CLIENT_MULTICAST = new IPEndPoint(IPAddress.Parse("127.0.0.1"), 17642); //反射内存机器人和客户端组播通信目标端口
-	public IPEndPoint EP_ROBOT_BROADCAST = new IPEndPoint(IPAddress.Parse("192.168.1.255"), 60000); //反射内存机器人和客户端组播通信目标端口
+	public IPEndPoint EP_ROBOT_BROADCAST = new IPEndPoint(IPAddress.Parse(GlobeConfig.RobotBroadcastIP), 60000); //反射内存机器人和客户端组播通信目标端口
 	public GateSession m_session = new GateSession();
 	public IChannel m_udpRobot = null;
 	public IChannel m_udpClient = null;
@@ -104,7 +104,10 @@ public class GateManager : GateServiceObject {
 		if(ev == null) {
 			return;
 		}
-		if((ev.userid >= ProtoDef.CGWA && ev.userid < ProtoDef.CGL) ||
+		if(ev.proto is Google.Protobuf.IMessage) { //模拟器
+			this.SendSimulatorProto(ev);
+		}
+		else if((ev.userid >= ProtoDef.CGWA && ev.userid < ProtoDef.CGL) ||
 		   (ev.userid >= ProtoDef.CGQA && ev.userid < ProtoDef.CGQL) ||
 		   ev.userid == ProtoDef.CGAUTO || ev.userid == ProtoDef.CGWAL || ev.userid == ProtoDef.CGQAL) { //机器人
 			this.SendRobotProto(ev);
@@ -433,6 +436,23 @@ public class GateManager : GateServiceObject {
 		DatagramPacket packet = new DatagramPacket(sendBuffer, EP_CLIENT_MULTICAST);
 		m_udpClient.WriteAndFlushAsync(packet);
 	}
+	/// <summary>
+	/// 发送模拟器协议: 122发给所有模拟器, 121发给除发送者(simulator_selfid)以外的模拟器
+	/// </summary>
+	public void SendSimulatorProto(SendProtoEvent ev) {
+		IByteBuffer buf = ProtoSimulatorEncoder.Encode(ev);
+		if (ev.userid != UserID.SIMULATOR_INDEX_ALL && ev.userid != UserID.SIMULATOR_INDEX_OTHER_ALL) {
+			this.SendSimulatorTcp(ev.userid, buf);
+			return;
+		}
+		for (int i = UserID.SIMULATOR_INDEX_RED1; i <= UserID.SIMULATOR_INDEX_BLUE10; i++) {
+			if (ev.userid == UserID.SIMULATOR_INDEX_OTHER_ALL && i == ev.simulator_selfid) {
+				continue;
+			}
+			this.SendSimulatorTcp(i, buf.Copy());
+		}
+	}
+
 	/// <summary>
 	/// 发送模拟器协议(加锁)
 	/// </summary>

@@ -139,6 +139,10 @@ public class GateSession {
         }
     }
 
+    public bool AddLockedSession(int userid, IPEndPoint endPoint) {
+        return AddLockedSession(userid, endPoint, null);
+    }
+
     public void UnlockSession(int userid) {
         SessionItem session = GetSession(userid);
         if(session != null) {

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SQLite;
 using System.IO;
 using System.Xml;
 
@@ -50,6 +49,8 @@ public class GlobeConfig
     public static bool EnableNDISender;
 
     public static bool RecoverCardExceptionNotify;
+
+    public static string RobotBroadcastIP;
 
     private static float m_distance;
     public static float RecoverCardDistance { get { return m_distance; } }
@@ -128,6 +129,10 @@ public class GlobeConfig
         RecoverCardExceptionNotify = (enableRecoverCardExceptionNotify == "true" || enableRecoverCardExceptionNotify == "True") ? true : false;
         configEle = rootEle.GetElementsByTagName("RecoverCardExceptionDistance")[0] as XmlElement;
         m_distance = float.Parse(configEle.GetAttribute("distance"));
+
+        //机器人广播地址
+        configEle = rootEle.GetElementsByTagName("RobotBroadcast")[0] as XmlElement;
+        RobotBroadcastIP = configEle.GetAttribute("ip");
     }
     #endregion
 }

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;
-using UnityEngine;
 
 public class GripperEnvRobotConfig
 {

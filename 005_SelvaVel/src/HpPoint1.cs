@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ServerProto;
-using VectorMath;
 
 /// <summary>
 /// Own-team healing zone that gives a buff while a robot stays on its RFID tag.

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ServerProto;
-using VectorMath;
 
 /// <summary>
 /// Own-team supply zone; stepping on it also removes the muzzle power-off buff.

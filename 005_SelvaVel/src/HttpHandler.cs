@@ -70,13 +70,13 @@ public class HttpHandler : OBServiceObject {
         HttpClient obclient3 = entity._obclient3;
         HttpClient gmClient = entity._gmClient;
         try {
-            gmClient.SendAsync(new HttpRequestMessage() { Method = new HttpMethod("HEAD"), RequestUri = new Uri("http://games-dev.example/") })
+            gmClient.SendAsync(new HttpRequestMessage() { Method = new HttpMethod("HEAD"), RequestUri = new Uri(GameSystemManagerConfig.GSUrl) })
                 .Result.EnsureSuccessStatusCode();
-			obclient1.SendAsync(new HttpRequestMessage() { Method = new HttpMethod("HEAD"), RequestUri = new Uri("http://games-dev.example/") })
+			obclient1.SendAsync(new HttpRequestMessage() { Method = new HttpMethod("HEAD"), RequestUri = new Uri(GameSystemManagerConfig.OBUrl_1) })
                 .Result.EnsureSuccessStatusCode();
-            obclient2.SendAsync(new HttpRequestMessage() { Method = new HttpMethod("HEAD"), RequestUri = new Uri("http://games-dev.example/") })
+            obclient2.SendAsync(new HttpRequestMessage() { Method = new HttpMethod("HEAD"), RequestUri = new Uri(GameSystemManagerConfig.OBUrl_2) })
                 .Result.EnsureSuccessStatusCode();
-            obclient3.SendAsync(new HttpRequestMessage() { Method = new HttpMethod("HEAD"), RequestUri = new Uri("http://games-dev.example/") })
+            obclient3.SendAsync(new HttpRequestMessage() { Method = new HttpMethod("HEAD"), RequestUri = new Uri(GameSystemManagerConfig.OBUrl_3) })
                 .Result.EnsureSuccessStatusCode();
 			
         } catch (Exception e) {
@@ -444,7 +444,7 @@ public class HttpHandler : OBServiceObject {
     }
 }
 
-public partial class OBPackage : IMessage {
+public partial class OBPackage {
     public string product_version;
     public string product_id;
     public string token;

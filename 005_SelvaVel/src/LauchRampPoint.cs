@@ -1,10 +1,7 @@
 using SelvaVel;
-using SelvaVel.CustomProtocol;
-using ServerProto;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using VectorMath;
 
 /// <summary>
 /// 发射坡定点

@@ -28,11 +28,6 @@ public struct HitSourceData
     public int attackRobotID;
 }
 
-public interface IIndexData
-{
-    int InnerIndex { get; set; }
-}
-
 //env终端
 #region 环境服务器
 
@@ -188,6 +183,8 @@ public enum BULLET_TYPE
     NORMAL = 1,  //普通子弹
     GOLFBALL = 2,  //实心弹
     STRIKE = 3,  //金弹
+    BULLET_17mm = NORMAL,
+    BULLET_42mm = GOLFBALL,
 }
 
 public enum GSUPLOADRESULT
@@ -345,6 +342,14 @@ public struct MagazineStatus
     public UInt16 priErrorCode;
     public UInt16 subErrorCode;
 
+    // 加弹机构状态码 (MAGZINESTATUS)
+    public const int magz_code_normal = (int)MAGZINESTATUS.MANAZINE_NOMAL;
+    public const int mag_code_rate_stall = (int)MAGZINESTATUS.MANAZINE_SPEED_BLOCK;   // 测速堵塞
+    public const int mag_code_motor_stall = (int)MAGZINESTATUS.MANAZINE_MOTOR_BLOCK;  // 电机堵转
+    public const int mag_code_no_prj = (int)MAGZINESTATUS.MANAZINE_EMP;               // 空
+    public const int mag_code_motor_error = (int)MAGZINESTATUS.MANAZINE_MOTOR_ERROR;
+    public const int mag_code_rate_error = (int)MAGZINESTATUS.MANAZINE_SPEED_ERROR;
+
 }
 
 [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -365,15 +370,6 @@ public struct GroundLightStatusSyncData
     /// </summary>
     [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
     public byte[] groundLightStatus;
-}
-
-public enum ICRA_DefenseActiveLev
-{
-    None = 0,
-    Lv1 = 1,
-    Lv2 = 2,
-    Lv3 = 3,
-    End = 4
 }
 
 [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -1178,6 +1174,8 @@ public enum GameStyle
 {
     RealGame = 0,
     SimulatorGame = 1,
+    BasketballRoboCup = RealGame,       // 真实场地: 可靠UDP走V1协议
+    SimSubHurocup3vs3 = SimulatorGame,  // 允许模拟器登录
 }
 
 #endregion

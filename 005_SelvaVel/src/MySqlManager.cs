@@ -1,6 +1,3 @@
-using LuaInterface;
-using LuaInterface.LuaStatic;
-using Netty;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -25,6 +25,11 @@ public class PerformanceInfo
 /// </summary>
 public class PerformanceConfig
 {
+    // 性能提升类型 (RobotManager.UpPerformance)
+    public const int UP_TYPE_HP = PerformanceDef.HP;
+    public const int UP_TYPE_POWER = PerformanceDef.FixPower;
+    public const int UP_TYPE_SHOOTSPEED = PerformanceDef.ShootSpeed;
+
     private static int beginCount;
     private static int level2Point;
     private static int level3Point;

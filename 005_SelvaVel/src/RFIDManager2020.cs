@@ -1,7 +1,6 @@
+using System;
+using System.Text;
 using System.Collections.Generic;
-using RMCore;
-using GameEnvInfo;
-using RMShared;
 
 /// <summary>
 /// Single holder of every field-zone point; card reads arrive through OnRfidReq and zone status
@@ -107,7 +106,28 @@ public class RFIDManager2020 : GameServiceObject
     public SapperOfferedLocManager BlueSapperOfferedLocMgr;
     #endregion
 
+    /// <summary>
+    /// 中心增益点
+    /// </summary>
+    public CenterPoint centerPoint;
+
     private Timer syncRFIDInvalidTimer;
+
+    /// <summary>
+    /// 以客户端clientid的名义设置性能类型, 与客户端发来的请求走同一处理(字符串按客户端的gb2312+base64编码)
+    /// </summary>
+    public void func_设置步兵的性能类型_模拟客户端发包(int clientid, string 目标类型, string 性能类型, byte 是否设置副武器)
+    {
+        Encoding gb2312 = Encoding.GetEncoding("gb2312");
+        C2S_性能体系_Req_设置性能类型 req = new C2S_性能体系_Req_设置性能类型();
+        req.clientid = (byte)clientid;
+        req.目标类型 = Convert.ToBase64String(gb2312.GetBytes(目标类型));
+        req.性能类型 = Convert.ToBase64String(gb2312.GetBytes(性能类型));
+        req.是否设置副武器 = 是否设置副武器;
+        RecvProtoEvent ev = new RecvProtoEvent(ProtoDef.C2S_性能体系_Req_设置底盘类型, clientid);
+        ev.proto = req;
+        SendEvent(ev);
+    }
 
     #region Interface
     #endregion
@@ -210,14 +230,14 @@ public class RFIDManager2020 : GameServiceObject
         RobotRfidData2020 rfid = (RobotRfidData2020)ev.proto;
 
         //1.是官方RFID卡不？
-        if (rfid.type != RfidType.Official)
+        if (rfid.type != (byte)RfidType.Official)
         {
             Shell.LogError_Game(LogType.Log_GameProc, 0, "非官方RFID卡,不做处理");
             return;
         }
 
         //2.0 传入RFID卡的务种属性，RFID编号，机器人ID。到各个点位判断相应的对象。
-        switch (rfid.attribute)
+        switch ((RfidAttribute)rfid.attribute)
         {
             case RfidAttribute.BasePoint:
                 OnBaseAreaRfid(rfid.area, rfid.id, ev.userid);

@@ -1,4 +1,3 @@
-using ServerProto;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using RMCore;
-using RMShared;
 
 /// <summary>
 /// 战场定位系统RFID管理

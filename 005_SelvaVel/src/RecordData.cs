@@ -1,4 +1,3 @@
-using RMProtocol;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using RMShared;
 
 /// <summary>
 /// 基地增益点

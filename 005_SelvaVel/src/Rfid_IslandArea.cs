@@ -1,4 +1,3 @@
-using RMShared;
 
 /// <summary>
 /// 资源岛增益点

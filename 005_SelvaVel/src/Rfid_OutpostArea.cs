@@ -1,4 +1,3 @@
-using RMShared;
 
 /// <summary>
 /// 前哨站增益点

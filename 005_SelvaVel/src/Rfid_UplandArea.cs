@@ -1,4 +1,3 @@
-using RMShared;
 
 /// <summary>
 /// 高地增益点

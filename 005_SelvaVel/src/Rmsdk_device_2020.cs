@@ -195,7 +195,8 @@ public enum RfidType
 {
     Student = 0,
     Authority,      // 身份认证
-    Startup         // 启动SDK
+    Startup,        // 启动SDK
+    Official = Authority,  // 官方卡
 }
 
 public enum RfidArea {
@@ -215,7 +216,12 @@ public enum RfidAttribute
     OutpostPoint = 5,
     IslandPoint = 6,
     HomePoint = 7,
-    SapperPoint = 8
+    SapperPoint = 8,
+    Rune = RunePoint,
+    FlySlopeP = FlySlopePoint,
+    OutP = OutpostPoint,
+    HomeP = HomePoint,
+    Sapper = SapperPoint,
 };
 /// <summary>
 /// Under Marshal the bool takes 4 bytes, making 8 bytes in all.

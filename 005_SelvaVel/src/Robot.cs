@@ -775,6 +775,17 @@ public class Robot : GameServiceObject
         return result;
     }
 
+    public List<BattleRobotBuff> FindBuffs(string buffkey)
+    {
+        List<BattleRobotBuff> result = new List<BattleRobotBuff>();
+        foreach (BattleRobotBuff buff in buffSlots)
+        {
+            if (buff != null && buff.buffKey == buffkey)
+                result.Add(buff);
+        }
+        return result;
+    }
+
     public BattleRobotBuff FindBuff(string buffkey)
     {
         BattleRobotBuff result = null;

@@ -121,7 +121,7 @@ public class DeathDurationResBuff : BattleRobotBuff
         if (SendEventTimer >= 0.15f)
         {
             SendEventTimer -= 0.15f;
-            ClProto18.CONTROL_CMD_T con = new ClProto18.CONTROL_CMD_T();
+            CONTROL_CMD_T con = new CONTROL_CMD_T();
             con.opt_code = (byte)ControlOptCode.RESUME_HP_PROGRESS;
 
 

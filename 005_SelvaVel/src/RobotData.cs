@@ -193,6 +193,8 @@ public class RobotData
     public byte mask;
     public int bulletSum;           //某机器人每场比赛实时发射子弹总数量
     public int golfSum;             //某机器人每场比赛实时发射高尔夫子弹总数量
+    public int availableSmallBulletNum;  //可发射的17mm弹丸数
+    public Dictionary<string, List<性能体系_数据>> m_性能体系数据 = new Dictionary<string, List<性能体系_数据>>();  //性能体系: 目标类型 -> 各武器的性能数据
     public int hadBullet;            //每次复活重新兑换的子弹数
     public bool RebornRFID = true;
     /// <summary>

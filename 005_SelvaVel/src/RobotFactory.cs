@@ -60,6 +60,15 @@ public class RobotFactory
 
     }
 
+    //创建场地设备X(兑换站), 类型取该ID在登录表里的设备类型
+    public Robot OnCreateEnvDeviceX(int id, int level)
+    {
+        byte type = 0;
+        byte rid = 0;
+        UserIDConvertor.GetRobotTypeAndID(id, ref type, ref rid);
+        return new ExchangeStationEnvRobot(id, type, level);
+    }
+
     //创建机器人
     public static Robot CreateRobot(int id,int type, int level = 1)
     {

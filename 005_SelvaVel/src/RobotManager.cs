@@ -3,11 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using OB;
-using PelsaNo.MessageHelper;
-using ServiceStack;
 public class RobotManager : GameServiceObject
 {
     public Robot[] robots;
+    public List<int> envDeviceRobotID = new List<int>();   //IO板场地设备的ID
+    public string m_最近一次流程系统数据;                    //流程系统最近一次发来的数据, 随倒计时发往redis
     RFIDManager2020 m_rfidMgr;
     public ICRA_RFIDManager IcraRfidMoudle;
     LightEffectManager m_lightEffectMgr;
@@ -18,6 +18,14 @@ public class RobotManager : GameServiceObject
     float sendRobotHPDeltaTime = 0;
 
     public const int BuffSlotsSize = 8;
+
+    // 机器人id
+    public const int RedGuardRobotId = 7;
+    public const int RedBaseRobotId = 10;
+    public const int RedOutPostRobotId = 11;
+    public const int BlueGuardRobotId = 107;
+    public const int BlueBaseRobotId = 110;
+    public const int BlueOutPostRobotId = 111;
 
 
     public FirstDeathMechanism FirstRobotDeathMechanism;
@@ -1110,7 +1118,7 @@ public class RobotManager : GameServiceObject
         else
         {
             //record shooter info
-            if (proto.bullet_type == BULLET_TYPE.BULLET_17mm)
+            if ((BULLET_TYPE)proto.bullet_type == BULLET_TYPE.BULLET_17mm)
             {
                 if (proto.shooterID == SHOOTER_ID.SHOOTER_1_ID)
                 {
@@ -1145,7 +1153,7 @@ public class RobotManager : GameServiceObject
                     ((AirplaneRobot)robots[ev.userid]).fireModule.AirplaneWeaponEvent(proto);
                 }
             }
-            else if (proto.bullet_type == BULLET_TYPE.BULLET_42mm)
+            else if ((BULLET_TYPE)proto.bullet_type == BULLET_TYPE.BULLET_42mm)
             {
                 if (proto.shooterID == SHOOTER_ID.SHOOTER_2_ID)
                 {
@@ -1416,6 +1424,32 @@ public class RobotManager : GameServiceObject
         ev.robotStatusData.curEXP = m_data.robots[robotIndex].curExp;
         SendEvent(ev);
     }
+    /// <summary>
+    /// 性能体系改了机器人的装甲数(changed为1)后, 重发配置表, 小装甲数按机器人当前的装甲总数
+    /// </summary>
+    public void SendConfigTabChangeXingneng(int robotId, int changed)
+    {
+        RobotInitCfgTab data = RobotInitTableConfig.GetRobotInitTable(robots[robotId].m_rdata.type).robotInitCfgTab;
+        if (changed == 1)
+            data.moudleNum.smallStrikeNum = (byte)(robots[robotId].m_rdata.amorNum - data.moudleNum.bigStrikeNum);
+        PostUDPReliableProto(ProtoDef.ConfigTabAck, data, robotId);
+    }
+
+    public bool IsRobotConnected(int robotId)
+    {
+        return robots[robotId] != null && robots[robotId].m_rdata.m_robotStateMachine.CONNCETSTATE;
+    }
+
+    /// <summary>
+    /// 补充17mm弹丸; shootPowerUp为true时发射机构上电
+    /// </summary>
+    public void AddRobotSmallBulletNum(int robotId, int count, bool shootPowerUp)
+    {
+        robots[robotId].m_rdata.availableSmallBulletNum += count;
+        if (shootPowerUp)
+            robots[robotId].controlModule.ShootPowerUp();
+    }
+
     void SendConfigTab(int robotId, int robotType)
     {
         string info = string.Format("Robot{0}{1}登录回复配置表", robotId, Utility.GetRobotNameByRobotID(robotType));

@@ -1,4 +1,3 @@
-using ServerShared;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,3 @@
-using RMProto;
 
 /// <summary>
 /// 屏幕录制控制

@@ -117,6 +117,9 @@ public class EnergyRune_State
     /// 大能量禁止激活(小能量激活中)
     /// </summary>
     public const byte Energy_Small_Disable = 7;
+
+    public const byte Init = Energy_Disable;         // 初始化完成, 不可激活
+    public const byte Connected = Energy_Achieved;   // 已激活
 }
 
 [StructLayout(LayoutKind.Sequential, Pack = 1)]

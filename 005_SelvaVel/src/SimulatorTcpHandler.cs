@@ -60,7 +60,7 @@ public class SimulatorTcpHandler : ChannelHandlerAdapter {
 		if(userid != -1) {
 			SimulatorLogoutNotifyEvent ev = new SimulatorLogoutNotifyEvent(userid);
 			ev.simulatorUserID = userid;
-			ev.status = LoginStatus.Offline;
+			ev.status = (int)LoginStatus.Offline;
 			GateManager.Instance.PostEvent(2, ev);
 			Shell.LogWarning_Debug(LogType.Log_Other, 0, "模拟器[{0}]离线", userid);
 		}

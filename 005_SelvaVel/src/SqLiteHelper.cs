@@ -2,7 +2,6 @@ using System;
 using System.Data.SQLite;
 using System.Data.Common;
 using System.IO;
-using Netty;
 
 /// <summary>
 /// 数据库连接对象

@@ -1,4 +1,3 @@
-using PelsaNoRule;
 
 
 //定时加子弹（单位s）

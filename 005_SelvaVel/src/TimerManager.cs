@@ -2,6 +2,12 @@ using System.Collections.Generic;
 
 public delegate void TimerCallback();
 
+public enum TimerStyle
+{
+    Loop,
+    Once
+}
+
 /// <summary>
 /// 定时器
 /// </summary>

@@ -1,4 +1,3 @@
-using RMShared;
 /// <summary>
 /// Applies warnings in levels 1 to 3. Teams 1 and 2 are used as teamInfo indices 0 and 1; any other
 /// team id makes that indexing fail.

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Performance-level tables, one list per robot class or barrel size, filled from CSVs under

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Channel-to-frequency map; both columns are parsed as hexadecimal, e.g. "1A" gives 26.

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Video-link channel table; rows are appended in file order and GetProto reads the first 21 by

@@ -1,7 +1,5 @@
 using System.CodeDom.Compiler;
 using System.Runtime;
-using ICSharpCode.SharpZipLib;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
@@ -16,7 +14,6 @@ using DotNetty.Common;
 using DotNetty.Transport.Bootstrapping;
 
 using Newtonsoft.Json;
-using StackExchange.Redis;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 

@@ -1,0 +1,90 @@
+/// <summary>
+/// 服务器内部事件id. 收到的协议包以协议id(ProtoDef, 小于1000)为事件id, 所以这里的id从1000开始,
+/// 全部小于MAX_EVENTID (GateManager按id记录由哪个服务处理)
+/// </summary>
+public class EventDef
+{
+    public const int SendProto = 1000; // 统一发送出去的ID
+    public const int AirPlaneRecordEvent = 1001;
+    public const int AttackBuffAchieved = 1002;
+    public const int AttackSrcDataReq = 1003;
+    public const int BaseStatRobotNotify = 1004;
+    public const int BigAttackBuffUnAchieved = 1005;
+    public const int BuffEvent = 1006;
+    public const int BuffToRecord = 1007;
+    public const int CapRecordInfo = 1008;
+    public const int ClearRecordReq = 1009;
+    public const int ClientLoginInitEvent = 1010;
+    public const int ClientLoginReq = 1011;
+    public const int CoinsChangeInfoEvent = 1012;
+    public const int DownloadEvent = 1013;
+    public const int EnergyRuneRFIDNotify = 1014;
+    public const int EnvLoginComplete = 1015;
+    public const int EnvLoginInit = 1016;
+    public const int EnvOnline = 1017;
+    public const int FindAttackerComplete = 1018;
+    public const int FindKillerComplete = 1019;
+    public const int GameInfoDataReq = 1020;
+    public const int GameResultDataToRecord = 1021;
+    public const int GameStateChange = 1022;
+    public const int GameSystermGetEventReq = 1023;
+    public const int GameSystermPostEventReq = 1024;
+    public const int GameSystermPostResultEvent = 1025;
+    public const int HPChangeRecord = 1026;
+    public const int IOCtrTriggerEvent = 1027;
+    public const int InventedShieldRecordEvent = 1028;
+    public const int IslandEnergyUpdate = 1029;
+    public const int JudgeWinDirect = 1030;
+    public const int KillInfoToRecord = 1031;
+    public const int LightEffect = 1032;
+    public const int LightEffectCtr = 1033;
+    public const int LogoEvent = 1034;
+    public const int MissileHitEvent = 1035;
+    public const int NotifyGameProgress = 1036;
+    public const int OBEventPostReq = 1037;
+    public const int PauseGame = 1038;
+    public const int PreheatEndNofity = 1039;
+    public const int PreheatEndNotifyEvent = 1040;
+    public const int RaderInfoRecordEvent = 1041;
+    public const int RecvRetransmissionAck = 1042;
+    public const int RedisPublishEvent = 1043;
+    public const int Register_AddEvent_SvcID = 1044;
+    public const int RemoveRobotSession = 1045;
+    public const int RemoveSession = 1046;
+    public const int ResumeGame = 1047;
+    public const int RobotBeAttack = 1048;
+    public const int RobotDeadToRecord = 1049;
+    public const int RobotDeath = 1050;
+    public const int RobotDmgNotify = 1051;
+    public const int RobotLoginComplete = 1052;
+    public const int RobotLoginFail = 1053;
+    public const int RobotLoginInit = 1054;
+    public const int RobotLoginReq = 1055;
+    public const int RobotMurdererNotify = 1056;
+    public const int RobotOffline = 1057;
+    public const int RobotOnline = 1058;
+    public const int RobotStatusReq = 1059;
+    public const int RobotUpdradeNotify = 1060;
+    public const int RobotsHitValReq = 1061;
+    public const int SaftyActionRecordEvent = 1062;
+    public const int ScheduleEvent = 1063;
+    public const int ScheduleRev = 1064;
+    public const int SendRetransmissionAck = 1065;
+    public const int SiloDoorOpenRecordEvent = 1066;
+    public const int SimulatorLoginInit = 1067;
+    public const int SimulatorLoginReq = 1068;
+    public const int SimulatorLogoutNotify = 1069;
+    public const int SimutatorEnergySendProtoNotigy = 1070;
+    public const int SqlDataRecord = 1071;
+    public const int SupplyRecordReq = 1072;
+    public const int SwitchEvent = 1073;
+    public const int UWBPosDataNotify = 1074;
+    public const int UpgradeToRecord = 1075;
+    public const int WarningRecordReq = 1076;
+    public const int WeaponFireEvent = 1077;
+    public const int ClientStatusNotify = 1078;
+    public const int EnvOffline = 1079;
+    public const int ResurgenceLoc = 1080;
+
+    public const int MAX_EVENTID = 2000; // 最大事件ID
+}
