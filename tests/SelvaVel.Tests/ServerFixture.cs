@@ -11,8 +11,9 @@ public class ServerFixture
     {
         ServiceManager manager = ServiceManager.Instance;
         new Thread(() => Program.Main(new string[0])) { IsBackground = true }.Start();
-        SpinWait.SpinUntil(() => manager.m_svcArr[ServiceID.Game] != null && manager.m_svcArr[ServiceID.NewGameSvr]?.m_thread != null, 30000);
-        Assert.NotNull(manager.m_svcArr[ServiceID.NewGameSvr]?.m_thread);
+        // Ready once all service threads run, the gate listens with its login handlers and the game has entered its first stage.
+        Assert.True(SpinWait.SpinUntil(() => manager.m_svcArr[ServiceID.NewGameSvr]?.m_thread != null && GateManager.Instance.clientLoginHandler != null
+            && GateManager.Instance.m_udpRobot != null && GateManager.Instance.m_udpClient != null && DataManager.Instance.progress != 0, 30000));
     }
 }
 
