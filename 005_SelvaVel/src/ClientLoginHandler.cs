@@ -18,6 +18,17 @@ public class ClientLoginHandler : GateServiceObject
     public override void Start()
     {
         AddEvent(EventDef.ClientLoginReq, OnClientLoginReq);
+        AddEvent(ProtoDef.ClientHeartBeat, OnClientHeartBeat);
+    }
+
+    /// <summary>
+    /// 客户端心跳: 回一个心跳应答
+    /// </summary>
+    void OnClientHeartBeat(RecvProtoEvent ev)
+    {
+        ClientHeartBeatDataAck ack = new ClientHeartBeatDataAck();
+        ack.clientid = (byte)ev.userid;
+        PostProto(ProtoDef.ClientHeartBeatAck, ack, ev.userid);
     }
 
 

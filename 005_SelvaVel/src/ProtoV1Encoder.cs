@@ -63,7 +63,7 @@ public static class ProtoV1Encoder
         header.crc8 = CRCCheck.GetCRC8(headerByteArr, 0, 3);
         headerByteArr = ProtoManager.StructToBytes(header);
 
-        output = output.WithOrder(ByteOrder.BigEndian);
+        output = output.WithOrder(ByteOrder.LittleEndian);
 
         int headerPos = output.WriterIndex;
 
@@ -116,7 +116,7 @@ public static class ProtoV1Encoder
         header.crc8 = CRCCheck.GetCRC8(headerByteArr, 0, 3);
         headerByteArr = ProtoManager.StructToBytes(header);
 
-        output = output.WithOrder(ByteOrder.BigEndian);
+        output = output.WithOrder(ByteOrder.LittleEndian);
 
         int headerPos = output.WriterIndex;
 

@@ -1,11 +1,13 @@
 using System;
+using System.Text;
 
 /// <summary>
-/// 服务器日志: _Game是比赛日志, _Debug是调试日志, 都写到控制台
+/// 服务器日志: _Game是比赛日志, _Debug是调试日志, 都写到控制台并发给日志客户端
 /// </summary>
 public static class Shell
 {
     private static object m_lock = new object();
+    private static ConsoleColor[] m_colors = { ConsoleColor.Gray, ConsoleColor.Green, ConsoleColor.Yellow, ConsoleColor.Red };
 
     public static void LogInfo_Game(LogType type, int userid, string format, params object[] args)
     {
@@ -55,14 +57,37 @@ public static class Shell
         Write(ConsoleColor.Red, Format(format, args));
     }
 
+    /// <summary>
+    /// 机器人ID加类型名, 如 "3步兵"
+    /// </summary>
     public static string ConverRobotIdToName(int robotid)
     {
-        return robotid.ToString();
+        RobotData[] robots = DataManager.Instance.robots;
+        if (robotid < 0 || robotid >= robots.Length || robots[robotid] == null)
+            return robotid.ToString();
+        return robotid + Utility.GetRobotNameByRobotID(robots[robotid].type);
     }
 
+    /// <summary>
+    /// 写控制台, 并发给所有日志客户端(ServerLogNotify, 颜色 0信息 1成功 2警告 3错误)
+    /// </summary>
     static void Log(ConsoleColor color, LogMode mode, LogType type, int userid, string format, object[] args)
     {
-        Write(color, string.Format("[{0}][{1}] {2}", mode == LogMode.Log_GameMode ? "Game" : "Debug", type, Format(format, args)));
+        string text = Format(format, args);
+        Write(color, string.Format("[{0}][{1}] {2}", mode == LogMode.Log_GameMode ? "Game" : "Debug", type, text));
+
+        ServerLogNotify notify = new ServerLogNotify();
+        notify.colorID = (byte)Array.IndexOf(m_colors, color);
+        notify.time = DataManager.Instance.passTime;
+        notify.logType = (int)type;
+        notify.subTypeId = userid;
+        notify.logmode = (int)mode;
+        notify.log = new byte[ServerLogNotify.size];
+        byte[] bytes = Encoding.UTF8.GetBytes(text);
+        Array.Copy(bytes, notify.log, Math.Min(bytes.Length, notify.log.Length));
+        SendProtoEvent ev = new SendProtoEvent(ProtoDef.ServerLogNotify, ProtoDef.GGSAND);
+        ev.proto = notify;
+        BaseService.Deliver(ServiceID.Gate, ev);
     }
 
     /// <summary>

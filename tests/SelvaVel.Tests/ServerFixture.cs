@@ -12,7 +12,8 @@ public class ServerFixture
         ServiceManager manager = ServiceManager.Instance;
         new Thread(() => Program.Main(new string[0])) { IsBackground = true }.Start();
         // Ready once all service threads run, the gate listens with its login handlers and the game has entered its first stage.
-        Assert.True(SpinWait.SpinUntil(() => manager.m_svcArr[ServiceID.NewGameSvr]?.m_thread != null && GateManager.Instance.clientLoginHandler != null
+        Assert.True(SpinWait.SpinUntil(() => manager.m_svcArr[ServiceID.NewGameSvr]?.m_thread != null && manager.m_svcArr[ServiceID.Gate].m_evloop.HasEvent(EventDef.ClientLoginReq)
+            && manager.m_svcArr[ServiceID.Gate].m_evloop.HasEvent(EventDef.RobotLoginReq)
             && GateManager.Instance.m_udpRobot != null && GateManager.Instance.m_udpClient != null && DataManager.Instance.progress != 0, 30000));
     }
 }
