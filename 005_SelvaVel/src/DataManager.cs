@@ -199,6 +199,7 @@ public class DataManager
         {
             teamInfo[i] = new TeamInfoData();
             teamInfo[i].team_id = i + 1;
+            teamInfo[i].team_name = teamInfo[i].college_name = i == 0 ? "红队" : "蓝队";
         }
     }
 

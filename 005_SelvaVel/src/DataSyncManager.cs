@@ -45,6 +45,45 @@ public class DataSyncManager : GameServiceObject
         m_data = DataManager.Instance;
         m_rbMgr = RobotManager.Instance;
         gameProgressTimeCount = 0.0f;
+        AddEvent(EventDef.ClientLoginInitEvent, OnClientLoginInit);
+    }
+
+    /// <summary>
+    /// 客户端登录后的首次同步: 比赛模式和阶段, 双方机器人(1-11, 101-111)及其状态, 双方操作手客户端(41-46, 51-56)是否在线
+    /// </summary>
+    private void OnClientLoginInit(ClientLoginInitEvent ev)
+    {
+        FirstSync firstSync = new FirstSync();
+        firstSync.gameMode = (byte)m_data.GameMode;
+        firstSync.battleFirstData.progress = (byte)m_data.progress;
+        firstSync.battleFirstData.isPaused = m_data.isPaused;
+        firstSync.robotsFirstData = new RobotFirstData[22];
+        firstSync.robotstatus = new RobotStatusNotify[22];
+        for (int index = 0; index < 22; index++)
+        {
+            int robotId = index < 11 ? index + 1 : index + 90;
+            firstSync.robotsFirstData[index].userid = (ushort)robotId;
+            if (m_rbMgr.robots[robotId] == null)
+                continue;
+            RobotStatusMachine state = m_rbMgr.robots[robotId].m_rdata.m_robotStateMachine;
+            firstSync.robotstatus[index].robotUserId = robotId;
+            firstSync.robotstatus[index].connState = state.CONNCETSTATE;
+            firstSync.robotstatus[index].joinState = state.JOINSTATE;
+            firstSync.robotstatus[index].survivalState = state.SURVIVALSTATE;
+            firstSync.robotstatus[index].deathSubState = state.DEATHSUBSTATE;
+            firstSync.robotstatus[index].wifiWeak = state.WIFIWeak;
+            firstSync.robotstatus[index].moduleOnline = state.MODULEONLINE;
+            firstSync.robotstatus[index].batteryLow = state.BATTERYLOW;
+            firstSync.robotstatus[index].idConflict = state.IDCONFLICT;
+        }
+        firstSync.clinetStatus = new byte[12];
+        for (int index = 0; index < 12; index++)
+        {
+            SessionItem session = GateManager.Instance.m_session.GetSession(index < 6 ? UserID.CLIENT_RED1 + index : UserID.CLIENT_BLUE1 + index - 6);
+            firstSync.clinetStatus[index] = (byte)(session != null && !session.locked ? ClientStatus.ONLINE : ClientStatus.OFFLINE);
+        }
+        firstSync.courtYawOffset = m_data.CourtYawOffset;
+        PostProto(ProtoDef.FirstSyncAck, firstSync, ev.userid);
     }
 
     /// <summary>

@@ -123,7 +123,7 @@ public class 性能体系_管理器 : GameServiceObject
             // The JSON is published as base64 of its gb2312 bytes, the same encoding used for the
             // client notifies.
             ev1.data = Convert.ToBase64String(Encoding.GetEncoding("gb2312").GetBytes(ev1.data)); //中文网址不能传，要base64编码
-            ServiceManager.Instance.m_svcArr[0].PostEvent(0, ev1);
+            PostEvent(0, ev1);
         }
         else if (ev.progress == 5)
         {
@@ -139,7 +139,7 @@ public class 性能体系_管理器 : GameServiceObject
             ev1.channel_name = "match_info";
             ev1.data = JsonConvert.SerializeObject(json);
             ev1.data = Convert.ToBase64String(Encoding.GetEncoding("gb2312").GetBytes(ev1.data)); //中文网址不能传，要base64编码
-            ServiceManager.Instance.m_svcArr[0].PostEvent(0, ev1);
+            PostEvent(0, ev1);
 
             //发送信息至服务器
             string st_out = string.Format("开始比赛,{0},{1},{2},{3}", DataManager.Instance.teamInfo[0].college_name, 
@@ -162,7 +162,7 @@ public class 性能体系_管理器 : GameServiceObject
             ev1.channel_name = "match_info";
             ev1.data = JsonConvert.SerializeObject(json);
             ev1.data = Convert.ToBase64String(Encoding.GetEncoding("gb2312").GetBytes(ev1.data)); //中文网址不能传，要base64编码
-            ServiceManager.Instance.m_svcArr[0].PostEvent(0, ev1);
+            PostEvent(0, ev1);
 
             //发送信息至服务器
             string st_out = string.Format("结束比赛,{0},{1},{2},{3}", DataManager.Instance.teamInfo[0].college_name,

@@ -519,7 +519,7 @@ public static class ProtoDef
     public const int CGGRA = UserID.VIDEOJUDGE_CLIENT;
     public const int CGM = UserID.ChallengeClient_Red;
     public const int CGN = UserID.ChallengeClient_Blue;
-    public const int CCSL = 200;                        //会话数, 用户ID都小于它
+    public const int CCSL = UserID.GROUPID;             //单个用户的ID都小于它, 从它起是分组广播ID
                                                                                      #endregion
 }
 
