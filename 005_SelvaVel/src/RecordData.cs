@@ -67,7 +67,7 @@ public class RecordData
     /// <summary>
     /// 攻击方日志记录
     /// </summary>
-    public Queue<AttackDetectReport> attackLogData;
+    public System.Collections.Concurrent.ConcurrentQueue<AttackDetectReport> attackLogData;
     /// <summary>
     /// 击打ID是否正确标识,包括误伤的
     /// hit_id + 1000 为true说明正确   
@@ -94,7 +94,7 @@ public class RecordData
         m_uwbData = new List<UWBPosData>();
         robotDmgSrcDic = new Dictionary<int, List<PairedShoot>>();
         robotDmgSrcDicSnap = new Dictionary<int, List<PairedShoot>>();
-        attackLogData = new Queue<AttackDetectReport>();
+        attackLogData = new System.Collections.Concurrent.ConcurrentQueue<AttackDetectReport>();
         attackIdFlag = new Dictionary<int, bool>();
 
         // Keys 1 to 11 and 101 to 111 are seeded so each robot's list exists from the start.

@@ -262,10 +262,9 @@ public class RecordManager : GameServiceObject
     {
         while (true)
         {
-            // Queue access is shared with the producers without a lock.
-            while (Instance.m_recordData.attackLogData.Count > 0)
+            AttackDetectReport item;
+            while (Instance.m_recordData.attackLogData.TryDequeue(out item))
             {
-                AttackDetectReport item = Instance.m_recordData.attackLogData.Dequeue();
                 this.SaveCSV(item);
             }
             Thread.Sleep(100);

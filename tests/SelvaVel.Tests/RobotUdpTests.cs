@@ -47,17 +47,27 @@ public class RobotUdpTests
         return null;
     }
 
+    public static void Send(UdpClient robot, int userid, int protoid, object proto)
+    {
+        byte[] frame = RobotFrame(userid, protoid, proto);
+        robot.Send(frame, frame.Length, Server);
+    }
+
     public static UdpClient LoggedInRobot(int userid)
     {
         UdpClient robot = new UdpClient(new IPEndPoint(IPAddress.Loopback, 60000));
+        Login(robot, userid);
+        return robot;
+    }
+
+    public static void Login(UdpClient robot, int userid)
+    {
         RobotLoginReq req = new RobotLoginReq();
         req.robotIdentifier = 1;
-        byte[] frame = RobotFrame(userid, ProtoDef.RobotLoginReq, req);
-        robot.Send(frame, frame.Length, Server);
+        Send(robot, userid, ProtoDef.RobotLoginReq, req);
         RecvProtoEvent ack = Receive(robot, userid, e => e.id == ProtoDef.RobotLoginAck, 5000);
         Assert.NotNull(ack);
         Assert.Equal(0u, ((RobotLoginAck)ack.proto).result);
-        return robot;
     }
 
     [Fact]
