@@ -137,12 +137,12 @@ public class MatchRecordFormToExl
         // An empty config or an empty first path falls back to a folder on the desktop.
         if ((itemList == null || itemList.Count == 0 ) || itemList[0].matchRecordPath == "")
         {
-            fpath2 = fpath1 + "/RoboMaster成绩结算/RoboMaster成绩结算表" + DateTime.Now.ToString("yyMMdd") + "matchID" + matchRandomID + ".xlsx";
-            dirpath = fpath1 + "/RoboMaster成绩结算";
+            fpath2 = Path.Combine(fpath1, "RoboMaster成绩结算", "RoboMaster成绩结算表" + DateTime.Now.ToString("yyMMdd") + "matchID" + matchRandomID + ".xlsx");
+            dirpath = Path.Combine(fpath1, "RoboMaster成绩结算");
         }
         else
         {
-            fpath2 = itemList[0].matchRecordPath + "/RoboMaster成绩结算表" + DateTime.Now.ToString("yyMMdd") + "matchID" + matchRandomID + ".xlsx";
+            fpath2 = Path.Combine(itemList[0].matchRecordPath, "RoboMaster成绩结算表" + DateTime.Now.ToString("yyMMdd") + "matchID" + matchRandomID + ".xlsx");
             dirpath = itemList[0].matchRecordPath;
         }
 
