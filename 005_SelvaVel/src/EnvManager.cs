@@ -69,6 +69,10 @@ public class EnvManager : GameServiceObject
         silo1 = new SiloEnv(1, (int)Env_Dev_Type_Code.Env_code_redsilo, "红方发射井");
         silo2 = new SiloEnv(2, (int)Env_Dev_Type_Code.Env_code_bluesilo, "蓝方发射井");
 
+        //弹仓, 用户ID 26、27
+        magazine1 = new MagazineEnv(26);
+        magazine2 = new MagazineEnv(27);
+
         //电动门
         motodoor1 = new MotoDoorEnv(1, (int)Env_Dev_Type_Code.Env_code_redMotodoor, "红方电动门");
         motodoor2 = new MotoDoorEnv(2, (int)Env_Dev_Type_Code.Env_code_blueMotodoor, "蓝方电动门");

@@ -26,7 +26,8 @@ public class RobotUdpTests
     }
 
     /// <summary>
-    /// Decoded frames for userid until one matches, or null after timeoutMs.
+    /// Decoded frames (V1 or V3, as the server's decoder selection picks) for userid until one
+    /// matches, or null after timeoutMs.
     /// </summary>
     public static RecvProtoEvent Receive(UdpClient robot, int userid, Func<RecvProtoEvent, bool> match, int timeoutMs)
     {
@@ -39,8 +40,17 @@ public class RobotUdpTests
             try { data = robot.Receive(ref from); }
             catch (SocketException) { return null; }
             int len = data.Length;
-            ProtoV1Header header = null;
-            RecvProtoEvent ev = ProtoV1Decoder.Decode(data, ref len, ref header, from);
+            RecvProtoEvent ev;
+            if (ProtoDecoderSelection.DecoderSelection(data, ref len) == DecoderSelecType.V1_Decoder)
+            {
+                ProtoV1Header header = null;
+                ev = ProtoV1Decoder.Decode(data, ref len, ref header, from);
+            }
+            else
+            {
+                ProtoV3Header header = null;
+                ev = ProtoV3Decoder.Decode(data, ref len, ref header, from);
+            }
             if (ev != null && ev.userid == userid && match(ev))
                 return ev;
         }
@@ -56,7 +66,15 @@ public class RobotUdpTests
     public static UdpClient LoggedInRobot(int userid)
     {
         UdpClient robot = new UdpClient(new IPEndPoint(IPAddress.Loopback, 60000));
-        Login(robot, userid);
+        try
+        {
+            Login(robot, userid);
+        }
+        catch
+        {
+            robot.Dispose();
+            throw;
+        }
         return robot;
     }
 
