@@ -66,6 +66,19 @@ public class MySqlManager : SQLServiceObject
         bool isSuccess = ev.isRecordSqlSuccess;
         TimeSpan consumeTime = ev.RecordEndTime - recodeTime;
         bool isSqlRetSuc = ev.isSqlRetSuc;
+
+        WriteTableGameInfo(data.gameInfoData);
+        WriteTableRobotStatus(data.robotStatusDataList);
+        WriteWarningData(data.warningData);
+        WriteSupplyData(data.supplyData);
+        WriteTableDmgSrc(data.atkSrcList);
+        WriteTableHPChange(data.dmgSrcList);
+        WriteTableDeadRobotInfo(data.deadInfoList);
+        WriteKillInfoData(data.killInfoList);
+        WriteBuffInfoData(data.RecordBuffInfoList);
+        WriteUpgradeInfoData(data.UpgradeInfoList);
+        WriteHitSourceData(data.hitSourceData);
+        WriteUWBRFIDData(data.m_uwbData);
     }
 
     /// <summary>
