@@ -21,6 +21,11 @@ public class RobotData
     public int type;
 
     /// <summary>
+    /// 性能体系
+    /// </summary>
+    public S2C_性能体系_Notify_数据 performance;
+
+    /// <summary>
     /// 等级
     /// </summary>
     public int level;

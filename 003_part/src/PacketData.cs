@@ -27,16 +27,6 @@ public class MineralData
 
 }
 
-/// <summary>
-/// Pack = 1 removes padding so the marshalled size equals the sum of the byte fields, here one
-/// byte.
-/// </summary>
-[StructLayout(LayoutKind.Sequential, Pack = 1)]
-public class ClientHeartBeatData
-{
-    public byte clientid;
-}
-
 [StructLayout(LayoutKind.Sequential, Pack = 1)]
 public class ClientHeartBeatDataAck
 {

@@ -61,6 +61,7 @@ public class EventDef
     public const int CMD_QUIT_SERVICE = 1000;   //退出程序
     public const int CMD_CONNECT_SUCCESS = 1002;//连接成功
     public const int CMD_UDP_CONNECT_SUCCESS = 1003;//连接成功
+    public const int GameProgressNotify = 1101; //比赛进程变化
 
     public const int CMD_TEST = 1999;   //开始启动
     public const int MAX_EVENTID = 2000;    //最大事件ID

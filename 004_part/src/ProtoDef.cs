@@ -87,6 +87,8 @@ public static class ProtoDef
     public static int BaseRobotDevSyncAck = DefType(153, typeof(BaseRobotDevStatusSyncData));
     public static int ServerMapSync = DefType(154, typeof(ServerMapSync));
     public static int AmorLifeNotify = DefType(155, typeof(AmorLifeNotify));
+    public static int SchoolNameToLog = DefType(159, typeof(SchoolNameTolog));
+    public static int GameSysUploadResultNotify = DefType(157, typeof(GameResultUploadToGameSys));
 
     public static int AILoginReq = DefType(161, typeof(AILoginReq));
     public static int AILogoutReq = DefType(162, typeof(AILogoutReq));
@@ -97,4 +99,5 @@ public static class ProtoDef
     public static int TechRoboCtrlReq = DefType(166, typeof(TechRoboCtrlReq));
     public static int TechRoboEmer = DefType(167, typeof(TechRoboEmer));
     public static int TechStudentDataSync = DefType(168, typeof(TechStudentDataSyncToClient));
+    public static int S2C_性能体系_Notify_数据 = DefType(178, typeof(S2C_性能体系_Notify_数据));
 }

@@ -54,6 +54,10 @@ public class ClientLoginAck
 public class GameMangerCommand
 {
     /// <summary>
+    /// Number of command bytes in cmd; the server reads only these.
+    /// </summary>
+    public byte len;
+    /// <summary>
     /// Fixed 128-byte command text; a shorter command is padded to fill the array when marshalled.
     /// </summary>
     [MarshalAs(UnmanagedType.ByValArray, SizeConst = 128)]
@@ -262,7 +266,11 @@ public class RobotDeathNotify
     /// <summary>
     /// 判定为阵亡的机器人ID
     /// </summary>
-    public byte robotId;
+    public byte robotid_death;
+    /// <summary>
+    /// 击杀者机器人ID
+    /// </summary>
+    public byte robotid_killer;
     /// <summary>
     /// 死亡原因
     /// 0 超出安全时间
@@ -373,6 +381,18 @@ public class ResultDataInfo
 [StructLayout(LayoutKind.Sequential, Pack = 1)]
 public class GameFinish
 {
+}
+
+/// <summary>
+/// 赛事系统上传比赛结果的结果
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Pack = 1)]
+public class GameResultUploadToGameSys
+{
+    /// <summary>
+    /// 0 上传失败
+    /// </summary>
+    public byte result;
 }
 
 /// <summary>

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// One robot's power panel.
+/// </summary>
+public class PowerSubPanel : MonoBehaviour
+{
+    public int robotID;
+}
