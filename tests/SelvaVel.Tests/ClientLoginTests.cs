@@ -48,7 +48,7 @@ public class ClientLoginTests
     }
 
     [Fact]
-    public void ClientLogsInOverTcpAndGetsTheAck()
+    public void ClientLogsInOverTcpAndItsHeartbeatIsAnswered()
     {
         using TcpClient client = new TcpClient("127.0.0.1", GateManager.TCP_PORT_CLIENT);
         NetworkStream stream = client.GetStream();
@@ -60,8 +60,17 @@ public class ClientLoginTests
         byte[] frame = ClientFrame(UserID.CLIENT_RED1, ProtoDef.LoginClientReq, req);
         stream.Write(frame, 0, frame.Length);
 
-        RecvProtoEvent ack = ReadUntil(stream, Unpooled.Buffer(), ProtoDef.LoginClientAck);
+        IByteBuffer buffer = Unpooled.Buffer();
+        RecvProtoEvent ack = ReadUntil(stream, buffer, ProtoDef.LoginClientAck);
         Assert.NotNull(ack);
         Assert.Equal(0u, ((ClientLoginAck)ack.proto).result);
+
+        ClientHeartBeatData beat = new ClientHeartBeatData();
+        beat.clientid = UserID.CLIENT_RED1;
+        frame = ClientFrame(UserID.CLIENT_RED1, ProtoDef.ClientHeartBeat, beat);
+        stream.Write(frame, 0, frame.Length);
+        RecvProtoEvent answer = ReadUntil(stream, buffer, ProtoDef.ClientHeartBeatAck);
+        Assert.NotNull(answer);
+        Assert.Equal((byte)UserID.CLIENT_RED1, ((ClientHeartBeatDataAck)answer.proto).clientid);
     }
 }
