@@ -69,6 +69,7 @@ public class RecordsAndFeedsTests
     {
         using UdpClient robots = RobotUdpTests.LoggedInRobot(3);
         RobotUdpTests.Login(robots, 4);
+        RobotUdpTests.Login(robots, 103);
         Communication header = new Communication();
         header.dataid = 0x200;
         header.senderid = 3;
@@ -86,6 +87,12 @@ public class RecordsAndFeedsTests
         CommunicationByteData got = (CommunicationByteData)forwarded.proto;
         Assert.Equal(message.cmd, got.cmd);
         Assert.Equal(message.data, got.data);
+
+        // Only to teammates: the same message addressed to a robot of the other team is dropped.
+        header.receiverid = 103;
+        ProtoManager.StructToBytes(header).CopyTo(message.data, 0);
+        RobotUdpTests.Send(robots, 3, ProtoDef.ExtToServer, message);
+        Assert.Null(RobotUdpTests.Receive(robots, 103, e => e.proto is CommunicationByteData c && c.data?.SequenceEqual(message.data) == true, 1500));
     }
 
     [Fact]
