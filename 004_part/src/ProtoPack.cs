@@ -146,7 +146,7 @@ public class ServerSync
     /// <summary>
     /// 红蓝方所有英雄机器人信息
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 22)]
     public RobotSyncData[] robotsSyncData;
 }
 
@@ -159,7 +159,7 @@ public class ServerBaseSync
     /// <summary>
     /// 目前发送的需要：编号 裁判系统子弹发射速度 发射的子弹状态 枪管等级
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 22)]
     public RobotBaseDataSync[] robotsBaseSyncData;
    
 }

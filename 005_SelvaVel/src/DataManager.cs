@@ -240,11 +240,15 @@ public class DataManager
         return GetRobotDataIterator(TeamID.All);
     }
 
+    /// <summary>
+    /// 比赛机器人(红1-11, 蓝101-111): 调用者按GetRobotIndexByID把它们排进22个位置, 兑换站等其他id没有位置
+    /// </summary>
     public IEnumerable<RobotData> GetRobotDataIterator(TeamID team)
     {
         foreach (RobotData robot in robots)
         {
-            if (robot != null && (team == TeamID.All || robot.teamId == (byte)team))
+            if (robot != null && UserIDConvertor.GetRobotIDByIndex(UserIDConvertor.GetRobotIndexByID(robot.id)) == robot.id
+                && (team == TeamID.All || robot.teamId == (byte)team))
                 yield return robot;
         }
     }
