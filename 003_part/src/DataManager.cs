@@ -3,9 +3,11 @@ using UnityEngine;
 /// <summary>
 /// The UI's copy of the match, read by every widget. Robots are indexed by robot id (red 1-11, blue
 /// 101-111), teams by 0 red and 1 blue, supply stations and exchange stations by their ids from 1.
-/// Filled from the server: the login answer, and the match progress (in the first sync after the
-/// login, then on each change); the other messages have no handler here, so their fields keep their
-/// first values.
+/// Filled from the server: the login answer; the match progress, robot states and operator clients in
+/// the first sync after the login, then progress and states on each change; the match time, team
+/// warnings and robots' live values in the sync every 0.1 s; robots' type, level and rated values in
+/// the base sync. Empty robot slots carry id 0 and land on robots[0], which is no robot. The other
+/// fields have no message here, so they keep their first values.
 /// </summary>
 public class DataManager
 {
@@ -65,6 +67,9 @@ public class DataManager
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.LoginClientAck, OnLoginAck);
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.FirstSyncAck, OnFirstSync);
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.CurGameProgressAck, OnCurGameProgress);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.RobotStatusNotifiy, OnRobotStatus);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.ServerSyncAck, OnServerSync);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.ServerBaseSyncAck, OnServerBaseSync);
     }
 
     void OnConnect(ConnectEvent ev)
@@ -88,6 +93,74 @@ public class DataManager
     {
         FirstSync first = (FirstSync)ev.proto;
         SetProgress(first.battleFirstData.progress, first.battleFirstData.isPaused);
+        foreach (RobotStatusNotify status in first.robotstatus)
+            SetStatus(status);
+        // operator clients 41-46 and 51-56, of robots 1-6 and 101-106
+        for (int i = 0; i < first.clinetStatus.Length; i++)
+            robots[i < 6 ? i + 1 : i + 95].clientStatusData = first.clinetStatus[i];
+    }
+
+    void OnRobotStatus(RecvProtoEvent ev)
+    {
+        SetStatus((RobotStatusNotify)ev.proto);
+    }
+
+    void SetStatus(RobotStatusNotify status)
+    {
+        RobotStatus robot = robots[status.robotUserId].robotStatus;
+        robot.connState = status.connState;
+        robot.joinState = status.joinState;
+        robot.survivalState = status.survivalState;
+        robot.deathSubState = status.deathSubState;
+        robot.wifiWeak = status.wifiWeak;
+        robot.moduleOnline = status.moduleOnline;
+        robot.batteryLow = status.batteryLow;
+        robot.idConflict = status.idConflict;
+    }
+
+    void OnServerSync(RecvProtoEvent ev)
+    {
+        ServerSync sync = (ServerSync)ev.proto;
+        passTime = sync.passTime;
+        for (int t = 0; t < teamInfos.Length; t++)
+        {
+            teamInfos[t].warning1Count = sync.teaminfo[t].Warning1Count;
+            teamInfos[t].warning2Count = sync.teaminfo[t].Warning2Count;
+            teamInfos[t].warning3Count = sync.teaminfo[t].Warning3Count;
+        }
+        foreach (RobotSyncData s in sync.robotsSyncData)
+        {
+            RobotData robot = robots[s.userid];
+            robot.curhp = s.curhp;
+            robot.rssi = s.rssi;
+            robot.warningCredit = s.warningCredit;
+            robot.curExp = s.curExp;
+            robot.murderId = s.murderId;
+            robot.remaindReviveTime = s.remaindReviveTime;
+            // the same 13 ints, in the server's struct that RobotData holds
+            robot.RTSHpChangeVal = (hp_change_detail_val)ProtoManager.BytesToStruct(ProtoManager.StructToBytes(s.rtsDmgData), 0, typeof(hp_change_detail_val));
+            // module counts and states
+            robot.rfidNum = s.rfidNum; robot.rfid0 = s.rfid0; robot.rfid1 = s.rfid1;
+            robot.bloodNum = s.bloodNum; robot.blood0 = s.blood0; robot.blood1 = s.blood1; robot.blood2 = s.blood2;
+            robot.shooterDetectNum = s.shooterDetectNum; robot.shooterDetect0 = s.shooterDetect0; robot.shooterDetect1 = s.shooterDetect1; robot.shooterDetect2 = s.shooterDetect2;
+            robot.hasshooterDetect0 = s.hasshooterDetect0; robot.hasshooterDetect1 = s.hasshooterDetect1; robot.hasshooterDetect2 = s.hasshooterDetect2;
+            robot.uwbNum = s.uwbNum; robot.uwb = s.uwb;
+            robot.strikeNum = s.strikeNum; robot.strike0 = s.strike0; robot.strike1 = s.strike1; robot.strike2 = s.strike2; robot.strike3 = s.strike3; robot.strike4 = s.strike4;
+            robot.strike5 = s.strike5; robot.strike6 = s.strike6; robot.strike7 = s.strike7; robot.strike8 = s.strike8; robot.strike9 = s.strike9;
+            robot.cameraNum = s.cameraNum; robot.camera = s.camera;
+            robot.capNum = s.capNum; robot.cap = s.cap;
+        }
+    }
+
+    void OnServerBaseSync(RecvProtoEvent ev)
+    {
+        foreach (RobotBaseDataSync b in ((ServerBaseSync)ev.proto).robotsBaseSyncData)
+        {
+            robots[b.id].type = b.type;
+            robots[b.id].level = b.level;
+            robots[b.id].fixHp = b.fixHp;
+            robots[b.id].fixExpUpgradeNeed = b.fixExpUpgradeNeed;
+        }
     }
 
     void OnCurGameProgress(RecvProtoEvent ev)

@@ -56,7 +56,7 @@ class Program
 
     static void Show(DataManager data, GameControlWidget control)
     {
-        Console.WriteLine("UI: progress " + data.progress + (data.isPaused ? " paused" : "") + ", middle button " + control.text_MiddlePro.text);
+        Console.WriteLine("UI: progress " + data.progress + (data.isPaused ? " paused" : "") + ", middle button " + control.text_MiddlePro.text + ", pass time " + data.passTime);
     }
 
     /// <summary>

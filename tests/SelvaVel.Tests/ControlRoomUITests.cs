@@ -32,7 +32,8 @@ public class ControlRoomUITests
 
         Assert.Contains("UI: progress 1, middle button START", text);
         Assert.Contains("GM指令: -pre", text);
-        Assert.Contains("UI: progress 2, middle button PAUSE", text);
+        // the server's match clock, which runs in the preparation stage, reaches the UI
+        Assert.Matches("UI: progress 2, middle button PAUSE, pass time [0-9.,]*[1-9]", text);
     }
 
     [Fact]
