@@ -255,15 +255,15 @@ public class RecordManager : GameServiceObject
     }
 
     /// <summary>
-    /// Polls every 100 ms and writes queued reports one by one. It reads through Instance, so after
-    /// a match-end swap it drains the new record's queue.
+    /// Polls every 100 ms and writes queued reports one by one. It reads m_recordData on each pass, so
+    /// after a match-end swap it drains the new record's queue.
     /// </summary>
     void AttackIOWrite()
     {
         while (true)
         {
             AttackDetectReport item;
-            while (Instance.m_recordData.attackLogData.TryDequeue(out item))
+            while (m_recordData.attackLogData.TryDequeue(out item))
             {
                 this.SaveCSV(item);
             }
