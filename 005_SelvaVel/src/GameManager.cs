@@ -44,7 +44,11 @@ public class GameManager : GameServiceObject
         LoginManager login = LoginManager.Instance;
         GameSystemManager gameSystem = GameSystemManager.Instance;
         TestTimeDelayManager timeDelay = TestTimeDelayManager.Instance;
-        NetObjectManager netObject = NetObjectManager.Instance;
+        //模拟器的网络对象和虚拟场地设备只在模拟器赛制里建, 真实场地由真实设备上报
+        if (DataManager.Instance.GameStyle == GameStyle.SimulatorGame)
+        {
+            NetObjectManager netObject = NetObjectManager.Instance;
+        }
         new EventQueReport();
 
         //比赛流程最后建: 它的Start进入自由阶段, 向上面的对象发出第一个阶段通知

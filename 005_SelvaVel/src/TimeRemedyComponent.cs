@@ -11,7 +11,7 @@ public class TimeRemedyComponent : GameServiceObject
 
     public override void Start()
     {
-        curWatchTime = new Stopwatch();
+        curWatchTime = Stopwatch.StartNew();
         AddEvent(EventDef.NotifyGameProgress, OnNotifyGameProgress);
     }
 

@@ -1,0 +1,52 @@
+using System.Diagnostics;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+/// <summary>
+/// The match clock runs from the server's start, before any referee command: clients get their
+/// periodic syncs, silent robots go offline, and a real-field game has no simulator devices.
+/// </summary>
+[Collection("server")]
+public class GameClockTests
+{
+    [Fact]
+    public void LoggedInClientReceivesServerSync()
+    {
+        using Referee client = new Referee();
+        // ServerSync goes out every 0.1 s of game time.
+        Stopwatch sw = Stopwatch.StartNew();
+        for (int i = 0; i < 10; i++)
+            Assert.NotNull(client.Read(ProtoDef.ServerSyncAck));
+        Assert.True(sw.ElapsedMilliseconds < 2500);
+    }
+
+    [Fact]
+    public void SilentRobotIsReportedOffline()
+    {
+        using Referee client = new Referee();
+        using UdpClient robot = RobotUdpTests.LoggedInRobot(3);
+        Assert.NotNull(client.Read(ProtoDef.RobotStatusNotifiy, e => ((RobotStatusNotify)e.proto).robotUserId == 3 && !((RobotStatusNotify)e.proto).connState));
+    }
+
+    [Fact]
+    public void SupplyStationsReportIsWhatClientsGetAndNoBaseLogsInByItself()
+    {
+        using Referee client = new Referee();
+        using UdpClient station = RobotUdpTests.LoggedInRobot(UserID.ENV_SUPPLY_BLUE1);
+        SupplyReport report = new SupplyReport();
+        report.box_readyNum = 36;
+        RobotUdpTests.Send(station, UserID.ENV_SUPPLY_BLUE1, ProtoDef.SupplyStateReport, report);
+        Stopwatch sw = Stopwatch.StartNew();
+        while (sw.ElapsedMilliseconds < 2000)
+        {
+            SupplySync sync = (SupplySync)client.Read(ProtoDef.UpdateSupplyDataSync, e => ((SupplySync)e.proto).supplyId == 3).proto;
+            Assert.Equal(1, sync.connect);
+            Assert.Equal(36, sync.readyBox);
+        }
+
+        // Bases log in only when their devices do; silent ones are dropped.
+        Assert.True(SpinWait.SpinUntil(() => !RobotManager.Instance.robots[10].m_rdata.m_robotStateMachine.CONNCETSTATE
+            && !RobotManager.Instance.robots[110].m_rdata.m_robotStateMachine.CONNCETSTATE, 4000));
+    }
+}
