@@ -75,7 +75,7 @@ public class DMXController
         // always finds a terminator.
         Array.Copy(result, 52, Modle, 0, 18);
         string str = Encoding.Default.GetString(Modle);
-        int j = str.IndexOf("\0");
+        int j = str.IndexOf('\0');
         str = str.Substring(0, j);
         // Only devices reporting firmware 0x0f or higher are logged.
         if (result[70] >= 0x0f)

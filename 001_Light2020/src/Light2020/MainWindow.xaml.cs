@@ -231,14 +231,14 @@ namespace Light2020
 			Byte[] TempBuf = new Byte[Len];
 			Marshal.Copy(pDataBuf, TempBuf, 0, Len);
 			// SN gets 24 bytes and ShortName gets 18, so the extra zero bytes always end the
-			// string. IndexOf("\0") therefore never returns -1 for Substring.
+			// string. IndexOf('\0') therefore never returns -1 for Substring.
 			byte[] SN = new byte[30];// 设备24位SN序列号
 			byte[] ShortName = new byte[20]; // 设备型号
 			Array.Copy(TempBuf, 0, SN, 0, 24);
             Array.Copy(TempBuf, 52, ShortName, 0, 18);
             String S1;
             S1 = Encoding.Default.GetString(ShortName);
-            var int1 = S1.IndexOf("\0");
+            var int1 = S1.IndexOf('\0');
             S1 = S1.Substring(0, int1);
 
             // Older firmware replies are only decoded up to the model name; the fields below are

@@ -41,6 +41,7 @@ namespace SelvaVelLog
         public FilterRule rule;
         public IChannel udpclient = null;
         private string ipAddr = "127.0.0.1";
+        private string uploadUrl;
         public IPEndPoint SELVAVEL_RP = new IPEndPoint( IPAddress.Parse("127.0.0.1") , 62103);
         public string m_SavePath = "./";
         public string schoolNameRed = "红方学校";
@@ -261,7 +262,7 @@ namespace SelvaVelLog
 
             string str = Encoding.UTF8.GetString(evdata.log);
 
-            int index = str.IndexOf("\0");
+            int index = str.IndexOf('\0');
             if (index > 0)
                 str = str.Substring(0, index); 
             
@@ -743,9 +744,11 @@ namespace SelvaVelLog
             XmlElement root = doc.DocumentElement;
             XmlElement node1 =  root.GetElementsByTagName("serverip")[0] as XmlElement;
             XmlElement node2 =  root.GetElementsByTagName("userid")[0] as XmlElement;
+            XmlElement node3 =  root.GetElementsByTagName("uploadurl")[0] as XmlElement;
 
             ipAddr = node1.GetAttribute("value");
             SELVAVEL_RP = new IPEndPoint( IPAddress.Parse(ipAddr) , 62103);
+            uploadUrl = node3.GetAttribute("value");
 
             try
             { 
@@ -832,7 +835,7 @@ namespace SelvaVelLog
                                     var jsonstr = Newtonsoft.Json.JsonConvert.SerializeObject(values);
                                     var content = new StringContent(jsonstr, Encoding.UTF8, "application/json");
 
-                                    var response = await m_client.PostAsync("https://matchdb.example/api/upload_match_db", content);
+                                    var response = await m_client.PostAsync(uploadUrl, content);
 
                                     var responseString = await response.Content.ReadAsStringAsync();
                                 }catch(Exception e)
