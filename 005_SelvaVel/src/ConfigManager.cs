@@ -275,6 +275,7 @@ class ConfigManager
         RobotsConfig.LoadRobotModuleNumConfig("./Config/" + gameModePath + robotModuleNumConfig);//航空机器人的能量转换装置效率在原本的模式匹配过程中没接，现在新的版本把这个效率算到表里了
         RobotsConfig.LoadRobotModuleImpConfig("./Config/" + gameModePath + robotModuleImpConfig);
         PerformanceConfig.LoadConfig("./Config/" + gameModePath + skillConfig);     //新版本不考虑独立按键行为
+        性能体系_配置表.LoadConfig(gameModePath);     //性能体系的六张表
         OverPowerConfig.LoadConfig("./Config/" + gameModePath + overPowerconfig);
         OverSpeedConfig.LoadConfig("./Config/" + gameModePath + overSpeedconfig);
         DetectKillerConfig.LoadConfig("./Config/" + gameModePath + detectKillconfig);

@@ -840,6 +840,7 @@ public class RobotManager : GameServiceObject
         robots[id].m_rdata.deadNum = 0;
 
         robots[id].controlModule.ClearPowerBuffer();
+        性能体系_管理器.Instance.ResetTalentData(id);
         ServerClientManager.Instance.SendServerBaseSyncData(195);
     }
     public void InitRobots()
@@ -890,6 +891,10 @@ public class RobotManager : GameServiceObject
         robots[109] = RobotFactory.CreateRobot(109, ref rtForceSetTypeDic, 1);
         robots[110] = RobotFactory.CreateRobot(110, ref rtForceSetTypeDic, 1);
         robots[111] = RobotFactory.CreateRobot(111, ref rtForceSetTypeDic, 1);
+
+        //重置天赋并同步客户端
+        foreach (int id in GetRobotIDIterator())
+            性能体系_管理器.Instance.ResetTalentData(id);
 
         ServerClientManager.Instance.SendServerBaseSyncData(195);
     }

@@ -108,7 +108,22 @@ public class 经济系统_管理器 : GameServiceObject
 
     public override void Update()
     {
+        // 比赛开始后每60秒两队各自动获得一次金币, 共四次: 前两次200, 后两次300
+        if (m_timer_add_gold < 0 || DataManager.Instance.isPaused)
+            return;
 
+        m_timer_add_gold -= GameService.deltaTime;
+        if (m_timer_add_gold < 0)
+        {
+            m_add_gold_count++;
+            int gold = m_add_gold_count <= 2 ? 200 : 300;
+            AddTeamGold(TeamID.Red, gold, CoinsChangeReason.Time);
+            AddTeamGold(TeamID.Blue, gold, CoinsChangeReason.Time);
+            ShowTips();
+            // 第四次之后停止倒计时
+            if (m_add_gold_count < 4)
+                m_timer_add_gold = 60;
+        }
     }
 
     void ShowTips()

@@ -88,6 +88,8 @@ public class RobotMatchTests
         using Referee referee = new Referee();
         using UdpClient robot = RobotUdpTests.LoggedInRobot(2);
         Battle(referee);
+        // Its modules report online, as a robot's main control does, so only heat costs HP.
+        BuffAndPenaltyTests.ReportStatus(robot, 2, 0, 60);
         RobotData data = DataManager.Instance.robots[2];
         SmallShooterData shooter = data.smallShooters[0];
 
