@@ -31,7 +31,7 @@ public class GMManager:GameServiceObject
     #region 杀掉所有客户端
     private void KickAllClient(string[] paramArr)
     {
-        m_robotMgr.KickClient(195);
+        m_robotMgr.KickClient(191);
     }  
     #endregion
 
@@ -767,8 +767,8 @@ public class GMManager:GameServiceObject
         if (paramArr.Length != 2)
             return;
         int robotId = int.Parse(paramArr[1]);
-        m_robotMgr.robots[robotId].controlModule.AddExShooter();
-        Shell.LogInfo_Game(LogType.Log_Robot, robotId, "机器人{0} 添加额外枪口", robotId);
+        m_robotMgr.robots[robotId].controlModule.ReduceExShooter();
+        Shell.LogInfo_Game(LogType.Log_Robot, robotId, "机器人{0} 去掉额外枪口", robotId);
     }
     #endregion
 
@@ -778,8 +778,8 @@ public class GMManager:GameServiceObject
         if (paramArr.Length != 2)
             return;
         int robotId = int.Parse(paramArr[1]);
-        m_robotMgr.robots[robotId].controlModule.ReduceExShooter();
-        Shell.LogInfo_Game(LogType.Log_Robot, robotId, "机器人{0} 去掉额外枪口", robotId);
+        m_robotMgr.robots[robotId].controlModule.AddExShooter();
+        Shell.LogInfo_Game(LogType.Log_Robot, robotId, "机器人{0} 添加额外枪口", robotId);
     } 
     #endregion
 
@@ -1109,7 +1109,7 @@ public class GMManager:GameServiceObject
 
     private void OnFreedSupply(string[] paramArr)
     {
-        if (paramArr.Length < 3)
+        if (paramArr.Length < 4)
             return;
 
         int index = int.Parse(paramArr[1]);

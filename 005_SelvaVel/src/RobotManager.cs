@@ -85,6 +85,7 @@ public class RobotManager : GameServiceObject
         AddEvent(ProtoDef.ConfigTabReq, OnConfigTabReq);
         AddEvent(ProtoDef.AmorLifeReq, OnAmorLifeResult);
         AddEvent(ProtoDef.CMD_MoudleLifeReq, OnMoudleLifeReq);
+        AddEvent(ProtoDef.QueryInfoResult, OnQueryInfoResult);
         AddEvent(ProtoDef.ClientVersionAck, OnClientVersionAck);
         AddEvent(ProtoDef.CMD_SYCN_TIME_REQUEST, OnRecvSyncTimeRequest);
         AddEvent(ProtoDef.CMD_RobotBuffInfoReq, OnRobotBuffInfoReq);
@@ -1242,6 +1243,20 @@ public class RobotManager : GameServiceObject
             ProtoV3Header header = (ProtoV3Header)ev.header;
             Shell.LogSuc_Game(LogType.Log_Robot, ev.userid, "寿命查询 机器人:{0}, 模块类型:{1},模块ID:{2} ,信息:{3}", ev.userid, header.sender.type, header.sender.id, msg);
         }
+    }
+    /// <summary>
+    /// 机器人各模块对-query的版本回复: 发送方模块类型(DeviceType)是版本配置里的第几个模块
+    /// </summary>
+    void OnQueryInfoResult(RecvProtoEvent ev)
+    {
+        QueryRobotInfoResult ack = (QueryRobotInfoResult)ev.proto;
+        module_propert_t sender = ev.headerType == DecoderSelecType.V1_Decoder ? ((ProtoV1Header)ev.header).sender : ((ProtoV3Header)ev.header).sender;
+        int n = sender.type - 1;
+        if (n < 0 || n >= RobotModuleVersionConfig.names.Count)
+            return;
+        string moduleName = RobotModuleVersionConfig.names[n];
+        LogRobotInfo(string.Format("Robot{0} {1}号{2}", ev.userid, sender.id, moduleName), ack);
+        VersionCompare(ack, n * 2, ev.userid, sender.id, moduleName);
     }
     public void OnSendHPData()
     {
