@@ -112,12 +112,60 @@ public class GameSystemManager : GameServiceObject
 			evb.ResultAdvantageGraph.AdvantageGraph.Add(m_data.economyMap[i]);
 		}
 
+		//同一份结果数据记入本局记录, 写进数据库的robotresultdata和teamresultData
+		GameResultDataReqEvent record = new GameResultDataReqEvent();
+		record.resultGameData = GetGameResultData(evb);
+		SendEvent(record);
+
 		GameSystemPostEvent env = new GameSystemPostEvent();
 		env.eventData = evb;
 		env.url = GameSysUrl.URL_RESULT_HEAD + m_data.webID + GameSysUrl.URL_RESULT_DATA_TAIL ;
 
 		env.requestType = (int)RequestType.RT_POST_RESULT_DATA;
 		PostEvent((int)ModuleId.GameSystem, env);
+	}
+
+	/// <summary>
+	/// 结果数据的数据库形式: 机器人按GetRobotIndexByID排进22个位置(未上报的不参赛), 红蓝两队
+	/// </summary>
+	private GameResultData GetGameResultData(OB.GameResultDataRequest evb)
+	{
+		GameResultData result = new GameResultData();
+		result.GameID = m_data.game_id;
+		result.robotsData = new GameResultData.RobotResult[22];
+		for (int i = 0; i < result.robotsData.Length; i++)
+			result.robotsData[i] = new GameResultData.RobotResult();
+		result.teamData = new GameResultData.TeamResult[2];
+		OB.ResultTeamInfo[] teams = { evb.RedTeamData, evb.BlueTeamData };
+		for (int t = 0; t < 2; t++)
+		{
+			OB.ResultTeamInfo team = teams[t];
+			result.teamData[t] = new GameResultData.TeamResult
+			{
+				team_id = t + 1, score = team.Score, current_hp = team.CurrentHp, total_hp = team.TotalHp,
+				warning1 = team.Warning1, warning2 = team.Warning2, kill_count = team.KillCount,
+				small_rune_count = team.SmallRuneCount, big_rune_count = team.BigRuneCount, hits = team.Hits,
+				team_web_id = team.TeamId, shoot_num = team.ShootNum, reborn_num = team.RebornNum,
+				assist_num = team.AssistNum, dead_num = team.DeadNum
+			};
+			foreach (OB.RobotDataInfo role in team.Roles)
+			{
+				//上报的RobotId是队内编号, 蓝方加100还原
+				int robotid = role.RobotId + t * 100;
+				result.robotsData[UserIDConvertor.GetRobotIndexByID(robotid)] = new GameResultData.RobotResult
+				{
+					is_joined = role.IsConnected ? 1 : 0, robot_id = robotid, robot_type = (int)role.RobotType,
+					cur_hp = role.CurHp, max_hp = role.MaxHp, is_connected = role.IsConnected ? 1 : 0,
+					dead_reason = role.DeadReason, be_hited_val = role.BeHitedVal, shoot_num = role.ShootNum,
+					kill_num = role.KillNum, dead_num = role.DeadNum, reborn_num = role.RebornNum,
+					cur_level = m_data.robots[robotid].level, assist_num = role.AssistNum,
+					small_hit_num = role.SmallHitNum, big_hit_num = role.BigHitNum,
+					hit_base_bullet_num = role.HitBaseBulletNum, hit_base_golf_num = role.HitBaseGolfNum,
+					warning2 = role.Warning2, warning3 = role.Warning3
+				};
+			}
+		}
+		return result;
 	}
 
 	private OB.ResultTeamInfo GetResultTeamInfo(OB.TeamType team)

@@ -79,6 +79,7 @@ public class MySqlManager : SQLServiceObject
         WriteUpgradeInfoData(data.UpgradeInfoList);
         WriteHitSourceData(data.hitSourceData);
         WriteUWBRFIDData(data.m_uwbData);
+        WriteGameResultInfo(data.resultData);
     }
 
     /// <summary>
