@@ -40,6 +40,10 @@ internal class ExchangeStationEnvRobot : EnvDeviceXRobot
     {
         envRobotType = type;
         envRobotID = id;
+        if (!RobotManager.Instance.envDeviceRobotID.Contains(envRobotID))
+        {
+            RobotManager.Instance.envDeviceRobotID.Add(envRobotID);
+        }
     }
 
     public override void Start()

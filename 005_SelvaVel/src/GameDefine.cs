@@ -199,6 +199,7 @@ public class RobotType
     public const byte TIMNECOUNT     = 53;  // 计数器
     public const byte GROUNDLIGHTEFFECT = 54; // 灯光效果
     public const byte SERVERUI       = 64;  // Server_UI
+    public const byte EXCHANGESTATION = 65; // 兑换站
     public const byte PCCLIENT       = 80;  // PC
     public const byte BASESTATION    = 128; // 基地机器人
     /// <summary>

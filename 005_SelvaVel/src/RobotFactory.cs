@@ -60,13 +60,10 @@ public class RobotFactory
 
     }
 
-    //创建场地设备X(兑换站), 类型取该ID在登录表里的设备类型
+    //创建场地设备X(兑换站), 类型是兑换站的机器人类型(ExchangeStationManager按它认兑换站)
     public Robot OnCreateEnvDeviceX(int id, int level)
     {
-        byte type = 0;
-        byte rid = 0;
-        UserIDConvertor.GetRobotTypeAndID(id, ref type, ref rid);
-        return new ExchangeStationEnvRobot(id, type, level);
+        return new ExchangeStationEnvRobot(id, RobotType.EXCHANGESTATION, level);
     }
 
     //创建机器人

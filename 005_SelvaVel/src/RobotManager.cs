@@ -851,7 +851,8 @@ public class RobotManager : GameServiceObject
         {
             for (int i = 0; i < robots.Length; i++)
             {
-                if (robots[i] != null)
+                //IO板场地设备(兑换站)由它的管理器创建, 不重置
+                if (robots[i] != null && !envDeviceRobotID.Contains(i))
                 {
                     ClearBuffInTop(robots[i].m_rdata.userid);
                     rtForceSetTypeDic[robots[i].m_rdata.userid] = (byte)robots[i].m_rdata.type;
@@ -1486,6 +1487,13 @@ public class RobotManager : GameServiceObject
     {
         string info = string.Format("Robot{0}{1}请求登录", ev.userid, Utility.GetRobotNameByRobotID(ev.type));
         Shell.LogSuc_Game(LogType.Log_Robot, ev.userid, info);
+
+        //IO板场地设备(兑换站)不是参赛机器人: 哪个阶段都可登录, 对象由它的管理器创建, 登录不重建
+        if (envDeviceRobotID.Contains(ev.userid))
+        {
+            OnLoginSuccess(ev);
+            return;
+        }
 
         //比赛阶段
         if ((m_data.progress == GameProgress.GAME_BATTLE || m_data.progress == GameProgress.GAME_OVER_PRESENT)

@@ -172,6 +172,14 @@ public static class RobotProtoIDConvertor
         //环境模块电机车门控制应答
         m_arr[ProtoDef.CMDMotoDoorSetAck] = 15363;
 
+        //IO控制板(兑换站等场地设备), 0x3D01-0x3D06
+        m_arr[ProtoDef.IOCtr_State] = 15617;        //IO状态上报
+        m_arr[ProtoDef.IOCtr_CfgSet] = 15618;       //设置IO模式
+        m_arr[ProtoDef.IOCtr_CfgAck] = 15619;
+        m_arr[ProtoDef.IOCtr_SetVal] = 15620;       //设置输出值
+        m_arr[ProtoDef.IOCtr_SetValAck] = 15621;
+        m_arr[ProtoDef.IOCtr_TriggerUpload] = 15622; //IO触发上报
+
     }
 
     /// <summary>

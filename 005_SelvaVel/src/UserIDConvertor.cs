@@ -34,6 +34,7 @@ public static class UserIDConvertor {
         m_arr[9] = new UserDef(9, RobotLoginConfig.StandardRobotTypeTab[9], 9); //RobotWarriorT0
         m_arr[10] = new UserDef(10, RobotLoginConfig.StandardRobotTypeTab[10], 10); //RobotSoldierT0
         m_arr[11] = new UserDef(11, RobotLoginConfig.StandardRobotTypeTab[11], 11);  //RobotShootDroneT0
+        m_arr[12] = new UserDef(12, RobotLoginConfig.StandardRobotTypeTab[12], 12);  //红方兑换站
 
         m_arr[101] = new UserDef(101, RobotLoginConfig.StandardRobotTypeTab[101], 101); //哨兵
         m_arr[102] = new UserDef(102, RobotLoginConfig.StandardRobotTypeTab[102], 102); //RobotWarriorT1
@@ -46,6 +47,7 @@ public static class UserIDConvertor {
         m_arr[109] = new UserDef(109, RobotLoginConfig.StandardRobotTypeTab[109], 109); // Engineer
         m_arr[110] = new UserDef(110, RobotLoginConfig.StandardRobotTypeTab[110], 110); // Aerial
         m_arr[111] = new UserDef(111, RobotLoginConfig.StandardRobotTypeTab[111], 111); // Dart
+        m_arr[112] = new UserDef(112, RobotLoginConfig.StandardRobotTypeTab[112], 112); //蓝方兑换站
 
         m_arr[21] = new UserDef(21, (byte)RobotType.RedMotoDoorRobot, 0); //红方翻修基地装置
 
