@@ -85,6 +85,7 @@ public class RobotManager : GameServiceObject
         AddEvent(ProtoDef.ConfigTabReq, OnConfigTabReq);
         AddEvent(ProtoDef.AmorLifeReq, OnAmorLifeResult);
         AddEvent(ProtoDef.CMD_MoudleLifeReq, OnMoudleLifeReq);
+        AddEvent(ProtoDef.QueryInfoResult, OnQueryInfoResult);
         AddEvent(ProtoDef.ClientVersionAck, OnClientVersionAck);
         AddEvent(ProtoDef.CMD_SYCN_TIME_REQUEST, OnRecvSyncTimeRequest);
         AddEvent(ProtoDef.CMD_RobotBuffInfoReq, OnRobotBuffInfoReq);
@@ -851,7 +852,8 @@ public class RobotManager : GameServiceObject
         {
             for (int i = 0; i < robots.Length; i++)
             {
-                if (robots[i] != null)
+                //IO板场地设备(兑换站)由它的管理器创建, 不重置
+                if (robots[i] != null && !envDeviceRobotID.Contains(i))
                 {
                     ClearBuffInTop(robots[i].m_rdata.userid);
                     rtForceSetTypeDic[robots[i].m_rdata.userid] = (byte)robots[i].m_rdata.type;
@@ -1248,6 +1250,20 @@ public class RobotManager : GameServiceObject
             Shell.LogSuc_Game(LogType.Log_Robot, ev.userid, "寿命查询 机器人:{0}, 模块类型:{1},模块ID:{2} ,信息:{3}", ev.userid, header.sender.type, header.sender.id, msg);
         }
     }
+    /// <summary>
+    /// 机器人各模块对-query的版本回复: 发送方模块类型(DeviceType)是版本配置里的第几个模块
+    /// </summary>
+    void OnQueryInfoResult(RecvProtoEvent ev)
+    {
+        QueryRobotInfoResult ack = (QueryRobotInfoResult)ev.proto;
+        module_propert_t sender = ev.headerType == DecoderSelecType.V1_Decoder ? ((ProtoV1Header)ev.header).sender : ((ProtoV3Header)ev.header).sender;
+        int n = sender.type - 1;
+        if (n < 0 || n >= RobotModuleVersionConfig.names.Count)
+            return;
+        string moduleName = RobotModuleVersionConfig.names[n];
+        LogRobotInfo(string.Format("Robot{0} {1}号{2}", ev.userid, sender.id, moduleName), ack);
+        VersionCompare(ack, n * 2, ev.userid, sender.id, moduleName);
+    }
     public void OnSendHPData()
     {
         foreach (var itor in DataManager.Instance.GetRobotDataIterator())
@@ -1476,6 +1492,13 @@ public class RobotManager : GameServiceObject
     {
         string info = string.Format("Robot{0}{1}请求登录", ev.userid, Utility.GetRobotNameByRobotID(ev.type));
         Shell.LogSuc_Game(LogType.Log_Robot, ev.userid, info);
+
+        //IO板场地设备(兑换站)不是参赛机器人: 哪个阶段都可登录, 对象由它的管理器创建, 登录不重建
+        if (envDeviceRobotID.Contains(ev.userid))
+        {
+            OnLoginSuccess(ev);
+            return;
+        }
 
         //比赛阶段
         if ((m_data.progress == GameProgress.GAME_BATTLE || m_data.progress == GameProgress.GAME_OVER_PRESENT)
