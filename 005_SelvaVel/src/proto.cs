@@ -479,10 +479,10 @@ public static class ProtoDef
     public static int IOCtr_TriggerUpload = DefType(247, typeof(IOCtrTriggerVal));
 
     //用户ID分组(UserID), Gate按它转发: 机器人、场地设备走UDP 62101, 日志和地图客户端走UDP 62103, 其他客户端走TCP
-    public const int CGWA = 1;                   //红方机器人 1..11
-    public const int CGL = 12;
-    public const int CGQA = 101;                 //蓝方机器人 101..111
-    public const int CGQL = 112;
+    public const int CGWA = 1;                   //红方机器人 1..11, 兑换站 12
+    public const int CGL = 13;
+    public const int CGQA = 101;                 //蓝方机器人 101..111, 兑换站 112
+    public const int CGQL = 113;
     public const int CGAUTO = UserID.ROBOTS_ALL;
     public const int CGWAL = UserID.ROBOTS_RED_ALL;
     public const int CGQAL = UserID.ROBOTS_BLUE_ALL;

@@ -77,6 +77,9 @@ public class DevicesCommandsRecordsTests
         using Referee referee = new Referee();
         using LogViewer log = new LogViewer();
         using UdpClient station = RobotUdpTests.LoggedInRobot(12);
+        // Asked for its config, the station sets up its IO board.
+        RobotUdpTests.Send(station, 12, ProtoDef.ConfigTabReq, new RobotInitCfgTabReq());
+        Assert.NotNull(RobotUdpTests.Receive(station, 12, e => e.id == ProtoDef.IOCtr_CfgSet, 3000));
 
         // The battle's robot reset leaves the station, so it still hears its infrared triggers.
         Battle(referee);

@@ -10,6 +10,11 @@ public class ServerFixture
     public ServerFixture()
     {
         ServiceManager manager = ServiceManager.Instance;
+        // The tests make robot frames with the server's encoder on their own threads; its sequence
+        // numbers sit in a plain dictionary that the gate thread also fills, so every id is entered
+        // before the server starts and neither thread adds to it later.
+        for (int userid = 0; userid < 256; userid++)
+            SeqNumManager.Instance.GetSeqNum(userid);
         new Thread(() => Program.Main(new string[0])) { IsBackground = true }.Start();
         // Ready once all service threads run, the gate listens with its login handlers and the game has entered its first stage.
         Assert.True(SpinWait.SpinUntil(() => manager.m_svcArr[ServiceID.NewGameSvr]?.m_thread != null && manager.m_svcArr[ServiceID.Gate].m_evloop.HasEvent(EventDef.ClientLoginReq)
