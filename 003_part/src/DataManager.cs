@@ -6,8 +6,9 @@ using UnityEngine;
 /// Filled from the server: the login answer; the match progress, robot states and operator clients in
 /// the first sync after the login, then progress and states on each change; the match time, team
 /// warnings and robots' live values in the sync every 0.1 s; robots' type, level and rated values in
-/// the base sync. Empty robot slots carry id 0 and land on robots[0], which is no robot. The other
-/// fields have no message here, so they keep their first values.
+/// the base sync; each robot's module faults as it reports them; the grippers, the exchange stations
+/// and the airports as their devices sync. Empty robot slots carry id 0 and land on robots[0], which
+/// is no robot. The other fields have no message from the server, so they keep their first values.
 /// </summary>
 public class DataManager
 {
@@ -70,6 +71,10 @@ public class DataManager
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.RobotStatusNotifiy, OnRobotStatus);
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.ServerSyncAck, OnServerSync);
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.ServerBaseSyncAck, OnServerBaseSync);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.SyncRobotModuleErrorInfo, OnRobotModuleErrorInfo);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.GripperStateNotify, OnGripperState);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.MineralInfoSync, OnMineralInfo);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.AirportSync, OnAirportSync);
     }
 
     void OnConnect(ConnectEvent ev)
@@ -161,6 +166,55 @@ public class DataManager
             robots[b.id].fixHp = b.fixHp;
             robots[b.id].fixExpUpgradeNeed = b.fixExpUpgradeNeed;
         }
+    }
+
+    void OnRobotModuleErrorInfo(RecvProtoEvent ev)
+    {
+        RobotModuleErrorInfo info = (RobotModuleErrorInfo)ev.proto;
+        robots[info.robotId].moduleInfo = info;
+    }
+
+    void OnGripperState(RecvProtoEvent ev)
+    {
+        GripperStateNotify notify = (GripperStateNotify)ev.proto;
+        GripperData data = new GripperData();
+        data.isconnect = notify.isConnect;
+        data.IDs = notify.isHasMinerals;
+        data.errors = notify.errors;
+        data.gripperStates = notify.gripperStates;
+        gripper = data;
+    }
+
+    /// <summary>
+    /// The red exchange station is mineralInfo[1], the blue one mineralInfo[2].
+    /// </summary>
+    void OnMineralInfo(RecvProtoEvent ev)
+    {
+        MineralInfoSync sync = (MineralInfoSync)ev.proto;
+        MineralData red = new MineralData();
+        red.isConnect = sync.isRedConnect;
+        red.GoldCount = sync.redGoldCount;
+        red.SilverCount = sync.redSilverCount;
+        red.InfraredState = sync.redInfraredState;
+        MineralData blue = new MineralData();
+        blue.isConnect = sync.isBlueConnect;
+        blue.GoldCount = sync.blueGoldCount;
+        blue.SilverCount = sync.blueSilverCount;
+        blue.InfraredState = sync.blueInfraredState;
+        mineralInfo[1] = red;
+        mineralInfo[2] = blue;
+    }
+
+    /// <summary>
+    /// Airport 24 is the red team's, 25 the blue team's (the ids of -airportnotcan).
+    /// </summary>
+    void OnAirportSync(RecvProtoEvent ev)
+    {
+        AirportSync sync = (AirportSync)ev.proto;
+        if (sync.planeId == 24)
+            redCanAdd = sync.isCan;
+        if (sync.planeId == 25)
+            blueCanAdd = sync.isCan;
     }
 
     void OnCurGameProgress(RecvProtoEvent ev)

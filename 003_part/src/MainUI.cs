@@ -1,12 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// The root of the UI. m_judgeWidget is the judge message waiting to be sent to a robot, if any.
-/// Once logged in, it sends the server a heartbeat each second, as the log viewer does.
+/// The root of the UI. At its start it connects to the server at serverIP:serverPort (set in the
+/// scene); each frame it hands out the messages that came in, and once logged in it sends the server
+/// a heartbeat each second, as the log viewer does. m_judgeWidget is the judge message waiting to be
+/// sent to a robot, if any.
 /// </summary>
 public class MainUI : MonoBehaviour
 {
     public static MainUI Instance;
+
+    public string serverIP = "127.0.0.1";
+    public int serverPort = 15862;
 
     [System.NonSerialized]
     public JudgeWidget m_judgeWidget;
@@ -18,8 +23,16 @@ public class MainUI : MonoBehaviour
         Instance = this;
     }
 
+    void Start()
+    {
+        // DataManager registers its handlers, the login among them, before the connection is up.
+        DataManager data = DataManager.Instance;
+        NettyClient.RunTCPClient(serverIP, serverPort);
+    }
+
     void Update()
     {
+        ThreadPool.MainLoop.RunInMainThread();
         m_heartBeatTime += Time.deltaTime;
         if (m_heartBeatTime < 1 || DataManager.Instance.LoginStatus != 1)
             return;
@@ -29,5 +42,10 @@ public class MainUI : MonoBehaviour
         SendProtoEvent send = new SendProtoEvent(ProtoDef.ClientHeartBeat);
         send.package = data;
         NettyClient.Send(send);
+    }
+
+    void OnApplicationQuit()
+    {
+        NettyClient.Stop();
     }
 }

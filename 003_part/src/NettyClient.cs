@@ -54,12 +54,15 @@ public class NettyClient
         m_channel.WriteAndFlushAsync(buffer);
     }
 
+    /// <summary>
+    /// Closes the link; the network thread ends within a second.
+    /// </summary>
     public static void Stop()
     {
         if (m_channel != null)
             m_channel.CloseAsync().Wait();
         if (m_group != null)
-            m_group.ShutdownGracefullyAsync().Wait();
+            m_group.ShutdownGracefullyAsync(System.TimeSpan.FromMilliseconds(100), System.TimeSpan.FromSeconds(1)).Wait();
         m_channel = null;
         m_group = null;
     }

@@ -7,6 +7,10 @@ using UnityEngine;
 /// </summary>
 public class SupplyWidget : MonoBehaviour
 {
+    /// <summary>
+    /// The station id (1-4), set in the scene; Start passes it to Init.
+    /// </summary>
+    public byte userid;
     int m_userid;
     public TextMeshPro title;
     public TextMeshPro connect;
@@ -63,6 +67,7 @@ public class SupplyWidget : MonoBehaviour
     }
 
     void Start() {
+        Init(userid);
         m_data = DataManager.Instance;
         clearBullets.AddListener(OnClearBullets);
         reloadBullets.AddListener(OnReloadBullets);

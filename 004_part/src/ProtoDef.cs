@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// 协议定义类
 /// </summary>
-public static class ProtoDef
+public static partial class ProtoDef
 {
 
     public const int MAX_EVENTID = 2000;    //最大事件ID

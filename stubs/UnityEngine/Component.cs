@@ -25,7 +25,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The engine calls a script's Awake, Start, Update and OnDestroy by name; the example host does.
+    /// The engine calls a script's Awake, Start, Update, OnMouseUpAsButton (a click on its collider)
+    /// and OnApplicationQuit by name; the example host does.
     /// </summary>
     public class MonoBehaviour : Behaviour
     {
