@@ -6,9 +6,10 @@ using UnityEngine;
 /// Filled from the server: the login answer; the match progress, robot states and operator clients in
 /// the first sync after the login, then progress and states on each change; the match time, team
 /// warnings and robots' live values in the sync every 0.1 s; robots' type, level and rated values in
-/// the base sync; each robot's module faults as it reports them; the grippers, the exchange stations
-/// and the airports as their devices sync. Empty robot slots carry id 0 and land on robots[0], which
-/// is no robot. The other fields have no message from the server, so they keep their first values.
+/// the base sync; each robot's module faults as it reports them; the supply stations, the grippers,
+/// the exchange stations and the airports as their devices sync; the test mode as a referee sets it.
+/// Empty robot slots carry id 0 and land on robots[0], which is no robot. The other fields have no
+/// message from the server, so they keep their first values.
 /// </summary>
 public class DataManager
 {
@@ -72,9 +73,11 @@ public class DataManager
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.ServerSyncAck, OnServerSync);
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.ServerBaseSyncAck, OnServerBaseSync);
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.SyncRobotModuleErrorInfo, OnRobotModuleErrorInfo);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.UpdateSupplyDataSync, OnSupplySync);
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.GripperStateNotify, OnGripperState);
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.MineralInfoSync, OnMineralInfo);
         ThreadPool.MainLoop.RegisterMessage(ProtoDef.AirportSync, OnAirportSync);
+        ThreadPool.MainLoop.RegisterMessage(ProtoDef.TestModeAck, OnTestMode);
     }
 
     void OnConnect(ConnectEvent ev)
@@ -174,6 +177,23 @@ public class DataManager
         robots[info.robotId].moduleInfo = info;
     }
 
+    void OnSupplySync(RecvProtoEvent ev)
+    {
+        SupplySync sync = (SupplySync)ev.proto;
+        SupplyData data = supplyStatus[sync.supplyId];
+        data.connect = sync.connect;
+        data.state = sync.state;
+        data.usableBullets = sync.usableBullets;
+        data.usedBullets = sync.usedBullets;
+        data.readyBox = sync.readyBox;
+        data.freedBox = sync.freedBox;
+        data.timespan = sync.timespan;
+        data.nextaddBullets = sync.nextaddBullets;
+        data.makerRobotid = sync.makerRobotid;
+        data.makeBullets = sync.makeBullets;
+        data.errorCodeArr = sync.errorCodeArr;
+    }
+
     void OnGripperState(RecvProtoEvent ev)
     {
         GripperStateNotify notify = (GripperStateNotify)ev.proto;
@@ -215,6 +235,14 @@ public class DataManager
             redCanAdd = sync.isCan;
         if (sync.planeId == 25)
             blueCanAdd = sync.isCan;
+    }
+
+    /// <summary>
+    /// 1 enters the test mode, 0 leaves it.
+    /// </summary>
+    void OnTestMode(RecvProtoEvent ev)
+    {
+        isTestMode = ((TestModeAckData)ev.proto).TestMode == 1;
     }
 
     void OnCurGameProgress(RecvProtoEvent ev)

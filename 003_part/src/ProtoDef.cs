@@ -4,8 +4,10 @@
 /// </summary>
 public static partial class ProtoDef
 {
+    public static int UpdateSupplyDataSync = DefType(158, typeof(SupplySync));
     public static int GripperStateNotify = DefType(172, typeof(GripperStateNotify));
     public static int MineralInfoSync = DefType(174, typeof(MineralInfoSync));
     public static int AirportSync = DefType(212, typeof(AirportSync));
     public static int SyncRobotModuleErrorInfo = DefType(217, typeof(RobotModuleErrorInfo));
+    public static int TestModeAck = DefType(233, typeof(TestModeAckData));
 }

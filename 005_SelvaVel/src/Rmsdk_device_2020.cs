@@ -640,13 +640,6 @@ public struct ServerUIState
     public ServerLogicState m_logicState;
 }
 
-[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
-public struct TestModeAckData                               // 赛前地图模块测试
-{
-    /// Return Type: byte
-    public byte TestMode;
-}
-
 /// <summary>
 /// 0xff still fits in one byte, so All can travel in the byte-sized team fields.
 /// </summary>

@@ -82,6 +82,14 @@ public class ControlRoomUITests
     }
 
     [Fact]
+    public void SupplyWidgetShowsALoggedInStationOnline()
+    {
+        string text = RunHost(UserID.ENV_SUPPLY_BLUE2, 0, "wait");
+
+        Assert.Contains("UI: MainUI/SupplyWidget4/connect: 在线", text);
+    }
+
+    [Fact]
     public void RobotRowShowsItsRobotAndItsKillButtonKillsIt()
     {
         string text = RunHost(7, 0, "wait", "Robots/R7/btn_kill", "ConfirmWidget/btn_ok");
