@@ -48,7 +48,7 @@ public class DataManager
 
     public RobotData[] robots = new RobotData[RobotUserID.ROBOT_MAX];
     public TeamData[] teamInfos = new TeamData[] { new TeamData(), new TeamData() };
-    public SupplyData[] supplyStatus = new SupplyData[5];
+    public SupplySync[] supplyStatus = new SupplySync[5];
     public MineralData[] mineralInfo = new MineralData[3];
     public GripperData gripper;
     /// <summary>
@@ -62,7 +62,7 @@ public class DataManager
             robots[i] = new RobotData();
         for (int i = 0; i < supplyStatus.Length; i++)
         {
-            supplyStatus[i] = new SupplyData();
+            supplyStatus[i] = new SupplySync();
             supplyStatus[i].errorCodeArr = new int[20];
         }
         ThreadPool.MainLoop.RegisterMessage(EventDef.CMD_CONNECT_SUCCESS, OnConnect);
@@ -180,18 +180,7 @@ public class DataManager
     void OnSupplySync(RecvProtoEvent ev)
     {
         SupplySync sync = (SupplySync)ev.proto;
-        SupplyData data = supplyStatus[sync.supplyId];
-        data.connect = sync.connect;
-        data.state = sync.state;
-        data.usableBullets = sync.usableBullets;
-        data.usedBullets = sync.usedBullets;
-        data.readyBox = sync.readyBox;
-        data.freedBox = sync.freedBox;
-        data.timespan = sync.timespan;
-        data.nextaddBullets = sync.nextaddBullets;
-        data.makerRobotid = sync.makerRobotid;
-        data.makeBullets = sync.makeBullets;
-        data.errorCodeArr = sync.errorCodeArr;
+        supplyStatus[sync.supplyId] = sync;
     }
 
     void OnGripperState(RecvProtoEvent ev)
@@ -276,22 +265,4 @@ public class TeamData
     public int coinNum;
     public int bloodPackNum;
     public int gainPointData;
-}
-
-/// <summary>
-/// One supply station, as the server's supply sync carries it.
-/// </summary>
-public class SupplyData
-{
-    public int connect;
-    public int state;
-    public int usableBullets;
-    public int usedBullets;
-    public int readyBox;
-    public int freedBox;
-    public float timespan;
-    public int nextaddBullets;
-    public int makerRobotid;
-    public int makeBullets;
-    public int[] errorCodeArr;
 }
