@@ -50,7 +50,7 @@ public class WarningWidget : MonoBehaviour
     {
         if (m_robotID == 0)
         {
-            UIWidgetFactory.ShowMessageBox("Choose the robot to warn");
+            UIWidgetFactory.ShowMessageBox("请选择被警告的机器人");
             return;
         }
         GMWidget.SendGMComment("-warning {0} {1} {2}", m_team, m_level, m_robotID);
