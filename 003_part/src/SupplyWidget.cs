@@ -226,9 +226,9 @@ public class SupplyWidget : MonoBehaviour
             UIWidgetFactory.ShowMessageBox("未连接服务器");
             return;
         }
-        // Sends a free of 1800 with no refiller argument, unlike the panel's three-argument form,
-        // to empty the station. A confirmation box then names the station title.
-        GMWidget.SendGMComment("-supplyfreed {0} {1}", m_userid, 1800);
+        // Frees 1800 rounds with the referee (60) as refiller, as the panel's buttons do, to empty
+        // the station. A confirmation box then names the station title.
+        GMWidget.SendGMComment("-supplyfreed {0} {1} {2}", m_userid, 60, 1800);
         UIWidgetFactory.ShowMessageBox("已请求清空{0}", title.text);
     }
 

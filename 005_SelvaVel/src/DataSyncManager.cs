@@ -49,7 +49,8 @@ public class DataSyncManager : GameServiceObject
     }
 
     /// <summary>
-    /// 客户端登录后的首次同步: 比赛模式和阶段, 双方机器人(1-11, 101-111)及其状态, 双方操作手客户端(41-46, 51-56)是否在线
+    /// 客户端登录后的首次同步: 比赛模式和阶段, 双方机器人(1-11, 101-111)及其状态, 双方操作手客户端(41-46, 51-56)是否在线,
+    /// 以及各机器人的类型和血量上限(ServerBaseSync)
     /// </summary>
     private void OnClientLoginInit(ClientLoginInitEvent ev)
     {
@@ -84,6 +85,7 @@ public class DataSyncManager : GameServiceObject
         }
         firstSync.courtYawOffset = m_data.CourtYawOffset;
         PostProto(ProtoDef.FirstSyncAck, firstSync, ev.userid);
+        ServerClientManager.Instance.SendServerBaseSyncData(ev.userid);
     }
 
     /// <summary>

@@ -894,10 +894,6 @@ public class RobotManager : GameServiceObject
         robots[110] = RobotFactory.CreateRobot(110, ref rtForceSetTypeDic, 1);
         robots[111] = RobotFactory.CreateRobot(111, ref rtForceSetTypeDic, 1);
 
-        //重置天赋并同步客户端
-        foreach (int id in GetRobotIDIterator())
-            性能体系_管理器.Instance.ResetTalentData(id);
-
         ServerClientManager.Instance.SendServerBaseSyncData(195);
     }
     public void FindRobot(int id)

@@ -85,6 +85,10 @@ public class 性能体系_管理器 : GameServiceObject
     {
         if (ev.progress == 1)
         {
+            // A match begins anew in the free stage (the server starts in it): every robot's
+            // profile is reset here, and kept through self-check and battle.
+            foreach (RobotData robot in DataManager.Instance.GetRobotDataIterator(TeamID.All))
+                ResetTalentData(robot.id);
             // Progress 1 arms a 0.1 s timer that sets every robot to its default choice. It also
             // sets the factor to 5, so every power, heat, cooling and speed value applied before
             // the start is five times the table value. For example, a chassis power of 60 becomes

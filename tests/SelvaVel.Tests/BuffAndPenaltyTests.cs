@@ -19,6 +19,8 @@ public class BuffAndPenaltyTests
         Thread.Sleep(200);
         referee.Gm("-battle");
         Assert.NotNull(referee.Read(ProtoDef.CurGameProgressAck, e => ((CurrentProgress)e.proto).curProgress == ServerProgress.Progress_Battle));
+        // The chosen profiles are re-applied at the battle's next frame (20 ms).
+        Thread.Sleep(100);
         RobotData data = DataManager.Instance.robots[robotid];
         Assert.True(SpinWait.SpinUntil(() => data.m_robotStateMachine.SURVIVALSTATE, 3000));
         ReportStatus(robot, robotid, 0, 60);
@@ -158,17 +160,34 @@ public class BuffAndPenaltyTests
         int fixHp = data.fixHp;
 
         referee.Gm("-performance 4 " + PerformanceConfig.UP_TYPE_HP);
-        Assert.True(SpinWait.SpinUntil(() => data.hpLevel == 1, 3000));
-        Assert.True(data.fixHp > fixHp);
-        Assert.Equal(data.fixHp, data.curhp);
+        // the level is raised before the HP it brings
+        Assert.True(SpinWait.SpinUntil(() => data.fixHp > fixHp && data.curhp == data.fixHp, 3000));
+        Assert.Equal(1, data.hpLevel);
+    }
+
+    static void ChooseProfile(NetworkStream stream, IByteBuffer buffer, string profile, int result)
+    {
+        Encoding gb2312 = Encoding.GetEncoding("gb2312");
+        C2S_性能体系_Req_设置性能类型 req = new C2S_性能体系_Req_设置性能类型();
+        req.clientid = UserID.CLIENT_RED3;
+        req.目标类型 = Convert.ToBase64String(gb2312.GetBytes("步兵"));
+        req.性能类型 = Convert.ToBase64String(gb2312.GetBytes(profile));
+        byte[] frame = ClientLoginTests.ClientFrame(UserID.CLIENT_RED3, ProtoDef.C2S_性能体系_Req_设置底盘类型, req);
+        stream.Write(frame, 0, frame.Length);
+        RecvProtoEvent ack = ClientLoginTests.ReadUntil(stream, buffer, ProtoDef.S2C_性能体系_Ack_设置底盘类型);
+        Assert.NotNull(ack);
+        Assert.Equal(result, ((S2C_性能体系_Ack_设置性能类型)ack.proto).result);
     }
 
     [Fact]
-    public void ClientChoosesAPerformanceProfileForItsRobot()
+    public void ProfileChosenBeforeTheMatchIsInForceInTheBattle()
     {
         using Referee referee = new Referee();
         using UdpClient robot = RobotUdpTests.LoggedInRobot(3);
-        RobotData data = Battle(referee, robot, 3);
+        // after the free stage's defaults (0.1 s into it), as an operator chooses
+        Thread.Sleep(200);
+        referee.Gm("-pre");
+        Assert.NotNull(referee.Read(ProtoDef.CurGameProgressAck, e => ((CurrentProgress)e.proto).curProgress == ServerProgress.Progress_Prepare));
         using TcpClient client = new TcpClient("127.0.0.1", GateManager.TCP_PORT_CLIENT);
         NetworkStream stream = client.GetStream();
         stream.ReadTimeout = 5000;
@@ -180,18 +199,13 @@ public class BuffAndPenaltyTests
         stream.Write(frame, 0, frame.Length);
         Assert.NotNull(ClientLoginTests.ReadUntil(stream, buffer, ProtoDef.LoginClientAck));
 
-        Encoding gb2312 = Encoding.GetEncoding("gb2312");
-        C2S_性能体系_Req_设置性能类型 req = new C2S_性能体系_Req_设置性能类型();
-        req.clientid = UserID.CLIENT_RED3;
-        req.目标类型 = Convert.ToBase64String(gb2312.GetBytes("步兵"));
-        req.性能类型 = Convert.ToBase64String(gb2312.GetBytes("平衡底盘"));
-        frame = ClientLoginTests.ClientFrame(UserID.CLIENT_RED3, ProtoDef.C2S_性能体系_Req_设置底盘类型, req);
-        stream.Write(frame, 0, frame.Length);
+        ChooseProfile(stream, buffer, "平衡底盘", 1);
+        RobotData data = Battle(referee, robot, 3);
 
-        RecvProtoEvent ack = ClientLoginTests.ReadUntil(stream, buffer, ProtoDef.S2C_性能体系_Ack_设置底盘类型);
-        Assert.NotNull(ack);
-        Assert.Equal(1, ((S2C_性能体系_Ack_设置性能类型)ack.proto).result);
-        // The balanced chassis carries two armours.
-        Assert.Equal(2, data.amorNum);
+        // The choice is re-applied for the battle (the balanced chassis carries two armours), and
+        // at the same level it can't be changed again.
+        Assert.True(SpinWait.SpinUntil(() => data.amorNum == 2, 3000));
+        Assert.Equal("平衡底盘", data.m_性能体系数据["步兵"][0].性能类型);
+        ChooseProfile(stream, buffer, "平衡底盘", -3);
     }
 }

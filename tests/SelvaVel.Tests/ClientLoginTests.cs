@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Net.Sockets;
+using System.Threading;
 using DotNetty.Buffers;
 using Xunit;
 
@@ -72,5 +73,23 @@ public class ClientLoginTests
         RecvProtoEvent answer = ReadUntil(stream, buffer, ProtoDef.ClientHeartBeatAck);
         Assert.NotNull(answer);
         Assert.Equal((byte)UserID.CLIENT_RED1, ((ClientHeartBeatDataAck)answer.proto).clientid);
+    }
+
+    [Fact]
+    public void ClientLoggingInAfterARobotGetsItsTypeAndMaxHp()
+    {
+        using UdpClient robot = RobotUdpTests.LoggedInRobot(3);
+        RobotData data = DataManager.Instance.robots[3];
+        // the robot's login sends its base data to the clients logged in then; this one comes later
+        Assert.True(SpinWait.SpinUntil(() => data.m_robotStateMachine.CONNCETSTATE, 3000));
+        Thread.Sleep(200);
+
+        using Referee client = new Referee();
+        RecvProtoEvent sync = client.Read(ProtoDef.ServerBaseSyncAck);
+        Assert.NotNull(sync);
+        RobotBaseDataSync robot3 = ((ServerBaseSync)sync.proto).robotsBaseSyncData[UserIDConvertor.GetRobotIndexByID(3)];
+        Assert.Equal(RobotType.INFANTRY, robot3.type);
+        Assert.True(robot3.fixHp > 0);
+        Assert.Equal(data.fixHp, robot3.fixHp);
     }
 }

@@ -71,14 +71,15 @@ public class ControlRoomUITests
     }
 
     [Fact]
-    public void SupplyWidgetReloadReachesItsStation()
+    public void SupplyWidgetReloadAndClearReachItsStation()
     {
         using UdpClient station = RobotUdpTests.LoggedInRobot(UserID.ENV_SUPPLY_RED1);
 
-        RunHost("SupplyWidget1/reloadBullets");
+        RunHost("SupplyWidget1/reloadBullets", "SupplyWidget1/clearBullets");
 
         RecvProtoEvent order = RobotUdpTests.Receive(station, UserID.ENV_SUPPLY_RED1, e => e.id == ProtoDef.SupplyReloadReq, 3000);
         Assert.NotNull(order);
+        Assert.NotNull(RobotUdpTests.Receive(station, UserID.ENV_SUPPLY_RED1, e => e.id == ProtoDef.SupplyFreedReq, 3000));
     }
 
     [Fact]

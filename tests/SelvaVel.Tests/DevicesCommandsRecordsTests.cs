@@ -179,8 +179,8 @@ public class DevicesCommandsRecordsTests
         ack.GetBytes(ack.ReaderIndex, ackFrame);
         robot.Send(ackFrame, ackFrame.Length, new IPEndPoint(IPAddress.Loopback, GateManager.UDP_PORT_ROBOT));
 
-        // A -supplyfreed without its bullet count (as the control-room UI's clear button sends it)
-        // is refused like any short command, without an exception.
+        // A -supplyfreed without its bullet count is refused like any short command, without an
+        // exception.
         TextWriter console = Console.Out;
         StringWriter seen = new StringWriter();
         Console.SetOut(TextWriter.Synchronized(seen));

@@ -37,6 +37,8 @@ public class GameClockTests
         SupplyReport report = new SupplyReport();
         report.box_readyNum = 36;
         RobotUdpTests.Send(station, UserID.ENV_SUPPLY_BLUE1, ProtoDef.SupplyStateReport, report);
+        // A sync built before the report reached the game may come first; from the first that carries it on, every one does.
+        Assert.NotNull(client.Read(ProtoDef.UpdateSupplyDataSync, e => ((SupplySync)e.proto).supplyId == 3 && ((SupplySync)e.proto).readyBox == 36));
         Stopwatch sw = Stopwatch.StartNew();
         while (sw.ElapsedMilliseconds < 2000)
         {
