@@ -158,7 +158,7 @@ namespace Elvavo.Nova.ServerMod
             // area_id and teamid are turned into a key of area (1 to 13). Keys that GetAreaIndex
             // can return but that are not in area throw KeyNotFoundException.
             int index = GetAreaIndex(ev.area_id, ev.teamid);
-            SetAreaLightWithEnv(index, ev.cmd);
+            SetAreaLightWithEnv(ev.area_id, ev.teamid, ev.cmd);
         }
 
         public void SetAreaLightWithEnv(int index, int cmd)
