@@ -104,10 +104,18 @@ public class GateService : BaseService
             else
             {
                 m_tcpclient = new TcpClient();
-                m_tcpclient.BeginConnect(ipaddr, port, OnConnectCallback, null);
-                // The flag is set only after BeginConnect returns. If BeginConnect throws, the
-                // catch blocks clear the client and the flag stays false.
+                // The flag is set before BeginConnect, so a callback that runs before it returns
+                // still clears it. If BeginConnect throws, the flag is cleared again here.
                 m_bConnecting = true;
+                try
+                {
+                    m_tcpclient.BeginConnect(ipaddr, port, OnConnectCallback, null);
+                }
+                catch
+                {
+                    m_bConnecting = false;
+                    throw;
+                }
             }
         }
         catch (ArgumentNullException)
@@ -243,9 +251,15 @@ public class GateService : BaseService
             throw new Exception("OnReceiveProto No Data\n");
         }
 
-        // Decodes at most one packet per read, so a burst of packets waits for further reads
-        // before the rest are processed.
-        Decode();
+        // Decodes packets until no further progress is made, so a burst of packets is handled
+        // in one read.
+        int lenBefore;
+        do
+        {
+            lenBefore = m_tcpcacheLen;
+            Decode();
+        }
+        while (m_tcpcacheLen > 0 && m_tcpcacheLen < lenBefore);
 
         return true;
     }
