@@ -26,9 +26,8 @@ namespace Light2020
         public const int RECOVER_PERFORMANCE = 19;
 
         /// <summary>
-        /// Indexed by the constant value, with index 0 as "none". There are entries for 0 to 17
-        /// only, so indexing with 18 or 19 is out of range.
+        /// Indexed by the constant value, with index 0 as "none". There are entries for 0 to 19.
         /// </summary>
-        public static string[] HpChangeDescription = new string[] { "none", "小子弹", "高尔夫", "撞击", "飞镖", "警告", "超功率", "超频率", "超速度", "超热量", "模块离线", "Wifi离线", "服务器杀死", "工程车恢复", "RFID恢复", "停机坪恢复", "服务器重置", "哨兵击杀回血" };
+        public static string[] HpChangeDescription = new string[] { "none", "小子弹", "高尔夫", "撞击", "飞镖", "警告", "超功率", "超频率", "超速度", "超热量", "模块离线", "Wifi离线", "服务器杀死", "工程车恢复", "RFID恢复", "停机坪恢复", "服务器重置", "哨兵击杀回血", "哨兵攻击回血", "性能系统回血" };
     }
 }
