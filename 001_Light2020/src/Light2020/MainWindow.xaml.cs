@@ -75,6 +75,7 @@ namespace Light2020
             else
             {
                 if (!MianGrid.IsEnabled) MianGrid.IsEnabled = true;
+                current_game_progress = -1;
             }
 
         }
