@@ -614,8 +614,8 @@ public class LightMoudleInfoStateCyanBreathing : LightMoudleInfoBaseState // 青
     private void AllBreathingUpdate()
     {
         SetLightRate();
-        // Blends from DarkOrange toward Cyan, so the low end of this breath has an orange tint.
-        LedBarManager.Instance.SetColorByIndex(m_parent.id, m_parent.GetRateColor(Device_LightColor.Cyan, Device_LightColor.DarkOrange, rate));
+        // Blends from DarkCyan toward Cyan.
+        LedBarManager.Instance.SetColorByIndex(m_parent.id, m_parent.GetRateColor(Device_LightColor.Cyan, Device_LightColor.DarkCyan, rate));
     }
 
     public void SetLightRate()
