@@ -131,8 +131,8 @@ public class BaseEnv : GameServiceObject {
     public void ResendOrderToServerUI(string label, string order) {
         ConfirmResendOrder message = new ConfirmResendOrder();
         byte[] ms = Encoding.UTF8.GetBytes(label);
-        // order is null when the waiter was created without one, and GetBytes on null throws.
-        byte[] oder = Encoding.UTF8.GetBytes(order);
+        // order is null when the waiter was created without one; it is then sent as empty.
+        byte[] oder = Encoding.UTF8.GetBytes(order ?? string.Empty);
         message.msg = new byte[256];
         message.order = new byte[256];
         Array.Copy(ms, message.msg, ms.Length);
