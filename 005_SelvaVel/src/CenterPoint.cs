@@ -109,9 +109,9 @@ public class CenterPoint : LocationBase, IRfidFilter
                 // 只有激活相关设置相关数据才有效
                 if (m_state_cp == 1)
                 {
-                    // Clearing the team flag here lets the next robot of that team take the buff.
-                    if (LocationBase.GetTeamID(i) == TeamID.Red) m_bRedBuffOk = false;
-                    if (LocationBase.GetTeamID(i) == TeamID.Blue) m_bBlueBuffOk = false;
+                    // Rebuilding the team flag here lets the next robot of that team take the buff once no teammate holds it.
+                    if (LocationBase.GetTeamID(i) == TeamID.Red) m_bRedBuffOk = IsTeamHaveBuff(TeamID.Red);
+                    if (LocationBase.GetTeamID(i) == TeamID.Blue) m_bBlueBuffOk = IsTeamHaveBuff(TeamID.Blue);
                 }
             }
 
