@@ -36,6 +36,9 @@ public class ClientUdpHandler : ChannelHandlerAdapter
     public override void ExceptionCaught(IChannelHandlerContext context, Exception exception)
     {
         Shell.LogError_Game(LogType.Log_GameProc, 0, "{0}\n{1}", exception.Message, exception.StackTrace);
-        context.CloseAsync();
+        if (!(context.Channel is IDatagramChannel))
+        {
+            context.CloseAsync();
+        }
     }
 }
