@@ -244,9 +244,8 @@ class ConfigManager
     private void LoadConfig(string gameModePath)
     {
 
-        // This rereads the mode file twice instead of using the gameMode argument. A caller
-        // passing a different id still gets the cloud table chosen by the mode stored on disk.
-        if (GetGameMode() == 1 || GetGameMode() == 2)
+        // The cloud table is chosen from the folder picked by LoadConfig(int).
+        if (gameModePath == "Standard/" || gameModePath == "ICRA/")
         {
             GameSystemManagerConfig.LoadConfig("./Config/" + gameModePath + gameSystemConfig);   //这个是加载的新比赛云平台要用的配置表
         }
