@@ -63,7 +63,7 @@ public class DataAnalysis {
     }
 
     /// <summary>
-    /// Sums damage by cause for the robot's last life, counted back from the final entry up to the
+    /// Sums damage by cause for the robot's last life, counted back from the robot's final entry up to the
     /// previous fatal hit. Returns all zeros if the list is empty or its last entry is not fatal.
     /// </summary>
     public hp_change_detail_pct GetInjuryRatio(int robotId)
@@ -78,16 +78,22 @@ public class DataAnalysis {
         }
         
 
-        if (!m_recordMgr.m_recordData.dmgSrcList[dmgSize - 1].bFatal) // 最后一次伤害非死亡，直接返回
+        int last = dmgSize - 1;
+        while (last >= 0 && m_recordMgr.m_recordData.dmgSrcList[last].userId != robotId)
+        {
+            --last;
+        }
+
+        if (last < 0 || !m_recordMgr.m_recordData.dmgSrcList[last].bFatal) // 最后一次伤害非死亡，直接返回
         {
             return detail;
         }
 
         //索引至最后死亡时
-        SetInjuryDetailVal(ref detail, m_recordMgr.m_recordData.dmgSrcList[dmgSize-1]);
+        SetInjuryDetailVal(ref detail, m_recordMgr.m_recordData.dmgSrcList[last]);
 
         //记录最后死亡时之前（包括死亡时），各类伤害的百分比
-        for (int i = m_recordMgr.m_recordData.dmgSrcList.Count-2; i >= 0; --i)
+        for (int i = last - 1; i >= 0; --i)
         {  
             if (m_recordMgr.m_recordData.dmgSrcList[i].userId == robotId)
             {
