@@ -171,27 +171,27 @@ public class DataSyncManager : GameServiceObject
             if (m_data.teamInfo[index].team_name != null)
             {
                 byte[] date = System.Text.Encoding.UTF8.GetBytes(m_data.teamInfo[index].team_name);
-                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].team_name, 0, date.Length);
+                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].team_name, 0, Math.Min(date.Length, teamInfoMsg.teamsInfo[index].team_name.Length));
             }
             if (m_data.teamInfo[index].team_draw != null)
             {
                 byte[] date = System.Text.Encoding.UTF8.GetBytes(m_data.teamInfo[index].team_draw);
-                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].team_draw, 0, date.Length);
+                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].team_draw, 0, Math.Min(date.Length, teamInfoMsg.teamsInfo[index].team_draw.Length));
             }
             if (m_data.teamInfo[index].emblem != null)
             {
                 byte[] date = System.Text.Encoding.UTF8.GetBytes(m_data.teamInfo[index].emblem);
-                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].emblem, 0, date.Length);
+                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].emblem, 0, Math.Min(date.Length, teamInfoMsg.teamsInfo[index].emblem.Length));
             }
             if (m_data.teamInfo[index].college_name != null)
             {
                 byte[] date = System.Text.Encoding.UTF8.GetBytes(m_data.teamInfo[index].college_name);
-                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].college_name, 0, date.Length);
+                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].college_name, 0, Math.Min(date.Length, teamInfoMsg.teamsInfo[index].college_name.Length));
             }
             if (m_data.teamInfo[index].college_logo != null)
             {
                 byte[] date = System.Text.Encoding.UTF8.GetBytes(m_data.teamInfo[index].college_logo);
-                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].college_logo, 0, date.Length);
+                Array.Copy(date, 0, teamInfoMsg.teamsInfo[index].college_logo, 0, Math.Min(date.Length, teamInfoMsg.teamsInfo[index].college_logo.Length));
             }
 
             teamInfoMsg.teamsInfo[index].score = m_data.teamInfo[index].score;

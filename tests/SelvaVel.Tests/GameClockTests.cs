@@ -1,5 +1,7 @@
 using System.Diagnostics;
+using System.Linq;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using Xunit;
 
@@ -19,6 +21,25 @@ public class GameClockTests
         for (int i = 0; i < 10; i++)
             Assert.NotNull(client.Read(ProtoDef.ServerSyncAck));
         Assert.True(sw.ElapsedMilliseconds < 2500);
+    }
+
+    [Fact]
+    public void TeamDataGoesOutWithEachTextCutToItsField()
+    {
+        using Referee client = new Referee();
+        string draw = DataManager.Instance.teamInfo[0].team_draw;
+        // a draw label longer than the 8 bytes its field holds
+        DataManager.Instance.teamInfo[0].team_draw = "第一组抽签";
+        try
+        {
+            RecvProtoEvent sync = client.Read(ProtoDef.TeamNameAndLogoAck, e => ((TeamNameAndLogos)e.proto).teamsInfo[0].team_draw[0] != 0);
+            Assert.NotNull(sync);
+            Assert.Equal(Encoding.UTF8.GetBytes("第一组抽签").Take(8), ((TeamNameAndLogos)sync.proto).teamsInfo[0].team_draw);
+        }
+        finally
+        {
+            DataManager.Instance.teamInfo[0].team_draw = draw;
+        }
     }
 
     [Fact]
