@@ -428,12 +428,12 @@ public class DetectAttacker:GameServiceObject {
 
         if (dhp - atkResult.src.gametime <= t_up)
         {
-            z_now += (v_z * v_z - (float)Math.Pow(v_z - DISTANCE_NORMAL_NOISE * (dhp - atkResult.src.gametime), 2)) / (2 * DISTANCE_NORMAL_NOISE);
+            z_now += (v_z * v_z - (float)Math.Pow(v_z - GRAVITATIONAL_ACCELERATION * (dhp - atkResult.src.gametime), 2)) / (2 * GRAVITATIONAL_ACCELERATION);
         }
         else
         {
             z_now += z_vtime;
-            z_now -= (dhp - atkResult.src.gametime - t_up) * (dhp - atkResult.src.gametime - t_up) * DISTANCE_NORMAL_NOISE / 2;
+            z_now -= (dhp - atkResult.src.gametime - t_up) * (dhp - atkResult.src.gametime - t_up) * GRAVITATIONAL_ACCELERATION / 2;
             z_now = (float)Math.Abs(z_now);
         }
 
