@@ -213,7 +213,7 @@ public class EnvManager : GameServiceObject
         for (int i = 0; i < env_session_time.Count; i++)
         {
             // Only online devices age, so an offline device never raises a second offline event.
-            if (EnvStatusData[IDList[i]] == 1)
+            if (EnvStatusData.ContainsKey(IDList[i]) && EnvStatusData[IDList[i]] == 1)
             {
                 env_session_time[IDList[i]] += GameService.deltaTime;
             }
