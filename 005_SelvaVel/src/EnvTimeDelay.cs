@@ -12,8 +12,7 @@ using System.IO;
 public class EnvTimeDelay:GameServiceObject
 {
     /// <summary>
-    /// Never reset, so a second run starts numbering after the first run's count; RecvAck then
-    /// drops those acks as out of range and they all count as lost.
+    /// Reset at the start of each run, so the numbering matches the slots RecvAck fills.
     /// </summary>
     private uint m_seq = 0;  //发送序列号
     /// <summary>
@@ -68,6 +67,8 @@ public class EnvTimeDelay:GameServiceObject
 
         // One slot per sequence number; a count of 0 or less leaves no slots to fill.
         m_hashAck = new bool[_count];
+        m_seq = 0;
+        m_totalTolerance = 0;
         
         bSend = true;     
     }
@@ -239,6 +240,7 @@ public class EnvTimeDelay:GameServiceObject
     {
         m_count = _count;
         m_fixCount = _count;
+        m_hashAck = new bool[_count];
 
         TestEnvStickIndex ack = new TestEnvStickIndex();
         ack.count = (uint)_count;
