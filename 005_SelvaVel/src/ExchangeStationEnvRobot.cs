@@ -382,7 +382,7 @@ internal class ExchangeStationEnvRobot : EnvDeviceXRobot
         }
 
         //记录首次兑换矿石时间
-        if (m_data.progress == GameProgess.FinishStage)
+        if (m_data.progress == GameProgess.RuneStage || m_data.progress == GameProgess.MineralStage)
         {
             if (m_data.teamInfo[teamNum - 1].first_exchange_time < 1)
             {
