@@ -83,23 +83,6 @@ public class GameSystemManager : GameServiceObject
 
 	public void SendGameResultData()
 	{
-		if (m_data.winReasonID == (int)GameWinReason.EvaluatedResult) //裁判判定 赛事系统服务器暂时不保存此结果，必须得手动报道服务器
-		{
-			Shell.LogError_Game(LogType.Log_GameProc, 0, "裁判判定胜负，不发往赛事系统");
-		}
-		if (token.Length == 0)
-		{
-			Shell.LogError_Game(LogType.Log_GameProc, 0, "发送赛事比赛结果错误，token 为0");
-		}
-		if (m_data.GameMode != (int)GameMode.GameMode_Normal && m_data.GameMode != (int)GameMode.GameMode_ICRA)
-		{
-			Shell.LogError_Game(LogType.Log_GameProc, 0, "比赛模式错误");
-		}
-		if (m_data.webID == 0)
-		{
-			Shell.LogError_Game(LogType.Log_GameProc, 0, "比赛ID为0");
-		}
-
 		OB.GameResultDataRequest evb = new OB.GameResultDataRequest();
 		evb.GameId = m_data.webID;
 		//红蓝双方信息
@@ -116,6 +99,27 @@ public class GameSystemManager : GameServiceObject
 		GameResultDataReqEvent record = new GameResultDataReqEvent();
 		record.resultGameData = GetGameResultData(evb);
 		SendEvent(record);
+
+		if (m_data.winReasonID == (int)GameWinReason.EvaluatedResult) //裁判判定 赛事系统服务器暂时不保存此结果，必须得手动报道服务器
+		{
+			Shell.LogError_Game(LogType.Log_GameProc, 0, "裁判判定胜负，不发往赛事系统");
+			return;
+		}
+		if (token.Length == 0)
+		{
+			Shell.LogError_Game(LogType.Log_GameProc, 0, "发送赛事比赛结果错误，token 为0");
+			return;
+		}
+		if (m_data.GameMode != (int)GameMode.GameMode_Normal && m_data.GameMode != (int)GameMode.GameMode_ICRA)
+		{
+			Shell.LogError_Game(LogType.Log_GameProc, 0, "比赛模式错误");
+			return;
+		}
+		if (m_data.webID == 0)
+		{
+			Shell.LogError_Game(LogType.Log_GameProc, 0, "比赛ID为0");
+			return;
+		}
 
 		GameSystemPostEvent env = new GameSystemPostEvent();
 		env.eventData = evb;

@@ -51,17 +51,35 @@ public class RecordsAndFeedsTests
         gameSystem.Prefixes.Add(GameSystemManagerConfig.GSUrl);
         gameSystem.Start();
         using Referee referee = new Referee();
-        RunMatchToRedWin(referee);
+        // The result data goes up for a scheduled game with a login token, and not when the
+        // referee rules the winner.
+        GameSystemManager.Instance.token = "token";
+        DataManager.Instance.webID = 1;
+        try
+        {
+            RunMatchToRedWin(referee);
+            var received = gameSystem.GetContextAsync();
+            Assert.False(received.Wait(1000));
 
-        // The result data goes up after every match; the result itself only with a login token
-        // and a scheduled game.
-        var received = gameSystem.GetContextAsync();
-        Assert.True(received.Wait(5000));
-        Assert.Equal("POST", received.Result.Request.HttpMethod);
-        Assert.EndsWith(GameSysUrl.URL_RESULT_DATA_TAIL, received.Result.Request.Url.AbsolutePath);
-        string json = new StreamReader(received.Result.Request.InputStream).ReadToEnd();
-        received.Result.Response.Close();
-        Assert.NotNull(Google.Protobuf.JsonParser.Default.Parse<OB.GameResultDataRequest>(json).RedTeamData);
+            referee.Gm("-battle");
+            Assert.NotNull(referee.Read(ProtoDef.CurGameProgressAck, e => ((CurrentProgress)e.proto).curProgress == ServerProgress.Progress_Battle));
+            referee.Gm("-kill 110");
+            while (received.Wait(5000) && !received.Result.Request.Url.AbsolutePath.EndsWith(GameSysUrl.URL_RESULT_DATA_TAIL))
+            {
+                received.Result.Response.Close();
+                received = gameSystem.GetContextAsync();
+            }
+            Assert.True(received.IsCompleted);
+            Assert.Equal("POST", received.Result.Request.HttpMethod);
+            string json = new StreamReader(received.Result.Request.InputStream).ReadToEnd();
+            received.Result.Response.Close();
+            Assert.NotNull(Google.Protobuf.JsonParser.Default.Parse<OB.GameResultDataRequest>(json).RedTeamData);
+        }
+        finally
+        {
+            GameSystemManager.Instance.token = "";
+            DataManager.Instance.webID = 0;
+        }
     }
 
     [Fact]
