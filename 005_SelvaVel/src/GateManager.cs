@@ -145,6 +145,7 @@ public class GateManager : GateServiceObject {
 			dt = dt.ToUniversalTime();
 			timestamp = dt.Ticks - 621355968000000000;
 			RM_AR_Send_Server_Data(ev.protoid, timestamp, intPtrStruct,Marshal.SizeOf(type));
+			Marshal.FreeHGlobal(intPtrStruct);
 		} else { 
 			if (ev.userid == ProtoDef.CGA) {
 				this.SendClientTcp(ProtoDef.CGA, buf.Copy());
