@@ -28,7 +28,7 @@ public class GateSession
         {
             if (_tcpChannel != null && m_session[_userid].tcpChannel != null)
             {
-                if(_tcpChannel.RemoteAddress == m_session[_userid].tcpChannel.RemoteAddress)
+                if(((IPEndPoint)_tcpChannel.RemoteAddress).Address.Equals(((IPEndPoint)m_session[_userid].tcpChannel.RemoteAddress).Address))
                 {
                     m_session[_userid] = item;
                     return true;
