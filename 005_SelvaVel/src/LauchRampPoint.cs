@@ -85,6 +85,7 @@ public class LauchRampPoint : LocationBase
 
                 // The jump is removed here, so touching end 1 next starts a fresh jump from end 1.
                 flyingTabReverse.Remove(_robotid);
+                return;
             }
             //加入逆向起跳列表和不在列表
             if (!flyingTabInverse.ContainsKey(_robotid))
@@ -153,6 +154,7 @@ public class LauchRampPoint : LocationBase
                 SendFfeipoDataToLightServer(_robotid, (int)teamid);
 
                 flyingTabInverse.Remove(_robotid);
+                return;
             }
             if (!flyingTabReverse.ContainsKey(_robotid))
             {
