@@ -315,6 +315,20 @@ public class LightEffectItem :GameServiceObject
     public void ClearAllLightEffect()
     {
         //将各种效果都重置为0
+        m_defendBuffCnt = 0;
+        m_coolingBuffCnt = 0;
+        m_attackBuffLv1Cnt = 0;
+        m_attackBuffLv2Cnt = 0;
+        m_restoreSapperHpBuffCnt = false;
+        m_restoreHpBuffCnt = false;
+        m_baseInventedShield = false;
+        m_outpostAlive = false;
+        m_bDeathNormal = false;
+        m_bDeathByServer = false;
+        m_bReliving = false;
+        m_bResurgencedAndInvincible = false;
+        m_warning = 0;
+        m_firstBlood = false;
         m_lightMask = 0;
     }
 

@@ -76,7 +76,7 @@ public	class LightEffectManager : GameServiceObject
     {
         switch (ev.progress)
         {
-            // Progress 1 wipes every mask bit, but the counters inside each item are kept.
+            // Progress 1 resets every effect of each item.
             case 1:
             {
                 //将进度设置为准备阶段时，清除所有光效值
