@@ -84,7 +84,7 @@ namespace LockFreeQueue
                 }
                 Node<T> xchgHead = Interlocked.CompareExchange(
                ref head, next, currentHead);
-                if (xchgHead != next)
+                if (xchgHead == currentHead)
                 {
                     dequeued = true;
                 }
