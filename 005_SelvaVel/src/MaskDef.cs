@@ -20,7 +20,7 @@ public class MaskDef
             MaskDef.RedRobotMask |= this.maskArr[i];
         }
         MaskDef.BlueRobotMask = 0U;
-        for (int i = 101; i < 112; i++)
+        for (int i = 101; i < 112 && i < this.maskArr.Length; i++)
         {
             MaskDef.BlueRobotMask |= this.maskArr[i];
         }
@@ -30,7 +30,7 @@ public class MaskDef
             MaskDef.RedClientMask |= this.maskArr[i];
         }
         MaskDef.BlueClientMask = 0U;
-        for (int i = 101; i <= 106; i++)
+        for (int i = 101; i <= 106 && i < this.maskArr.Length; i++)
         {
             MaskDef.BlueClientMask |= this.maskArr[i];
         }
