@@ -61,6 +61,7 @@ public class NetworkingInitHandler
                 .Handler(new ActionChannelInitializer<IChannel>(OnRobotUdpInitComplete));
 
             var bootstrapChannel = bootstrap.BindAsync(62101);
+            bootstrapChannel.Wait();
         }
         catch (Exception e)
         {
@@ -82,6 +83,7 @@ public class NetworkingInitHandler
                 .Handler(new ActionChannelInitializer<IChannel>(OnClientUdpInitComplete));
 
             var bootstrapChannel = bootstrap.BindAsync(62103);
+            bootstrapChannel.Wait();
         }
         catch (Exception e)
         {
