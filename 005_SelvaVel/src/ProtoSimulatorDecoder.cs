@@ -9,7 +9,12 @@ public static class ProtoSimulatorDecoder
         input = input.WithOrder(ByteOrder.BigEndian);
         input.MarkReaderIndex();
 
-        UInt16 len = input.GetUnsignedShort(input.ArrayOffset + input.ReaderIndex);
+        if (input.ReadableBytes < 2)
+        {
+            return null;
+        }
+
+        UInt16 len = input.GetUnsignedShort(input.ReaderIndex);
         if (input.ReadableBytes < len + 2)
         {
             return null;
