@@ -32,7 +32,7 @@ public static class ProtoV1Decoder
 
         if (input.ReadableBytes < (headerLen + header.datalen + 2))
         {
-            input.Clear();
+            input.ResetReaderIndex();
             return null;
         }
 
@@ -64,6 +64,7 @@ public static class ProtoV1Decoder
         if (header.pack_type == 1)
         {
             ev.proto = BitConverter.ToUInt16(input.Array, input.ArrayOffset + begPos + headerLen);
+            input.SkipBytes(headerLen + header.datalen + 2);
         }
         else if (header.pack_type == 0)
         {
@@ -77,7 +78,7 @@ public static class ProtoV1Decoder
             {
                 protoStruct = ProtoManager.BytesToStruct(input.Array, input.ArrayOffset + begPos + headerLen, type);
             }
-            input.Clear();
+            input.SkipBytes(headerLen + header.datalen + 2);
 
             ev.proto = protoStruct;
             ev.header = header;
