@@ -24,9 +24,9 @@ public abstract class ReflectData
     public ReflectData()
     {
         Type _type = this.GetType();
-        // GetFields sees public instance fields only, so private [SyncVar] backing fields are
-        // never registered.
-        foreach (var _item in _type.GetFields())
+        // GetFields sees public and non-public instance fields, so private [SyncVar] backing
+        // fields are registered too.
+        foreach (var _item in _type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
             foreach (var attr in System.Attribute.GetCustomAttributes(_item))  //遍历每个成员字段的attribute
             {
@@ -135,8 +135,8 @@ public abstract class ReflectData
         foreach (KeyValuePair<string, string> it in m_ddic)
         {
             // GetField returns null for an unknown key, and the next line then throws. Incoming
-            // keys must name public fields.
-            FieldInfo fieldInfo = objectType.GetField(it.Key);
+            // keys must name instance fields of this type.
+            FieldInfo fieldInfo = objectType.GetField(it.Key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             fieldInfo.SetValue(this, GetObject(fieldInfo, it.Value));
         }
         m_ddic.Clear();
@@ -176,7 +176,7 @@ public abstract class ReflectData
         Type objectType = this.GetType();
         foreach (KeyValuePair<string, string> it in hashtable)
         {
-            FieldInfo fieldInfo = objectType.GetField(it.Key);
+            FieldInfo fieldInfo = objectType.GetField(it.Key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             fieldInfo.SetValue(this, GetObject(fieldInfo, it.Value));
         }
     }
