@@ -77,6 +77,7 @@ public class Retransmis : GateServiceObject {
 
 	void InnerRemove(RetransmitUnit unit) {
 		RetransmitsContainer.RemoveAt(unit.InnerIndex);
+		unit.sendPack.Release();
 		string key = string.Format("{0}_{1}", unit.targetUserId, unit.curSeq);
 		seqDic.Remove(key);
 	}
@@ -89,6 +90,7 @@ public class Retransmis : GateServiceObject {
 		int idx = seqDic[key];
 		var unit = RetransmitsContainer.GetGameObject(idx) as RetransmitUnit;
 		RetransmitsContainer.RemoveAt(idx);
+		unit.sendPack.Release();
 		seqDic.Remove(key);
 	}
 
