@@ -1616,6 +1616,8 @@ public class RobotManager : GameServiceObject
     {
         int teamid = 0;
         int rtIndex = int.Parse(robotid);
+        if (_team != "red")
+            rtIndex += 100;
         if (rtIndex < 0 || rtIndex > 200) return;
         if (robots[rtIndex] == null) return;
         int beginIndex = 0;
@@ -1630,7 +1632,6 @@ public class RobotManager : GameServiceObject
         else
         {
             teamid = 2;
-            rtIndex += 100;
             beginIndex = 101;
             endIndex = 110;
             m_data.teamInfo[1].warning2Count++;
