@@ -243,9 +243,9 @@ public class SafetyManager : GameServiceObject
 	/// </summary>
 	public bool IsCanControl(TeamID team)
     {
-		// TeamID.All matches neither branch below and is always accepted.
+		// TeamID.All runs the checks of both branches below.
 		bool isAccept = true;
-		if (team == TeamID.Red)
+		if (team == TeamID.Red || team == TeamID.All)
 		{
 			if (redlift1.connection == 0)
 			{
@@ -287,7 +287,7 @@ public class SafetyManager : GameServiceObject
 
 		}
 
-		if(team == TeamID.Blue)
+		if(team == TeamID.Blue || team == TeamID.All)
         {
 			if (bluelift1.connection == 0)
 			{
