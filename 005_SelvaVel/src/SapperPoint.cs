@@ -60,6 +60,8 @@ public class SapperPoint : LocationBase, IRfidFilter
         if (ownerIdArray[robotid])
         {
             leaveTimeArray[robotid] = 0;
+            if (rbMgr.robots[robotid].m_rdata.curhp > 0)
+                return false;
             isAdd = true;
         }
         else
@@ -68,7 +70,7 @@ public class SapperPoint : LocationBase, IRfidFilter
             ownerIdArray[robotid] = true;
             leaveTimeArray[robotid] = 0;
             // The robot is marked as on the point before the hp check, so a live robot holds the
-            // slot and later reads return true until it leaves.
+            // slot until it leaves; later reads still check hp.
             if (rbMgr.robots[robotid].m_rdata.curhp > 0)
                 return false;
             Shell.LogInfo_Game(LogType.Log_Robot, robotid, "工程车为Robot{0}提供复活符", Shell.ConverRobotIdToName(robotid));
