@@ -96,6 +96,14 @@ public class DevicesCommandsRecordsTests
         MineralInfoSync sync = Next<MineralInfoSync>(referee, ProtoDef.MineralInfoSync, s => s.redInfraredState[0] == 1);
         Assert.Equal(1, sync.redInfraredState[0]);
         Assert.Equal(1, sync.isRedConnect);
+
+        // A report whose DP2 PWM frequency differs from the set one gets the config again, each
+        // time with the station's infrared inputs still in trigger mode.
+        state[35] = 1;
+        RobotUdpTests.Send(station, 12, ProtoDef.IOCtr_State, state);
+        RobotUdpTests.Send(station, 12, ProtoDef.IOCtr_State, state);
+        for (int i = 0; i < 2; i++)
+            Assert.Equal(1, ((IOCtrCfgSet)RobotUdpTests.Receive(station, 12, e => e.id == ProtoDef.IOCtr_CfgSet, 3000).proto).DP1IO_IsTrigger0);
     }
 
     [Fact]

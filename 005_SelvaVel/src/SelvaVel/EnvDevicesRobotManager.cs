@@ -483,8 +483,8 @@ namespace SelvaVel
                 return;
 
             // The module record is replaced with a new object, not edited. DP1 in input mode and
-            // all of DP3 come from the report, while DP2 stays as the server set it. DP3 trigger
-            // flags reset to 0 here.
+            // the DP3 values come from the report, while DP2 stays as the server set it. DP1 and
+            // DP3 trigger flags are carried over from the old record.
             IOCtrData iocData = new IOCtrData();
 
             // Checked before replacement, so a mismatch triggers a resend of the values stored
@@ -504,6 +504,7 @@ namespace SelvaVel
                 iocData.dp1.ioVal[5] = data.DP1_GPIO5;
                 iocData.dp1.ioVal[6] = data.DP1_GPIO6;
                 iocData.dp1.ioVal[7] = data.DP1_GPIO7;
+                Array.Copy(m_ExtModulesData[envDeviceID].GetIOCtrData((byte)moduleID).dp1.ioIsTrigger, iocData.dp1.ioIsTrigger, iocData.dp1.ioIsTrigger.Length);
             }
 
             CheckDP2State((byte)envDeviceID, (byte)moduleID, data);
@@ -526,6 +527,7 @@ namespace SelvaVel
             iocData.dp3.adcData[5].realVal = data.DP3_ADC_var[5];
             iocData.dp3.adcData[6].realVal = data.DP3_ADC_var[6];
             iocData.dp3.adcData[7].realVal = data.DP3_ADC_var[7];
+            Array.Copy(m_ExtModulesData[envDeviceID].GetIOCtrData((byte)moduleID).dp3.ioIsTrigger, iocData.dp3.ioIsTrigger, iocData.dp3.ioIsTrigger.Length);
 
             if (m_ExtModulesData.ContainsKey(envDeviceID))//不一定维护所有模块id
             {
