@@ -31,8 +31,8 @@ public class SiloEnv : BaseEnv
     public bool is_waite_open_windows = false;
     public bool is_waite_close_windows = false;
     /// <summary>
-    /// false means an overspeed launch has invalidated this window. In the shown code it is reset
-    /// only by InitSiloData.
+    /// false means an overspeed launch has invalidated this window. It is reset by InitSiloData
+    /// and when the door opens for a new window.
     /// </summary>
     public bool is_effect = true;
     public bool is_detection_windows = false;
@@ -226,7 +226,7 @@ public class SiloEnv : BaseEnv
                     else
                     {
                         // An overspeed launch invalidates every later launch from this silo until
-                        // the next InitSiloData.
+                        // the next window opens or the next InitSiloData.
                         Shell.LogInfo_Game(LogType.Log_Env, envUserid, "发射井{0} 发射飞镖 超速，该窗口期发射均无效", envId);
                         is_effect = false;
                     }
@@ -328,6 +328,7 @@ public class SiloEnv : BaseEnv
             countdown_time = 15;
             Shell.LogInfo_Game(LogType.Log_Env, envUserid, "发射井{0} 打开完毕，开始窗口倒计时", envId);
             is_waite_open_windows = false;
+            is_effect = true;
         }
         else if (m_silo_status.door_status == 0 && is_waite_open_windows == false)
         {
