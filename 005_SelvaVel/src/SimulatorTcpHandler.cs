@@ -45,7 +45,7 @@ public class SimulatorTcpHandler : ChannelHandlerAdapter {
 			int writeIndex = this.m_buffer.ReadableBytes;
 			this.m_buffer.Clear();
 			this.m_buffer.SetIndex(0, writeIndex);
-		} else {
+		} else if(this.m_buffer.ReadableBytes == 0) {
 			this.m_buffer.Clear();
 		}
 		ReferenceCountUtil.Release(message);
