@@ -62,8 +62,9 @@ class SqLiteHelper
         }
         catch (Exception e)
         {
-            // Errors are printed and not rethrown, so callers continue after a failed statement.
+            // Errors are printed and rethrown, so callers learn that the statement failed.
             Utility.PrintException(e);
+            throw;
         }
     }
 
@@ -203,10 +204,11 @@ class SqLiteHelper
         }
         catch (Exception e)
         {
-            // On a failed commit the transaction is rolled back and the error is logged, not
+            // On a failed commit the transaction is rolled back, the error is logged and
             // rethrown.
             trans.Rollback();
             Shell.LogError_Game(LogType.Log_GameProc, 0, e.Message);
+            throw;
         }
     }
 }
