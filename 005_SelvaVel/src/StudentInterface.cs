@@ -179,8 +179,8 @@ public class StudentInterface: GameServiceObject
     {
         Robot redRobot = RobotManager.Instance.robots[7];    //红方哨兵
         Robot blueRobot = RobotManager.Instance.robots[107];  //蓝方哨兵
-        // "as" gives null if slot 6 or 106 is not an AirplaneRobot, and reading LeftShooteBullet
-        // on that null throws.
+        // "as" gives null if slot 6 or 106 is empty or not an AirplaneRobot, and that side's drone
+        // ammo message is then not sent.
         AirplaneRobot redPlain = RobotManager.Instance.robots[6] as AirplaneRobot;
         AirplaneRobot bluePlain = RobotManager.Instance.robots[106] as AirplaneRobot;
 
@@ -199,11 +199,15 @@ public class StudentInterface: GameServiceObject
         stuLeftBullet3.bullets = (UInt16)(500 - redRobot.m_rdata.bulletSum);
         stuLeftBullet4.bullets = (UInt16)(500 - blueRobot.m_rdata.bulletSum);
 
-        stuLeftBullet1.bullets = (UInt16)redPlain.LeftShooteBullet;
-        stuLeftBullet2.bullets = (UInt16)bluePlain.LeftShooteBullet;
+        if (redPlain != null)
+            stuLeftBullet1.bullets = (UInt16)redPlain.LeftShooteBullet;
+        if (bluePlain != null)
+            stuLeftBullet2.bullets = (UInt16)bluePlain.LeftShooteBullet;
 
-        GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuLeftBullet1, 6);
-        GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuLeftBullet2, 106);
+        if (redPlain != null)
+            GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuLeftBullet1, 6);
+        if (bluePlain != null)
+            GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuLeftBullet2, 106);
         GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuLeftBullet3, 7);
         GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuLeftBullet4, 107);
     }
