@@ -204,8 +204,9 @@ public class SundryManager : GameServiceObject
             info.hero[i].shootspeed = pInfo.shootSpeed;
             info.hero[i].cachepower = pInfo.fixPower;
         }
-        // The upgrade table is posted to the red group only.
+        // The upgrade table is posted to both groups.
         PostProto(ProtoDef.PerformanceSync, info, (int)NetDefine.RED_GROUP);
+        PostProto(ProtoDef.PerformanceSync, info, (int)NetDefine.BLUE_GROUP);
     }
     #endregion
 

@@ -76,6 +76,23 @@ public class ClientLoginTests
     }
 
     [Fact]
+    public void BlueOperatorGetsTheUpgradeTable()
+    {
+        using TcpClient client = new TcpClient("127.0.0.1", GateManager.TCP_PORT_CLIENT);
+        NetworkStream stream = client.GetStream();
+        stream.ReadTimeout = 5000;
+        ClientLoginReq req = new ClientLoginReq();
+        req.client_name = new byte[16];
+        req.user_id = UserID.CLIENT_BLUE1;
+        byte[] frame = ClientFrame(UserID.CLIENT_BLUE1, ProtoDef.LoginClientReq, req);
+        stream.Write(frame, 0, frame.Length);
+
+        RecvProtoEvent table = ReadUntil(stream, Unpooled.Buffer(), ProtoDef.PerformanceSync);
+        Assert.NotNull(table);
+        Assert.Equal(PerformanceConfig.Hero[1].hp, ((PerformanceSync)table.proto).hero[1].hp);
+    }
+
+    [Fact]
     public void ClientLoggingInAfterARobotGetsItsTypeAndMaxHp()
     {
         using UdpClient robot = RobotUdpTests.LoggedInRobot(3);
