@@ -328,6 +328,14 @@ public class SupplyManager : GameServiceObject
         // A teamid other than 1 or 2 leaves num at 0, and nothing is sent.
         if (num != 0)
         {
+            if (teamid == 1)
+            {
+                this.redLeftBullets -= bullets;
+            }
+            else
+            {
+                this.blueLeftBullets -= bullets;
+            }
             this.supplyArr[num].FreeBulletOrder(robotid, bullets);
         }
     }
