@@ -70,7 +70,7 @@ public class TimeLineManager : GameServiceObject
     }
     public void RemoveAllHandle(int time)
     {
-        if (timedic[time] != null)
+        if (timedic.ContainsKey(time) && timedic[time] != null)
             timedic[time] = null;
     }
     public void Clear()
