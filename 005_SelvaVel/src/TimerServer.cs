@@ -143,30 +143,36 @@ public class TimerServer
     /// </summary>
     public Timer AddNoLoopTimer(int cd_milli, TimerCallback callback)
     {
-        if (timerInfo.Count >= maxTimerCount)
+        lock (timerInfo)
         {
-            DebugTip.Assert(false, "[TimerServer.AddTimer] Too many timers in timerinfo, something halt the exec!!!");
-            return null;
-        }
+            if (timerInfo.Count >= maxTimerCount)
+            {
+                DebugTip.Assert(false, "[TimerServer.AddTimer] Too many timers in timerinfo, something halt the exec!!!");
+                return null;
+            }
 
-        Timer timer = new Timer();
-        timer.SetData(cd_milli, callback, TimerStyle.Once);
-        timerInfo.Add(timer);
-        return timer;
+            Timer timer = new Timer();
+            timer.SetData(cd_milli, callback, TimerStyle.Once);
+            timerInfo.Add(timer);
+            return timer;
+        }
     }
 
     public Timer AddLoopTimer(int cd_milli, TimerCallback callback, int loop_cnt = -1)
     {
-        if (timerInfo.Count >= maxTimerCount)
+        lock (timerInfo)
         {
-            DebugTip.Assert(false, "[TimerServer.AddTimer] Too many timers in timerinfo, something halt the exec!!!");
-            return null;
-        }
+            if (timerInfo.Count >= maxTimerCount)
+            {
+                DebugTip.Assert(false, "[TimerServer.AddTimer] Too many timers in timerinfo, something halt the exec!!!");
+                return null;
+            }
 
-        Timer timer = new Timer();
-        timer.SetData(cd_milli, callback, TimerStyle.Loop, loop_cnt);
-        timerInfo.Add(timer);
-        return timer;
+            Timer timer = new Timer();
+            timer.SetData(cd_milli, callback, TimerStyle.Loop, loop_cnt);
+            timerInfo.Add(timer);
+            return timer;
+        }
     }
 
     static bool IsNotValidTimer(Timer info)
@@ -202,12 +208,15 @@ public class TimerServer
     {
         while (!ts.Token.IsCancellationRequested)
         {
-            for (int index = 0; index < timerInfo.Count; ++index)
+            lock (timerInfo)
             {
-                timerInfo[index].UpdateTime(DateTime.Now);
-            }
+                for (int index = 0; index < timerInfo.Count; ++index)
+                {
+                    timerInfo[index].UpdateTime(DateTime.Now);
+                }
 
-            RemoveInvalidTimerInfo();
+                RemoveInvalidTimerInfo();
+            }
 
             // The 10 ms sleep sets the resolution: a timer can fire that much late, plus the time
             // taken by callbacks earlier in the list.
@@ -221,6 +230,9 @@ public class TimerServer
     public void Clear()
     {
         timerPool.Clear();
-        timerInfo.Clear();
+        lock (timerInfo)
+        {
+            timerInfo.Clear();
+        }
     }
 }
