@@ -110,7 +110,7 @@ public static class UserIDConvertor {
 
     public static int GetRobotID(int _userid)
     {
-        if (_userid <= 0 || _userid >= 150)
+        if (_userid <= 0 || _userid >= 150 || m_arr[_userid] == null)
             return 0;
         return m_arr[_userid].id;
     }
