@@ -55,6 +55,7 @@ public class 性能体系_配置表
     {
         //读取CSV
         string textcsv = File.ReadAllText(csvpath, Encoding.UTF8);
+        list.Clear();
         StringReader sr = new StringReader(textcsv);
         sr.ReadLine();
         string str = "";
