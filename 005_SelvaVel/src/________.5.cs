@@ -190,11 +190,12 @@ public class 经济系统_管理器 : GameServiceObject
         {
             int team = ev.data.teamId;
             // The penalty is paid in full or not at all; if the team lacks the gold, AddTeamGold
-            // refuses it, yet the counter below is still cleared.
+            // refuses it and the counter below is kept for a later gain.
             ushort c = DataManager.Instance.teamInfo[team-1].smallBulletPenalty自动步兵;
             if (c > 0)
             {
-                AddTeamGold((TeamID)team, -c, CoinsChangeReason.AutoInfantryPenalty);
+                if (AddTeamGold((TeamID)team, -c, CoinsChangeReason.AutoInfantryPenalty) == 0)
+                    return;
                 DataManager.Instance.teamInfo[team-1].smallBulletPenalty自动步兵 = 0;
                 Shell.LogWarning_Game(LogType.Log_GameProc, ev.userid, "自动步兵超发子弹惩罚, 扣除 {0} 金币", c);
             }
