@@ -322,6 +322,8 @@ namespace SelvaVelLog
             string analyseFileName = filename;
             //日志文件保存的完整地址
             string file = Path.Combine(savePath, analyseFileName); 
+            if (!IsPathInsideFolder(savePath, file))
+                return;
             File.AppendAllLines(file, GetLogContent() , Encoding.UTF8); 
             if(showtip)
             {
