@@ -1,11 +1,11 @@
-namespace ConsoleApp1
+namespace SelvaVel
 {
     /// <summary>
     /// Adds no members of its own, so every behaviour comes from Robot; the type only distinguishes
     /// this device.
     /// </summary>
-    public class EnvDeviceYRobot : Robot
+    public class EnvDeviceZRobot : Robot
     {
-        public EnvDeviceYRobot(int id, int type, int level) : base(id, type, level) { }
+        public EnvDeviceZRobot(int id, int type, int level) : base(id, type, level) { }
     }
 }

@@ -1,11 +1,11 @@
-namespace ConsoleApp1
+namespace SelvaVel
 {
     /// <summary>
     /// Adds no members of its own, so every behaviour comes from Robot; the type only distinguishes
     /// this device.
     /// </summary>
-    public class EnvDeviceXRobot : Robot
+    public class EnvDeviceYRobot : Robot
     {
-        public EnvDeviceXRobot(int id, int type, int level) : base(id, type, level) { }
+        public EnvDeviceYRobot(int id, int type, int level) : base(id, type, level) { }
     }
-} 
+}
