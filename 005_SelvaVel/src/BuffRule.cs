@@ -131,7 +131,7 @@ public class CenterPointBuff : BattleRobotBuff
                 added = new S2C_中心增益点_Notify_添加血包();
                 added.teamid = m_robot.m_rdata.teamId;
                 //向客户端广播
-                PostProto(ProtoDef.S2C_中心增益点_Notify_添加血包, added, (int)BriletecCommon.b_a_n.bop_team);
+                PostProto(ProtoDef.S2C_中心增益点_Notify_添加血包, added, UserID.CLIENTS_ALL);
             }
         }
     }

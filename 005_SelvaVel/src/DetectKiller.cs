@@ -338,7 +338,7 @@ public class DetectKiller : GameServiceObject
         // Cast to byte. Ids up to 255 survive the comparison with the int userid in
         // OnFindKillerComplete.
         ev.deadId                       = (byte)m_deathEvent.userid;
-        PostEvent((int)EventEnums.DetectEmisson, ev);
+        PostEvent(ServiceID.Game, ev);
     }
 
     /// <summary>

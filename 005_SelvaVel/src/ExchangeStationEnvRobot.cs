@@ -357,8 +357,8 @@ internal class ExchangeStationEnvRobot : EnvDeviceXRobot
             Shell.LogSuc_Game(LogType.Log_GameProc, envRobotID, "{0}兑换站金矿石ID{1}兑换{2}金币, 全队累计兑换{3}个金矿石。", Shell.ConverRobotIdToName(envRobotID), mineralID, coinsValue, goldMineralCount);
             // The message text is fixed at 300 coins whatever GoldMineralValue is; the silver text
             // is fixed at 100.
-            if(team == TeamID.Red)MessageManager.SendGreen("红方成功兑换金矿石，获得300金币", (int)FTPLMessageRedID.firstExchange);
-            if(team == TeamID.Blue)MessageManager.SendGreen("蓝方成功兑换金矿石，获得300金币", (int)FTPLMessageBlueID.firstExchange);
+            if(team == TeamID.Red)MessageManager.SendGreen("红方成功兑换金矿石，获得300金币", UserID.PLAYER_CLIENTS_RED_ALL);
+            if(team == TeamID.Blue)MessageManager.SendGreen("蓝方成功兑换金矿石，获得300金币", UserID.PLAYER_CLIENTS_BLUE_ALL);
 
             //兑换矿石通知
             MineralExchangeNotify((byte)team,1,coinsValue);
@@ -372,8 +372,8 @@ internal class ExchangeStationEnvRobot : EnvDeviceXRobot
 
             silverMineralCount++;
             Shell.LogSuc_Game(LogType.Log_GameProc, envRobotID, "{0}兑换站银矿石ID{1}兑换{2}金币, 全队累计兑换{3}银矿石。", Shell.ConverRobotIdToName(envRobotID), mineralID, coinsValue, silverMineralCount);
-            if (team == TeamID.Red)MessageManager.SendGreen("红方成功兑换银矿石，获得100金币", (int)FTPLMessageRedID.firstExchange);
-            if (team == TeamID.Blue)MessageManager.SendGreen("蓝方成功兑换银矿石，获得100币", (int)FTPLMessageBlueID.firstExchange);
+            if (team == TeamID.Red)MessageManager.SendGreen("红方成功兑换银矿石，获得100金币", UserID.PLAYER_CLIENTS_RED_ALL);
+            if (team == TeamID.Blue)MessageManager.SendGreen("蓝方成功兑换银矿石，获得100币", UserID.PLAYER_CLIENTS_BLUE_ALL);
 
             //兑换矿石通知
             MineralExchangeNotify((byte)team, 2, coinsValue);

@@ -644,14 +644,6 @@ public class ServiceModuleID
     public const int MODULE_PROGRESS = ServiceID.Game;  // GameProgress 在游戏服务
 }
 
-namespace ServiceLib
-{
-    public enum ServiceID
-    {
-        Script = global::ServiceID.Game,  // LightEffectManager 在游戏服务
-    }
-}
-
 public enum PostType
 {
     eBroad = 0,   // 广播
@@ -660,16 +652,6 @@ public enum PostType
 public enum ModuleId
 {
     GameSystem = ServiceID.OBSystem,   // HttpHandler 在OB服务
-}
-
-public enum ServiceObjectEnum
-{
-    DataLayer = ServiceID.Gate,   // RobotLoginHandler 在网关服务
-}
-
-public enum EventEnums
-{
-    DetectEmisson = ServiceID.Game,   // DetectKiller 在游戏服务
 }
 
 public enum EvtCode
@@ -686,55 +668,11 @@ public enum NetDefine
     BLUE_GROUP = UserID.PLAYER_CLIENTS_BLUE_ALL,
 }
 
-public enum AddrGroup
-{
-    KFS1 = UserID.PLAYER_CLIENTS_RED_ALL,
-    KFS2 = UserID.PLAYER_CLIENTS_BLUE_ALL,
-}
-
-public enum ServerEntity
-{
-    GameServer_GameClient = UserID.CLIENTS_ALL,
-    GameServer_GameServer = UserID.CLIENTS_ALL,
-}
-
-public enum eNetEndpoint
-{
-    NET_CLIENT_DATA_SOLUTION = UserID.CLIENTS_ALL,
-}
-
 public class RobotIDDefine
 {
     public const int server = UserID.SERVERUI_ALL;
     public const int supply1 = UserID.RedSupplyScreen;
     public const int supply2 = UserID.BlueSupplyScreen;
-}
-
-public static class BriletecCommon
-{
-    public enum b_a_n
-    {
-        bop_team = UserID.CLIENTS_ALL,
-    }
-}
-
-/// <summary>
-/// 发给一方客户端的消息 (MessageManager)
-/// </summary>
-public class RCMsgType
-{
-    public const int RcBaseupgradeType2 = UserID.PLAYER_CLIENTS_RED_ALL;
-    public const int RcBaseupgradeType3 = UserID.PLAYER_CLIENTS_BLUE_ALL;
-}
-
-public enum FTPLMessageRedID
-{
-    firstExchange = UserID.PLAYER_CLIENTS_RED_ALL,
-}
-
-public enum FTPLMessageBlueID
-{
-    firstExchange = UserID.PLAYER_CLIENTS_BLUE_ALL,
 }
 
 /// <summary>

@@ -239,7 +239,7 @@ public class LauchRampPoint : LocationBase
         // crossed.
         feipoData.feipoid = (byte)feipoid;
 
-        PostProto(ProtoDef.FeipoDataSync, feipoData, (ushort)AddrGroup.KFS1);
-        PostProto(ProtoDef.FeipoDataSync, feipoData, (ushort)AddrGroup.KFS2);
+        PostProto(ProtoDef.FeipoDataSync, feipoData, UserID.PLAYER_CLIENTS_RED_ALL);
+        PostProto(ProtoDef.FeipoDataSync, feipoData, UserID.PLAYER_CLIENTS_BLUE_ALL);
     }
 }

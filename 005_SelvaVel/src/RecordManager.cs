@@ -184,7 +184,7 @@ public class RecordManager : GameServiceObject
         // Both values are cast to byte, so a type or user ID above 255 wraps around.
         msg1.deathReason = (byte)hpchangeType;
         msg1.robotid_death = (byte)userID;
-        PostProto(ProtoDef.RobotDeathNotify, msg1,(int)eNetEndpoint.NET_CLIENT_DATA_SOLUTION);
+        PostProto(ProtoDef.RobotDeathNotify, msg1,UserID.CLIENTS_ALL);
     }
     #endregion
 

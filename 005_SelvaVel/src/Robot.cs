@@ -67,7 +67,7 @@ public class Robot : GameServiceObject
         hurtData.hitType = (int)hitType;
         hurtData.val = hpchange;
         hurtData.strikeId = strikeId;
-        PostProto(ProtoDef.RobotHurtValue, hurtData, (int)ServerEntity.GameServer_GameServer);
+        PostProto(ProtoDef.RobotHurtValue, hurtData, UserID.CLIENTS_ALL);
 
         return hpchange;
     }
@@ -582,7 +582,7 @@ public class Robot : GameServiceObject
     {
         //发送RobotRobotDeadEvent事件给数据层(删除机器人网络session信息)
         RemoveRobotSessionEvent removeEvent = new RemoveRobotSessionEvent(m_rdata.userid);
-        PostEvent((int)ServiceObjectEnum.DataLayer, removeEvent);
+        PostEvent(ServiceID.Gate, removeEvent);
 
         //更新机器人连接状态机
         m_rdata.m_robotStateMachine.SetConnectionState(false);
@@ -983,7 +983,7 @@ public class Robot : GameServiceObject
         hitNotify.armorNumber = (byte)amornumber;
         hitNotify.onHitType = (byte)hitType;
 
-        PostProto(ProtoDef.HitNotify, hitNotify, (int)ServerEntity.GameServer_GameClient);
+        PostProto(ProtoDef.HitNotify, hitNotify, UserID.CLIENTS_ALL);
     }
 
     public virtual bool Proc_OnDeath(int deathType)
@@ -1269,7 +1269,7 @@ public class Robot : GameServiceObject
                 RobotUpgradeNotify upgradeNotify = new RobotUpgradeNotify();
                 upgradeNotify.robotId = (byte)m_rdata.id;
                 upgradeNotify.curLevel = (byte)m_rdata.level;
-                PostProto(ProtoDef.RobotUpgradeNotify, upgradeNotify, (int)ServerEntity.GameServer_GameClient);
+                PostProto(ProtoDef.RobotUpgradeNotify, upgradeNotify, UserID.CLIENTS_ALL);
 
                 UpgradeInfoEvent upgradeinfoEvent = new UpgradeInfoEvent(RecordAPIType.Type_Add);
                 upgradeinfoEvent.upgradeInfo = new UpgradeInfo();
@@ -1404,7 +1404,7 @@ public class Robot : GameServiceObject
         RobotResurgenceNotify notify;
         notify = new RobotResurgenceNotify();
         notify.robotId = (byte)m_rdata.id;
-        PostProto(ProtoDef.RobotResurgenceNotify, notify, (int)ServerEntity.GameServer_GameClient);
+        PostProto(ProtoDef.RobotResurgenceNotify, notify, UserID.CLIENTS_ALL);
 
         ServerClientManager.Instance.SendServerBaseSyncData(195 /*195表示发送给客户端*/);
 

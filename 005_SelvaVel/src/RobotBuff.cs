@@ -333,14 +333,14 @@ public class InventedShieldBuff : BattleRobotBuff
         PostProto(ProtoDef.BaseDefenceNotify, proto, 195);
         if (robotid == 10)
         {
-            MessageManager.SendRed("我方虚拟护盾解除", RCMsgType.RcBaseupgradeType2);
-            MessageManager.SendGreen("敌方虚拟护盾解除", RCMsgType.RcBaseupgradeType3);
+            MessageManager.SendRed("我方虚拟护盾解除", UserID.PLAYER_CLIENTS_RED_ALL);
+            MessageManager.SendGreen("敌方虚拟护盾解除", UserID.PLAYER_CLIENTS_BLUE_ALL);
         }
 
         if (robotid == 110)
         {
-            MessageManager.SendRed("我方虚拟护盾解除", RCMsgType.RcBaseupgradeType3);
-            MessageManager.SendGreen("敌方虚拟护盾解除", RCMsgType.RcBaseupgradeType2);
+            MessageManager.SendRed("我方虚拟护盾解除", UserID.PLAYER_CLIENTS_BLUE_ALL);
+            MessageManager.SendGreen("敌方虚拟护盾解除", UserID.PLAYER_CLIENTS_RED_ALL);
         }
 
     }

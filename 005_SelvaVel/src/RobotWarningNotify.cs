@@ -21,7 +21,7 @@ public class RobotWarningNotify : GameServiceObject
         //兵线预警
         if (1 <= warningLevel && warningLevel <= 3)
         {
-            PostEvent((uint)ServiceLib.ServiceID.Script, new LightEffectEvent(robotID,LightEffetEnum.Warning,true));
+            PostEvent(ServiceID.Game, new LightEffectEvent(robotID,LightEffetEnum.Warning,true));
         }
     }
     public override void Start()
@@ -35,7 +35,7 @@ public class RobotWarningNotify : GameServiceObject
         {
             if (1 <= warningLevel && warningLevel <= 3)
             {
-                PostEvent((uint)ServiceLib.ServiceID.Script, new LightEffectEvent(robotID,LightEffetEnum.Warning,false));
+                PostEvent(ServiceID.Game, new LightEffectEvent(robotID,LightEffetEnum.Warning,false));
             }
             Destroy(this);
         }
