@@ -228,17 +228,6 @@ public class RobotType
     public const byte RT_BASEROBOT = BASESTATION;
     public const byte Custom = BASESTATION;             // 模块数量表第9行
     public const byte Perf = 9;                         // 复活甲, 无机器人以此类型创建
-
-    // 场地设备 (与UserIDConvertor.GetRobotUserID一致)
-    public const byte EnvBoxRobot = SUPPLY;                     // 车载弹药箱 32-35
-    public const byte RedMotoDoorRobot = ISLAND;                // 21
-    public const byte MacroPoolRobot = MAIN_BUFF;               // 中央增益点 22, 23
-    public const byte EnterPoolRobot = AIRPORT;                 // 24, 25
-    public const byte BossFatigueMachineRobot = LIFT;           // 26, 27, 30, 31
-    public const byte SupplyReckonerContainerRobot = FLYCAT;    // 36, 37
-    public const byte ShieldRobot = SUPPLYSCREEN;               // 145, 146
-    public const byte BulletSupplyBaseRobot = MISSILESILO;      // 28, 29
-    public const byte FlyCatRobot = MOTODOOR;                   // 19, 20
 }
 public class DeviceType
 {

@@ -49,38 +49,38 @@ public static class UserIDConvertor {
         m_arr[111] = new UserDef(111, RobotLoginConfig.StandardRobotTypeTab[111], 111); // Dart
         m_arr[112] = new UserDef(112, RobotLoginConfig.StandardRobotTypeTab[112], 112); //蓝方兑换站
 
-        m_arr[21] = new UserDef(21, (byte)RobotType.RedMotoDoorRobot, 0); //红方翻修基地装置
+        m_arr[21] = new UserDef(21, RobotType.ISLAND, 0); //红方翻修基地装置
 
-        m_arr[22] = new UserDef(22, (byte)RobotType.MacroPoolRobot, 1); //中央增益点1
-        m_arr[23] = new UserDef(23, (byte)RobotType.MacroPoolRobot, 2); //中央增益点2
+        m_arr[22] = new UserDef(22, RobotType.MAIN_BUFF, 1); //中央增益点1
+        m_arr[23] = new UserDef(23, RobotType.MAIN_BUFF, 2); //中央增益点2
 
-        m_arr[24] = new UserDef(24, (byte)RobotType.EnterPoolRobot, 1);
-        m_arr[25] = new UserDef(25, (byte)RobotType.EnterPoolRobot, 2);
+        m_arr[24] = new UserDef(24, RobotType.AIRPORT, 1);
+        m_arr[25] = new UserDef(25, RobotType.AIRPORT, 2);
 
-        m_arr[28] = new UserDef(28, (byte)RobotType.BulletSupplyBaseRobot, 1); //红方补给缓冲装置1
-        m_arr[29] = new UserDef(29, (byte)RobotType.BulletSupplyBaseRobot, 2); //红方补给缓冲装置2
+        m_arr[28] = new UserDef(28, RobotType.MISSILESILO, 1); //红方补给缓冲装置1
+        m_arr[29] = new UserDef(29, RobotType.MISSILESILO, 2); //红方补给缓冲装置2
 
-        m_arr[26] = new UserDef(26, (byte)RobotType.BossFatigueMachineRobot, 1); //武装减速装置1
-        m_arr[27] = new UserDef(27, (byte)RobotType.BossFatigueMachineRobot, 2); //武装减速装置2
+        m_arr[26] = new UserDef(26, RobotType.LIFT, 1); //武装减速装置1
+        m_arr[27] = new UserDef(27, RobotType.LIFT, 2); //武装减速装置2
 
-        m_arr[30] = new UserDef(30, (byte)RobotType.BossFatigueMachineRobot, 5); 
-        m_arr[31] = new UserDef(31, (byte)RobotType.BossFatigueMachineRobot, 6); 
+        m_arr[30] = new UserDef(30, RobotType.LIFT, 5); 
+        m_arr[31] = new UserDef(31, RobotType.LIFT, 6); 
 
-        m_arr[36] = new UserDef(36, (byte)RobotType.SupplyReckonerContainerRobot, 1); //sp1
-        m_arr[37] = new UserDef(37, (byte)RobotType.SupplyReckonerContainerRobot, 2); //sp2
+        m_arr[36] = new UserDef(36, RobotType.FLYCAT, 1); //sp1
+        m_arr[37] = new UserDef(37, RobotType.FLYCAT, 2); //sp2
 
         //车载弹药箱
-        m_arr[32] = new UserDef(32, (byte)RobotType.EnvBoxRobot, 1);
-        m_arr[33] = new UserDef(33, (byte)RobotType.EnvBoxRobot, 2);
-        m_arr[34] = new UserDef(34, (byte)RobotType.EnvBoxRobot, 3);
-        m_arr[35] = new UserDef(35, (byte)RobotType.EnvBoxRobot, 4);
+        m_arr[32] = new UserDef(32, RobotType.SUPPLY, 1);
+        m_arr[33] = new UserDef(33, RobotType.SUPPLY, 2);
+        m_arr[34] = new UserDef(34, RobotType.SUPPLY, 3);
+        m_arr[35] = new UserDef(35, RobotType.SUPPLY, 4);
 
-        m_arr[19] = new UserDef(19, (byte)RobotType.FlyCatRobot, 1);
-        m_arr[20] = new UserDef(20, (byte)RobotType.FlyCatRobot, 2);
+        m_arr[19] = new UserDef(19, RobotType.MOTODOOR, 1);
+        m_arr[20] = new UserDef(20, RobotType.MOTODOOR, 2);
         //基地红外
-        m_arr[145] = new UserDef(145, (byte)RobotType.ShieldRobot, 1);
+        m_arr[145] = new UserDef(145, RobotType.SUPPLYSCREEN, 1);
         //基地血条
-        m_arr[146] = new UserDef(146, (byte)RobotType.ShieldRobot, 2);
+        m_arr[146] = new UserDef(146, RobotType.SUPPLYSCREEN, 2);
 
     }
 
