@@ -267,7 +267,7 @@ public class DetectAttacker:GameServiceObject {
         completeAttackerReport.attackerReport=attackerReport;
 
         // The chosen attacker id is kept so the killer can be excluded from the assist list.
-        int SSSS = attackerReport.attacker.src.userId;
+        int killerId = attackerReport.attacker.src.userId;
         
           //检查填入数据是否完整
         if(completeAttackerReport.attackerReport==null){
@@ -276,7 +276,7 @@ public class DetectAttacker:GameServiceObject {
             completeAttackerReport.attackerReport.potentials=new List<AttackResult>();
             completeAttackerReport.attackerReport.dmgData.userId=srcCheckData.dmgData.userId;
             completeAttackerReport.attackerReport.attacker.src.userId = 0;
-            SSSS = 0;
+            killerId = 0;
             Shell.LogInfo_Debug(LogType.Log_Other, 0, "非敌方所攻击");
         }
 
@@ -321,7 +321,7 @@ public class DetectAttacker:GameServiceObject {
                     continue;
                 }
 
-                if (m_recordMgr.m_recordData.robotDmgSrcDicSnap[pairedAttacker.victim.userId][i].attacker.userId == SSSS)
+                if (m_recordMgr.m_recordData.robotDmgSrcDicSnap[pairedAttacker.victim.userId][i].attacker.userId == killerId)
                     continue;
 
                 assistList.Add(m_recordMgr.m_recordData.robotDmgSrcDicSnap[pairedAttacker.victim.userId][i].attacker.userId);
@@ -392,7 +392,7 @@ public class DetectAttacker:GameServiceObject {
 
         // Projectile model: the initial speed is split by gun pitch, and the factors decay as
         // exp(-error) between predicted and observed horizontal and vertical offsets.
-        float dhp = dead.gametime;           //被打中时间
+        float hitTime = dead.gametime;           //被打中时间
 
         float v_x = atkResult.src.speed*(float)Math.Cos(atkResult.src.gunPitch);
         float v_z = atkResult.src.speed * (float)Math.Sin(atkResult.src.gunPitch);
@@ -407,7 +407,7 @@ public class DetectAttacker:GameServiceObject {
 
 
         //计算水平理论距离
-        float x_now = v_x * (float)Math.Min(t_all, dhp - atkResult.src.gametime);
+        float x_now = v_x * (float)Math.Min(t_all, hitTime - atkResult.src.gametime);
 
         if (x_now < 0)
         {
@@ -426,14 +426,14 @@ public class DetectAttacker:GameServiceObject {
 
         float z_now = 0;
 
-        if (dhp - atkResult.src.gametime <= t_up)
+        if (hitTime - atkResult.src.gametime <= t_up)
         {
-            z_now += (v_z * v_z - (float)Math.Pow(v_z - GRAVITATIONAL_ACCELERATION * (dhp - atkResult.src.gametime), 2)) / (2 * GRAVITATIONAL_ACCELERATION);
+            z_now += (v_z * v_z - (float)Math.Pow(v_z - GRAVITATIONAL_ACCELERATION * (hitTime - atkResult.src.gametime), 2)) / (2 * GRAVITATIONAL_ACCELERATION);
         }
         else
         {
             z_now += z_vtime;
-            z_now -= (dhp - atkResult.src.gametime - t_up) * (dhp - atkResult.src.gametime - t_up) * GRAVITATIONAL_ACCELERATION / 2;
+            z_now -= (hitTime - atkResult.src.gametime - t_up) * (hitTime - atkResult.src.gametime - t_up) * GRAVITATIONAL_ACCELERATION / 2;
             z_now = (float)Math.Abs(z_now);
         }
 

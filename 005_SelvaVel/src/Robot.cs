@@ -457,8 +457,7 @@ public class Robot : GameServiceObject
     bool CheckModulesOnline()
     {
         //不计算小能量
-        bool benerge = CheckStrikes() && CheckShooters() && CheckRFIDs() && CheckUWB() && CheckCamera() && CheckLightBar() && CheckCap();
-        return benerge;
+        return CheckStrikes() && CheckShooters() && CheckRFIDs() && CheckUWB() && CheckCamera() && CheckLightBar() && CheckCap();
     }
 
     bool CheckStrikes()

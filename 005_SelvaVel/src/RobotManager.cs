@@ -2090,7 +2090,7 @@ public class RobotManager : GameServiceObject
         syncTimeInfo pack;
         pack = new syncTimeInfo();
 
-        long Ms = (DateTime.UtcNow.Ticks - Jan1st1970Ms) / 10000;
+        long Ms = (DateTime.UtcNow.Ticks - Jan1st1970Ticks) / 10000;
         pack.recv_timestamp = (ulong)Ms;
         pack.trans_timestamp = (ulong)Ms;
 
@@ -2099,7 +2099,7 @@ public class RobotManager : GameServiceObject
         PostProto(tSendProtoEvent);
     }
 
-    static long Jan1st1970Ms = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).Ticks;
+    static long Jan1st1970Ticks = (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).Ticks;
 
     void OnRobotBuffInfoReq(RecvProtoEvent ev)
     {

@@ -89,13 +89,13 @@ public class SapperRobot : Robot
     {
         // Timers are dropped only when the base death handling returns true. With lose null, a hit
         // after respawn runs the removal branch only when the robot is alive.
-        bool less = base.Proc_OnDeath(deathType);
-        if (less && lose != null)
+        bool died = base.Proc_OnDeath(deathType);
+        if (died && lose != null)
             lose = null;
-        if (less && loseFiveTime != null)
+        if (died && loseFiveTime != null)
             loseFiveTime = null;
         
-        return less;
+        return died;
     }
 }
 
