@@ -34,13 +34,13 @@ public class DMXController
 
         string name;
         uint resualt;
-        byte[] test = new byte[100];
+        byte[] cardName = new byte[100];
         for (byte j = 0; j < m_SumNetCardNum; j++)
         {
             // Passes the start of the 100-byte buffer to native code; the same buffer is reused
             // for every card.
-            resualt = FQ512NET.Get_NetCard_IpName(j, ref test[0]);
-            name = Encoding.Default.GetString(test, 0, test.Length);
+            resualt = FQ512NET.Get_NetCard_IpName(j, ref cardName[0]);
+            name = Encoding.Default.GetString(cardName, 0, cardName.Length);
             Shell.LogInfo(name);
         }
 
@@ -75,17 +75,16 @@ public class DMXController
         // always finds a terminator.
         Array.Copy(result, 52, Modle, 0, 18);
         string str = Encoding.Default.GetString(Modle);
-        int j = str.IndexOf('\0');
-        str = str.Substring(0, j);
+        str = str.Substring(0, str.IndexOf('\0'));
         // Only devices reporting firmware 0x0f or higher are logged.
-        if (result[70] >= 0x0f)
+        if (result[FQ512NetDevice_CONSTVALUE.FireWareVer] >= 0x0f)
         {
             // The low nibble counts output universes and the high nibble counts input ones: 0x24
             // gives 4 and 2.
-            int dmx_width = result[48] & 0x0f;
-            int net_width = (result[48] >> 4) & 0x0f;
+            int dmx_width = result[FQ512NetDevice_CONSTVALUE.NumDmxPorts] & 0x0f;
+            int net_width = (result[FQ512NetDevice_CONSTVALUE.NumDmxPorts] >> 4) & 0x0f;
             string model;
-            if (result[51] == 0)
+            if (result[FQ512NetDevice_CONSTVALUE.WorkMode] == FQ512NetCurState_CONSTVALUE.WorkMode_Net_DMX)
             {
                 model = "NET-->DMX节点模式";
             }
@@ -95,15 +94,15 @@ public class DMXController
             }
 
             Shell.LogInfo(
-                "当前设备IP：" + result[24].ToString() + "." + result[25].ToString() + "." + result[26].ToString() + "." + result[27]
+                "当前设备IP：" + result[FQ512NetDevice_CONSTVALUE.IP].ToString() + "." + result[FQ512NetDevice_CONSTVALUE.IP + 1].ToString() + "." + result[FQ512NetDevice_CONSTVALUE.IP + 2].ToString() + "." + result[FQ512NetDevice_CONSTVALUE.IP + 3]
                 + System.Environment.NewLine + "当前设备可Net转DMX或SPI的 总DMX域数：" + dmx_width.ToString()
                 + System.Environment.NewLine + "当前设备可DMX转Net的 总DMX域数：" + net_width.ToString()
                 + System.Environment.NewLine + "工作模式：" + model
-                + System.Environment.NewLine + "主DMX输出口绑定的域为：DMX1=" + result[40] + ",DMX2=" + result[41] + ",DMX3=" + result[42] + ",DMX4=" + result[43]
-                + System.Environment.NewLine + "主DMX输入口绑定的域为：DMX1=" + result[44] + ",DMX2=" + result[45] + ",DMX3=" + result[46] + ",DMX4=" + result[47]
+                + System.Environment.NewLine + "主DMX输出口绑定的域为：DMX1=" + result[FQ512NetDevice_CONSTVALUE.OutUx] + ",DMX2=" + result[FQ512NetDevice_CONSTVALUE.OutUx + 1] + ",DMX3=" + result[FQ512NetDevice_CONSTVALUE.OutUx + 2] + ",DMX4=" + result[FQ512NetDevice_CONSTVALUE.OutUx + 3]
+                + System.Environment.NewLine + "主DMX输入口绑定的域为：DMX1=" + result[FQ512NetDevice_CONSTVALUE.InUx] + ",DMX2=" + result[FQ512NetDevice_CONSTVALUE.InUx + 1] + ",DMX3=" + result[FQ512NetDevice_CONSTVALUE.InUx + 2] + ",DMX4=" + result[FQ512NetDevice_CONSTVALUE.InUx + 3]
                 + System.Environment.NewLine + "当前设备型号：" + str
                 + System.Environment.NewLine + "当前设备序列号SN：" + Encoding.Default.GetString(SN).TrimEnd('\0')
-                + System.Environment.NewLine + "固件版本：" + result[70].ToString(), "设备返回的信息显示范例");
+                + System.Environment.NewLine + "固件版本：" + result[FQ512NetDevice_CONSTVALUE.FireWareVer].ToString(), "设备返回的信息显示范例");
         }
     }
 

@@ -236,20 +236,19 @@ public static class FQ512NET
 	// 调用完Set_Decoder_RGB_Value后，可同时刷新各通道的RGB数据
 	public static void Decoder_Value_Flush(byte Out_Mode)
 	{
-		Byte Update = Out_Mode;
 		// Sends all seven rows as universes 0-6 on Net 0. A rectangular array is stored row by
 		// row, so a reference to [i,0] hands over that row's 512 bytes.
 		for(Byte i=0;i<7;i++)
 		{
-  			Send_FQ512Net_DmxPacket(0,i,0,Update,0,ref g_RGBBuf[i,0]);
+  			Send_FQ512Net_DmxPacket(0,i,0,Out_Mode,0,ref g_RGBBuf[i,0]);
 		}
 
-		// The packets above were sent with deferred refresh. Command 003 is the same value as
-		// Set_OpUpdateAllDmxOut and makes every output switch at once.
+		// The packets above were sent with deferred refresh. Set_OpUpdateAllDmxOut makes every
+		// output switch at once.
 		if(Out_Mode==OUT_Temp)
 		{
 			Byte[] Temp1 = new Byte[1];
-			UInt16 Ret = Set_FQ512Net_HardCommand(003,0,ref Temp1[0]);
+			UInt16 Ret = Set_FQ512Net_HardCommand(Set_OpUpdateAllDmxOut,0,ref Temp1[0]);
 		}
 	}
 

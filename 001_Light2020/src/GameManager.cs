@@ -40,7 +40,7 @@ public class GameManager : GameServiceObject
 	{
         ledManager = LEDManager.Instance;
 
-        m_notifier = new EventNotifier(2);
+        m_notifier = new EventNotifier(ServiceID.Game);
         // These handlers receive the RecvProtoEvents that GateService posts on channel 2, keyed by
         // cmd_type.
         m_notifier.AddEvent(ProtoDef.LoginClientAck, new Action<RecvProtoEvent>(OnLoginAck));
@@ -67,7 +67,7 @@ public class GameManager : GameServiceObject
     /// </summary>
     private void OnHeatBeat()
     {
-        if (DataManager.Instance.LoginStatus == 1)
+        if (DataManager.Instance.LoginStatus == DataManager.LOGIN_STATUS_LOGINED)
         {
             //发送心跳包
             ClientHeartBeatData data = new ClientHeartBeatData();
@@ -88,13 +88,13 @@ public class GameManager : GameServiceObject
 
         // Checked again after the block above. The disconnect does not change LoginStatus here, so
         // a dropped session only reconnects once LoginStatus changes somewhere else.
-        if (m_data.LoginStatus != 1)
+        if (m_data.LoginStatus != DataManager.LOGIN_STATUS_LOGINED)
         {
             reconnectTimeCount++;
             if (reconnectTimeCount >= 3)//处理非登录状态重连机制
             {
-                GateManager.Instance.Connect(DataManager.LOGIN_IP_LOCAL_ADDR, 15862);
-                Shell.LogInfo("请求登录服务器:{0}:{1}", DataManager.LOGIN_IP_LOCAL_ADDR, 15862);
+                GateManager.Instance.Connect(DataManager.LOGIN_IP_LOCAL_ADDR, DataManager.LOGIN_PORT);
+                Shell.LogInfo("请求登录服务器:{0}:{1}", DataManager.LOGIN_IP_LOCAL_ADDR, DataManager.LOGIN_PORT);
                 // Subtracting 3 rather than setting 0 keeps the attempts on a steady 3-tick
                 // cadence.
                 reconnectTimeCount = reconnectTimeCount - 3;
@@ -109,7 +109,7 @@ public class GameManager : GameServiceObject
         ClientLoginAck ack = (ev.proto as ClientLoginAck);
         if (ack.result == (uint)ClientLoginResult.LOGIN_OK)
         {
-            m_data.LoginStatus = 1;
+            m_data.LoginStatus = DataManager.LOGIN_STATUS_LOGINED;
             Shell.LogSuc("登录服务器成功.");
         }
         else if (ack.result == (uint)ClientLoginResult.LOGIN_ALREADY_EXISTS)

@@ -7,12 +7,12 @@ using System.Net.Sockets;
 /// </summary>
 public class GateService : BaseService
 {
-    public GateService() : base(3) { }
+    public GateService() : base(ServiceID.Gate) { }
 
     public override void Init()
     {
         //在初始化函数中订阅自身需要处理的网络事件
-        m_notifier = new EventNotifier(3);
+        m_notifier = new EventNotifier(ServiceID.Gate);
         // Sending is handled as an event on this thread, so every write to the stream happens on
         // the thread that also reads it.
         m_notifier.AddEvent(EventDef.SendProto, new Action<SendProtoEvent>(OnSendProto)); //节约处理效率，使用事件来直接发送网络协议
@@ -38,13 +38,13 @@ public class GateService : BaseService
             ConnectSuccessEvent evt = new ConnectSuccessEvent();
             evt.tcpclient = m_tcpclient;
             // Channel 2 is the main-thread notifier that GameManager listens on.
-            m_notifier.PostEvent(2, evt);
+            m_notifier.PostEvent(ServiceID.Game, evt);
         }
         else
         {
-            UILoginStatusEvent event3 = new UILoginStatusEvent();
-            event3.status = "TCP连接失败";
-            m_notifier.PostEvent(2, event3);
+            UILoginStatusEvent statusEvt = new UILoginStatusEvent();
+            statusEvt.status = "TCP连接失败";
+            m_notifier.PostEvent(ServiceID.Game, statusEvt);
         }
 
         // Cleared on success and on failure alike, so OnStartConnect can try again after either
@@ -322,7 +322,7 @@ public class GateService : BaseService
             //将 ProtoObj 通过事件发送给 MainInstance
             RecvProtoEvent evt = new RecvProtoEvent(clientHeader.cmd_type);
             evt.proto = protoObj;
-            m_notifier.PostEvent(2, evt);
+            m_notifier.PostEvent(ServiceID.Game, evt);
         }
     }
 

@@ -72,10 +72,10 @@ public class LightBarConfig
             System.Xml.XmlElement sysConfig = xmlNodeList1[i] as System.Xml.XmlElement;
 
             // Each IP part must parse as a byte (0 to 255), or byte.Parse throws.
-            lightDevice[i].ip1 = byte.Parse(sysConfig.GetAttribute("IP1").ToString());
-            lightDevice[i].ip2 = byte.Parse(sysConfig.GetAttribute("IP2").ToString());
-            lightDevice[i].ip3 = byte.Parse(sysConfig.GetAttribute("IP3").ToString());
-            lightDevice[i].ip4 = byte.Parse(sysConfig.GetAttribute("IP4").ToString());
+            lightDevice[i].ip1 = byte.Parse(sysConfig.GetAttribute("IP1"));
+            lightDevice[i].ip2 = byte.Parse(sysConfig.GetAttribute("IP2"));
+            lightDevice[i].ip3 = byte.Parse(sysConfig.GetAttribute("IP3"));
+            lightDevice[i].ip4 = byte.Parse(sysConfig.GetAttribute("IP4"));
         }
     }
 

@@ -46,7 +46,7 @@ public class Outpost : BaseLED
     /// </summary>
     public override void Update()
     {
-        if (DataManager.Instance.LoginStatus == 1)
+        if (DataManager.Instance.LoginStatus == DataManager.LOGIN_STATUS_LOGINED)
         {
             if (fix_hp != 0)
             {

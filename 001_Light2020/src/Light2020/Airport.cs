@@ -40,7 +40,7 @@ namespace Light2020
         public override void Update()
         {
             // Progress 4 is FREEZE and 5 is BATTLE; only in these does energy set the lit length.
-            if (DataManager.Instance.progress == 5 || DataManager.Instance.progress == 4 )
+            if (DataManager.Instance.progress == GameProgressType.BATTLE || DataManager.Instance.progress == GameProgressType.FREEZE )
             {
                 
                 // Float maths avoids integer division to zero. For example, with 150 LEDs and

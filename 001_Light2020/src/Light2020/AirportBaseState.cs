@@ -7,7 +7,7 @@ namespace Light2020
     public class AirportBaseState : GameServiceObject
     {
         public Airport m_parent;
-        public byte logicState = 0; // 0关灭 1开启 2呼吸
+        public byte logicState = AirPortState.Airport_Off; // 0关灭 1开启 2呼吸
         public AirportBaseState(Airport _parent)
         {
             m_parent = _parent;

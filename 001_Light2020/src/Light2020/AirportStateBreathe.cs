@@ -9,7 +9,7 @@ namespace Light2020
         {
             // This must equal AirPortState.Airport_Breathe, or SetStateById rebuilds the state
             // every frame.
-            logicState = 2;
+            logicState = AirPortState.Airport_Breathe;
         }
         public override void Update()
         {

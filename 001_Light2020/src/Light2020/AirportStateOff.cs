@@ -5,7 +5,7 @@ namespace Light2020
         public AirportStateOff(Airport _parent) : base(_parent)
         {
             // This must equal AirPortState.Airport_Off for the no-rebuild check to work.
-            logicState = 0;
+            logicState = AirPortState.Airport_Off;
         }
 
         public override void Update()

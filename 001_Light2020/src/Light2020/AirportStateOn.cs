@@ -5,7 +5,7 @@ namespace Light2020
         public AirportStateOn(Airport _parent) : base(_parent)
         {
             // This must equal AirPortState.Airport_On.
-            logicState = 1;
+            logicState = AirPortState.Airport_On;
         }
         public override void Update()
         {

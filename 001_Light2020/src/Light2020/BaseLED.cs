@@ -102,11 +102,11 @@ namespace Light2020
             }
             // Only Out_Mode 0 follows the packets with hard command 3. The LED_Num argument is not
             // used.
-            if (Out_Mode == 0)
+            if (Out_Mode == FQ512NET.OUT_Temp)
             {
                 byte[] pBuf;
                 pBuf = new byte[1];
-                FQ512NET.Set_FQ512Net_HardCommand(3, 0, ref pBuf[0]);
+                FQ512NET.Set_FQ512Net_HardCommand(FQ512NET.Set_OpUpdateAllDmxOut, 0, ref pBuf[0]);
             }
         }
 

@@ -13,7 +13,7 @@ namespace Light2020
         public static float deltaTime = 0;
         Stopwatch m_stopWatch = new Stopwatch();
 
-        public GameService() : base(2)
+        public GameService() : base(ServiceID.Game)
         {
 
         }

@@ -53,7 +53,7 @@ namespace Light2020
         {
             // The match lock applies only while logged in (status 1). When offline, the buttons
             // are always re-enabled.
-            if (DataManager.Instance.LoginStatus == 1)
+            if (DataManager.Instance.LoginStatus == DataManager.LOGIN_STATUS_LOGINED)
             {
                 // IsEnabled is written only when the progress changes. Because
                 // current_game_progress starts at -1, the first online tick always applies it.
@@ -86,7 +86,7 @@ namespace Light2020
             if (LoginStatus != m_data.LoginStatus)
             {
                 LoginStatus = m_data.LoginStatus;
-                if (LoginStatus == 1)
+                if (LoginStatus == DataManager.LOGIN_STATUS_LOGINED)
                 {
                     Title = "RM灯效系统" + version + " [online]";
                 }
@@ -239,8 +239,7 @@ namespace Light2020
             Array.Copy(TempBuf, 52, ShortName, 0, 18);
             String S1;
             S1 = Encoding.Default.GetString(ShortName);
-            var int1 = S1.IndexOf('\0');
-            S1 = S1.Substring(0, int1);
+            S1 = S1.Substring(0, S1.IndexOf('\0'));
 
             // Older firmware replies are only decoded up to the model name; the fields below are
             // read only from version 1.5 on.
