@@ -50,7 +50,7 @@ namespace SelvaVelLog
         public string teamNameBlue = "蓝队";
         public string version = "3.0.0.6-2021-04-23"; 
         public int RMlogUserid = 150;
-        public int LoginStatus = 0;
+        public int LoginStatus = LOGIN_STATUS_NORMAL;
 
         public const int LOGIN_STATUS_NORMAL = 0;
         public const int LOGIN_STATUS_LOGINED = 1;
@@ -75,10 +75,10 @@ namespace SelvaVelLog
                 return ;
             if(e.ExtentHeightChange == 0 && e.ViewportHeightChange == 0)
                 return;
-            double Ah = e.ExtentHeight - e.ExtentHeightChange;
-            double Uh = e.VerticalOffset - e.VerticalChange;
-            double Vh = e.ViewportHeight - e.ViewportHeightChange;
-            if(Uh + Vh + 5 >= Ah)
+            double oldExtentHeight = e.ExtentHeight - e.ExtentHeightChange;
+            double oldVerticalOffset = e.VerticalOffset - e.VerticalChange;
+            double oldViewportHeight = e.ViewportHeight - e.ViewportHeightChange;
+            if(oldVerticalOffset + oldViewportHeight + 5 >= oldExtentHeight)
                 MessageDataGRID.ScrollIntoView(MessageDataGRID.Items[MessageDataGRID.Items.Count - 1]);
             return;
         }
@@ -179,7 +179,7 @@ namespace SelvaVelLog
         private void OnLoginAck(RecvProtoEvent ev)
         {
             ClientLoginAck evdata = ev.proto as ClientLoginAck;
-            if (evdata.result == 0)
+            if (evdata.result == ClientLoginResult.LOGIN_OK)
             {
                 this.LoginStatus = LOGIN_STATUS_LOGINED;
                 Title = "RM日志系统" + version + " [Online]";
@@ -276,7 +276,7 @@ namespace SelvaVelLog
             newItem.logmode = evdata.logmode;
             newItem.colorid = evdata.colorID;
             newItem.log_content = str;
-            newItem.local_time = DateTime.Now.ToLongTimeString().ToString();
+            newItem.local_time = DateTime.Now.ToLongTimeString();
             Total_DataList.Add(newItem);
 
             if (rule.load_type == LogLoadType.Log_RealTime)
@@ -319,9 +319,8 @@ namespace SelvaVelLog
             if(Directory.Exists(savePath) == false)
                 Directory.CreateDirectory(savePath);
 
-            string analyseFileName = filename;
             //日志文件保存的完整地址
-            string file = Path.Combine(savePath, analyseFileName); 
+            string file = Path.Combine(savePath, filename); 
             if (!IsPathInsideFolder(savePath, file))
                 return;
             File.AppendAllLines(file, GetLogContent() , Encoding.UTF8); 
