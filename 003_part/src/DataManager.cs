@@ -220,9 +220,9 @@ public class DataManager
     void OnAirportSync(RecvProtoEvent ev)
     {
         AirportSync sync = (AirportSync)ev.proto;
-        if (sync.planeId == 24)
+        if (sync.planeId == UserID.ENV_AIRPORT1)
             redCanAdd = sync.isCan;
-        if (sync.planeId == 25)
+        if (sync.planeId == UserID.ENV_AIRPORT2)
             blueCanAdd = sync.isCan;
     }
 

@@ -116,10 +116,9 @@ public class RobotChangeHPDataItem : MonoBehaviour
         }
 
         // The number is placed 0.3 below the top of the bar's current height.
-        float temppos = value_sprite.bounds.size.y - 0.3f;
-        Vector3 aaa = value_number.transform.localPosition;
-        aaa.y = temppos;
-        value_number.transform.localPosition = aaa;
+        Vector3 pos = value_number.transform.localPosition;
+        pos.y = value_sprite.bounds.size.y - 0.3f;
+        value_number.transform.localPosition = pos;
 
         int max = Mathf.Abs(m_data.robots[robot.m_robotID].RTSHpChangeVal.all);
         int number = Mathf.Abs(m_value);

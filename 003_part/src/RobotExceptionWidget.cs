@@ -76,7 +76,7 @@ public class RobotExceptionWidget : MonoBehaviour
     {
         if (isRedTeam)
         {
-            if (RobotID == 10)
+            if (RobotID == RobotUserID.ROBOT_REDBASE)
             {
                 textName.text = "【RedBase】";
             }
@@ -87,7 +87,7 @@ public class RobotExceptionWidget : MonoBehaviour
         }
         else
         {
-            if(RobotID == 110)
+            if(RobotID == RobotUserID.ROBOT_BLUEBASE)
             {
                 textName.text = "【BlueBase】";
             }
@@ -202,22 +202,22 @@ public class RobotExceptionWidget : MonoBehaviour
                 bException = true;
             }
             //装甲板异常
-            bool argSymbol = false;
+            bool armorSymbol = false;
             // Lists the bad armor indices after one label, so failures on 0 and 3 give "Armor03 ".
             for (int i = 0; i < m_strikeNum; i++)
             {
                 if (!m_strike[i])
                 {
-                    if (!argSymbol)
+                    if (!armorSymbol)
                     {
                         exceptionStr.Append("Armor");
                         bException = true;
-                        argSymbol = true;
+                        armorSymbol = true;
                     }
                     exceptionStr.Append(i);
                 }
             }
-            if (argSymbol)
+            if (armorSymbol)
             {
                 exceptionStr.Append(" ");
             }

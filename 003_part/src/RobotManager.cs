@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class RobotManager
 {
-    public Robot_Item[] robot_Items = new Robot_Item[200];
+    public Robot_Item[] robot_Items = new Robot_Item[RobotUserID.ROBOT_MAX];
     private static RobotManager instance = null;
 
     private DataManager m_data;

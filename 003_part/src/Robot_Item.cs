@@ -99,7 +99,7 @@ public class Robot_Item : MonoBehaviour
 
         // IDs 6 and 106 are the aerial slots, red and blue. Each one reads its own team's refill
         // flag.
-        if(m_robotID == 6)
+        if(m_robotID == RobotUserID.ROBOT_REDAIRPLANE)
         {
             if(m_data.redCanAdd)
             {
@@ -111,7 +111,7 @@ public class Robot_Item : MonoBehaviour
             }
         }
 
-        if (m_robotID == 106)
+        if (m_robotID == RobotUserID.ROBOT_BLUEAIRPLANE)
         {
             if (m_data.blueCanAdd)
             {
@@ -147,7 +147,7 @@ public class Robot_Item : MonoBehaviour
 
         // Aerial rows swap the HP readout for the refill panel. The background colour and these
         // objects are only ever set here, never reset.
-        if(id == 6 || id == 106)
+        if(id == RobotUserID.ROBOT_REDAIRPLANE || id == RobotUserID.ROBOT_BLUEAIRPLANE)
         {
             background.color = color_airplane;
             airplaneCommponent.SetActive(true);
@@ -396,15 +396,13 @@ public class Robot_Item : MonoBehaviour
         }
         else if (m_warningCredit > 2)
         {
-            Sprite temp = SpritesManager.GetSprite_Static("robot_warning_yellow");
-            warning_image.sprite = temp;
+            warning_image.sprite = SpritesManager.GetSprite_Static("robot_warning_yellow");
             warning_image.enabled = true;
             warning_image.transform.localScale = new Vector3(0.2f, 0.2f);
         }
         else
         {
-            Sprite temp = SpritesManager.GetSprite_Static("robot_warning_red");
-            warning_image.sprite = temp;
+            warning_image.sprite = SpritesManager.GetSprite_Static("robot_warning_red");
             warning_image.enabled = true;
             warning_image.transform.localScale = new Vector3(0.07f, 0.07f);
         }
@@ -515,14 +513,14 @@ public class Robot_Item : MonoBehaviour
             return;
         }
 
-        if (m_robotID == 6)
+        if (m_robotID == RobotUserID.ROBOT_REDAIRPLANE)
         {
-            GMWidget.SendGMComment("-airportnotcan {0}", 24);
+            GMWidget.SendGMComment("-airportnotcan {0}", UserID.ENV_AIRPORT1);
         }
         
-        if(m_robotID == 106)
+        if(m_robotID == RobotUserID.ROBOT_BLUEAIRPLANE)
         {
-            GMWidget.SendGMComment("-airportnotcan {0}", 25);
+            GMWidget.SendGMComment("-airportnotcan {0}", UserID.ENV_AIRPORT2);
         }
 
         UIWidgetFactory.ShowMessageBox("已发送不可加弹请求", 1.0f);
@@ -600,9 +598,9 @@ public class Robot_Item : MonoBehaviour
 
     private void OnHeaderShowPower()
     {
-        GameObject aaa = PannelManager.CreatePannel("Prefabs/PowerSubPanel/PowerSubpanel");
-        aaa.GetComponent<PowerSubPanel>().robotID = m_robotID;
-        aaa.GetComponentInChildren<PowerPlot>().robotID = m_robotID;
+        GameObject panel = PannelManager.CreatePannel("Prefabs/PowerSubPanel/PowerSubpanel");
+        panel.GetComponent<PowerSubPanel>().robotID = m_robotID;
+        panel.GetComponentInChildren<PowerPlot>().robotID = m_robotID;
     }
 
     /// <summary>

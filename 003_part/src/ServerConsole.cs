@@ -26,7 +26,7 @@ public class ServerConsole : MonoBehaviour
     {
         // Show and hide are only sent when ServeruiID is 60; on any other id the click does
         // nothing and logs nothing.
-        if (DataManager.ServeruiID == 60)
+        if (DataManager.ServeruiID == UserID.ServerUI)
         {
             GMWidget.SendGMCommentForce("-console {0}", 0);
             Debug.Log("隐藏服务器console");
@@ -43,7 +43,7 @@ public class ServerConsole : MonoBehaviour
 
     private void OnBtnOpenConsole()
     {
-        if (DataManager.ServeruiID == 60)
+        if (DataManager.ServeruiID == UserID.ServerUI)
         {
             GMWidget.SendGMCommentForce("-console {0}", 1);
             Debug.Log("显示服务器console");

@@ -155,7 +155,7 @@ public class SupplyPanelItem : MonoBehaviour {
     /// </summary>
     string GetMakerName(int makerid) {
         string name = string.Empty;
-        if (makerid == 60) {
+        if (makerid == UserID.ServerUI) {
             name = "裁判";
         }
         if (makerid >= 1 && makerid <= 10) {
@@ -296,21 +296,21 @@ public class SupplyPanelItem : MonoBehaviour {
         }
         // Arguments are station id, refiller id 60 (the referee, as in GetMakerName) and a round
         // count of 50.
-        GMWidget.SendGMComment("-supplyfreed {0} {1} {2}", userid, 60, 50);
+        GMWidget.SendGMComment("-supplyfreed {0} {1} {2}", userid, UserID.ServerUI, 50);
     }
 
     void OnAdd100() {
         if (!IsConnectServer()) {
             return;
         }
-        GMWidget.SendGMComment("-supplyfreed {0} {1} {2}", userid, 60, 100);
+        GMWidget.SendGMComment("-supplyfreed {0} {1} {2}", userid, UserID.ServerUI, 100);
     }
 
     void OnAdd200() {
         if (!IsConnectServer()) {
             return;
         }
-        GMWidget.SendGMComment("-supplyfreed {0} {1} {2}", userid, 60, 200);
+        GMWidget.SendGMComment("-supplyfreed {0} {1} {2}", userid, UserID.ServerUI, 200);
     }
 
     void OnReload() {

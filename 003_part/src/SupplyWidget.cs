@@ -228,7 +228,7 @@ public class SupplyWidget : MonoBehaviour
         }
         // Frees 1800 rounds with the referee (60) as refiller, as the panel's buttons do, to empty
         // the station. A confirmation box then names the station title.
-        GMWidget.SendGMComment("-supplyfreed {0} {1} {2}", m_userid, 60, 1800);
+        GMWidget.SendGMComment("-supplyfreed {0} {1} {2}", m_userid, UserID.ServerUI, 1800);
         UIWidgetFactory.ShowMessageBox("已请求清空{0}", title.text);
     }
 

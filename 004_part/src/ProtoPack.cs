@@ -709,7 +709,7 @@ public class ProtoManager
     /// <returns></returns>转换后的结构体
     public static object BytesToStruct(byte[] bytes, int startIndex, Type type)
     {
-        int size = (int)Marshal.SizeOf(type);
+        int size = Marshal.SizeOf(type);
         // Returns null rather than reading past the end when fewer than size bytes remain after
         // startIndex.
         if (size > bytes.Length - startIndex) return null;
