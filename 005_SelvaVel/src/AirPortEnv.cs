@@ -91,8 +91,8 @@ public class AirPortEnv : BaseEnv
         // report is null until the first parking report arrives, so syncing before that throws.
         data.errorType = report.sys_state;
 
-        PostProto(ProtoDef.AirportSync, data, 195);
-        PostProto(ProtoDef.AirportSync, data, 143);
+        PostProto(ProtoDef.AirportSync, data, UserID.CLIENTS_ALL);
+        PostProto(ProtoDef.AirportSync, data, UserID.SITELIGHT_CLIENT);
 
     }
 

@@ -59,7 +59,7 @@ public class AirplaneRobot : Robot
                 msg.fixbullet = fireModule.BulletLimit;
                 msg.fixshoottime = AirPlaneEnergyConfig.ShootTimeLimit;
             }
-            PostProto(ProtoDef.AirplaneStatusInfo, msg, 195);
+            PostProto(ProtoDef.AirplaneStatusInfo, msg, UserID.CLIENTS_ALL);
         }
     }
     void OnPlayerSetPowerOn(RecvProtoEvent ev)

@@ -47,7 +47,7 @@ public class BaseEnergyRuneState : GameServiceObject
         RuneNotify data = new RuneNotify();
         data.runeId = (byte)parent.userID;
         data.state = (byte)runeState;
-        PostProto(ProtoDef.RuneNotify, data, 195);
+        PostProto(ProtoDef.RuneNotify, data, UserID.CLIENTS_ALL);
     }
 
     /// <summary>

@@ -125,7 +125,7 @@ public class BaseEnv : GameServiceObject {
         message.msg = new byte[256];
         message.len = ms.Length;
         Array.Copy(ms, message.msg, ms.Length);
-        PostProto(ProtoDef.MessageToServerUI, message, 60);
+        PostProto(ProtoDef.MessageToServerUI, message, UserID.ServerUI);
     }
 
     public void ResendOrderToServerUI(string label, string order) {
@@ -140,7 +140,7 @@ public class BaseEnv : GameServiceObject {
         message.msglen = ms.Length;
         message.orderlen = oder.Length;
 
-        PostProto(ProtoDef.ConfirmResendOrder, message, 60);
+        PostProto(ProtoDef.ConfirmResendOrder, message, UserID.ServerUI);
     }
 
 

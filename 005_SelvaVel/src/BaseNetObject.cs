@@ -41,7 +41,7 @@ public class BaseNetObject : GameServiceObject
                 syncProto.NetWorkId = netId;
                 syncProto.JsonContent = tmp;
                 syncProto.RouteType = 1;
-                PostProto(ProtoDef.SyncProto, syncProto, 122);
+                PostProto(ProtoDef.SyncProto, syncProto, UserID.SIMULATOR_INDEX_ALL);
             }
         }
     }

@@ -164,11 +164,11 @@ public class BattleValidateState: ProgressBaseState
 
         // The result is sent before GameFinish, so clients have the result before the match is
         // marked as over.
-        PostProto(ProtoDef.ResultDataAck, resultDataInfo, 195);
+        PostProto(ProtoDef.ResultDataAck, resultDataInfo, UserID.CLIENTS_ALL);
         StudentInterface.SendGameResult();
         GameSystemManager.Instance.SendGameResult();
 
-        PostProto(ProtoDef.GameFinish, null, 66);
+        PostProto(ProtoDef.GameFinish, null, UserID.ServerLog);
         Shell.LogSuc_Game(LogType.Log_GameProc, 0, "结算饼状图已从服务器发送");
     }
 
@@ -353,7 +353,7 @@ public class BattleValidateState: ProgressBaseState
         // CmdID 6 marks the result message sent to user 191 for the observer view.
         robotResultAck.CmdID = 6;
         robotResultAck.Winner = Convert.ToByte(m_data.Winner);
-        PostProto(ProtoDef.RobotResultAck, robotResultAck, 191);
+        PostProto(ProtoDef.RobotResultAck, robotResultAck, UserID.ROBOTS_ALL);
 
 
         ruleObj = null;
@@ -368,7 +368,7 @@ public class BattleValidateState: ProgressBaseState
         RobotResultAck robotResultAck = new RobotResultAck();
         robotResultAck.CmdID = 6;
         robotResultAck.Winner = Convert.ToByte(m_data.Winner);
-        PostProto(ProtoDef.RobotResultAck, robotResultAck, 191);
+        PostProto(ProtoDef.RobotResultAck, robotResultAck, UserID.ROBOTS_ALL);
 
         ruleObj = null;
     }
@@ -537,6 +537,6 @@ public class BattleValidateState: ProgressBaseState
         Shell.LogSuc_Game(LogType.Log_GameProc, 0, "ICRA比赛结束， 蓝方伤害值:{0}, 出场机器人数量{1}， 剩余奖励时间:{2}，红方伤害值:{3}， 得分:{4}", 
             totalRedLoseHp, robotCount, leftTime, blueLoseHp, score);
 
-        PostProto(ProtoDef.ICRAResultAck, iCRAResultSync, 199);
+        PostProto(ProtoDef.ICRAResultAck, iCRAResultSync, UserID.SERVERUI_ALL);
     }
 }

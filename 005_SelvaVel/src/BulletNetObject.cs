@@ -31,7 +31,7 @@ public class BulletNetObject : NetObject
         DestroyAck ack = new DestroyAck();
         ack.UserId = RtData.userId;
         ack.NetWorkId = netId;
-        PostProto(ProtoDef.DestroyAck, ack, 122);
+        PostProto(ProtoDef.DestroyAck, ack, UserID.SIMULATOR_INDEX_ALL);
         m_netBulletMgr.bullets.Remove(this);
         base.OnDestroy();
     }

@@ -199,9 +199,9 @@ public class DataSyncManager : GameServiceObject
         }
 
         // The same message goes to three receiver IDs in sequence.
-        PostProto(ProtoDef.TeamNameAndLogoAck, teamInfoMsg, 195);
-        PostProto(ProtoDef.TeamNameAndLogoAck, teamInfoMsg, 179);
-        PostProto(ProtoDef.TeamNameAndLogoAck, teamInfoMsg, 144);
+        PostProto(ProtoDef.TeamNameAndLogoAck, teamInfoMsg, UserID.CLIENTS_ALL);
+        PostProto(ProtoDef.TeamNameAndLogoAck, teamInfoMsg, UserID.RECORD_CONTROL);
+        PostProto(ProtoDef.TeamNameAndLogoAck, teamInfoMsg, UserID.VIDEOJUDGE_CLIENT);
 
     }
 
@@ -211,7 +211,7 @@ public class DataSyncManager : GameServiceObject
         CurrentProgress currentMsg = new CurrentProgress();
         currentMsg.curProgress = m_data.progress;
         currentMsg.isPaused = m_data.isPaused;
-        PostProto(ProtoDef.CurGameProgressAck, currentMsg, 179);
+        PostProto(ProtoDef.CurGameProgressAck, currentMsg, UserID.RECORD_CONTROL);
     }
 
     // 构造机器人数据
@@ -379,7 +379,7 @@ public class DataSyncManager : GameServiceObject
         {
             ConstructRobotProto(ref serverSyncMsg.robotsSyncData[UserIDConvertor.GetRobotIndexByID(rbData.id)], rbData.id);
         }
-        PostProto(ProtoDef.ServerSyncAck, serverSyncMsg, 195);
+        PostProto(ProtoDef.ServerSyncAck, serverSyncMsg, UserID.CLIENTS_ALL);
     }
 
     private void OnSendTechChanllengeStudentData()
@@ -393,8 +393,8 @@ public class DataSyncManager : GameServiceObject
             sTechStudentData.studentData[i] = m_data.TechChanllengeStudentData[i];
         }
 
-        PostProto(ProtoDef.TechStudentDataSync, sTechStudentData, 62);
-        PostProto(ProtoDef.TechStudentDataSync, sTechStudentData, 61);
+        PostProto(ProtoDef.TechStudentDataSync, sTechStudentData, UserID.ChallengeClient_Blue);
+        PostProto(ProtoDef.TechStudentDataSync, sTechStudentData, UserID.ChallengeClient_Red);
     }
 
     private void OnSendMapSync()
@@ -428,6 +428,6 @@ public class DataSyncManager : GameServiceObject
         }
         serverMapSyncMsg.anchor_mask = anchorMask;
 
-        PostProto(ProtoDef.ServerMapSync, serverMapSyncMsg, 67);
+        PostProto(ProtoDef.ServerMapSync, serverMapSyncMsg, UserID.ServerMap);
     }
 }

@@ -182,13 +182,13 @@ public class ElevatorEnv : BaseEnv
 		ElevatorSync message = new ElevatorSync();
 		message.connect = connection;
 		message.report = m_report;
-		PostProto(ProtoDef.ElevatorSync, message, 60);
+		PostProto(ProtoDef.ElevatorSync, message, UserID.ServerUI);
 	}
 
 	private void ElevatorNotice(uint state)
     {
 		ElevatorNotify message = new ElevatorNotify();
 		message.state = state;
-		PostProto(ProtoDef.ElevatorNotify, message, 195);
+		PostProto(ProtoDef.ElevatorNotify, message, UserID.CLIENTS_ALL);
     }
 }

@@ -355,8 +355,8 @@ public class EnergyRune: GameServiceObject
             }
         }
 
-        PostProto(ProtoDef.RuneSync, runesync, 60); //发送给客户端（主控方)
-        PostProto(ProtoDef.RuneSync, runesync, 196); //发送给串口转发服务器（提供给裁判方)
+        PostProto(ProtoDef.RuneSync, runesync, UserID.ServerUI); //发送给客户端（主控方)
+        PostProto(ProtoDef.RuneSync, runesync, UserID.PLAYER_CLIENTS_ALL); //发送给串口转发服务器（提供给裁判方)
 
     }
 

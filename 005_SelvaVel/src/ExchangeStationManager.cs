@@ -250,7 +250,7 @@ internal class ExchangeStationManager : GameServiceObject
             msg.blueInfraredState[1] = EnvDevicesRobotManager.Instance.GetDP1IOVal(1, (byte)blueExchangeStationID, (byte)env.ModuleID);
         }
 
-        PostProto(ProtoDef.MineralInfoSync, msg, 195);
+        PostProto(ProtoDef.MineralInfoSync, msg, UserID.CLIENTS_ALL);
     }
     #endregion
 }

@@ -54,7 +54,7 @@ public class GMManager:GameServiceObject
         //发送给客户端
         MapAngleOffset mapAngleOffset = default(MapAngleOffset);
         mapAngleOffset.yawOffset = yawOffset;
-        PostProto(ProtoDef.MapOffsetAck, mapAngleOffset, 195);
+        PostProto(ProtoDef.MapOffsetAck, mapAngleOffset, UserID.CLIENTS_ALL);
     }
     #endregion
 
@@ -63,7 +63,7 @@ public class GMManager:GameServiceObject
     {
         ClientVersion clientVersion = default(ClientVersion);
 
-        PostProto(ProtoDef.ClientVersionQuery, clientVersion, 195);
+        PostProto(ProtoDef.ClientVersionQuery, clientVersion, UserID.CLIENTS_ALL);
     }
     #endregion
 

@@ -30,7 +30,7 @@ public class GameMode : GameServiceObject
 
         GameModeSync gameModeSync;
         gameModeSync.GameMode = data.GameMode;
-        PostProto(ProtoDef.GameModeAck, gameModeSync, 199);
+        PostProto(ProtoDef.GameModeAck, gameModeSync, UserID.SERVERUI_ALL);
     }
 
     #region Instance

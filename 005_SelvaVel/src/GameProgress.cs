@@ -98,7 +98,7 @@ public class GameProgress : GameServiceObject
             currentProgress.curProgress = (byte)m_data.progress;
             currentProgress.isPaused = m_data.isPaused;
 
-            PostProto(ProtoDef.CurGameProgressAck, currentProgress, 195);
+            PostProto(ProtoDef.CurGameProgressAck, currentProgress, UserID.CLIENTS_ALL);
         }
     }
 
@@ -115,7 +115,7 @@ public class GameProgress : GameServiceObject
             currentProgress.curProgress = (byte)m_data.progress;
             currentProgress.isPaused = m_data.isPaused;
 
-            PostProto(ProtoDef.CurGameProgressAck, currentProgress, 195);
+            PostProto(ProtoDef.CurGameProgressAck, currentProgress, UserID.CLIENTS_ALL);
         }
     }
 
@@ -275,7 +275,7 @@ public class GameProgress : GameServiceObject
         currentProgress.isPaused = m_data.isPaused;
 
         //比赛阶段
-        PostProto(ProtoDef.CurGameProgressAck, currentProgress, 195);
+        PostProto(ProtoDef.CurGameProgressAck, currentProgress, UserID.CLIENTS_ALL);
 
         
 

@@ -206,7 +206,7 @@ public class GripperEnvRobot : EnvDeviceYRobot
                 }
             }
         }
-        PostProto(ProtoDef.GripperStateNotify, msg, 195);
+        PostProto(ProtoDef.GripperStateNotify, msg, UserID.CLIENTS_ALL);
     }
     /// <summary>
     /// 随机机械爪释放顺序
@@ -263,7 +263,7 @@ public class GripperEnvRobot : EnvDeviceYRobot
         msg.time = (interval >= 0) ? interval : -1;
         if (sendAROBFlag)
         {
-            PostProto(ProtoDef.GripperReleasePreNotify, msg, 200);
+            PostProto(ProtoDef.GripperReleasePreNotify, msg, UserID.RMAR_ALL);
         }
     }
     /// <summary>

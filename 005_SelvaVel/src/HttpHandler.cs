@@ -408,7 +408,7 @@ public class HttpHandler : OBServiceObject {
         //发送比赛结果
         GameResultUploadToGameSys gGame = new GameResultUploadToGameSys();
         gGame.result = result;
-        PostProto(ProtoDef.GameSysUploadResultNotify, gGame, 60);
+        PostProto(ProtoDef.GameSysUploadResultNotify, gGame, UserID.ServerUI);
     }
 
     public static string JsonEncode(IMessage obPackage) {

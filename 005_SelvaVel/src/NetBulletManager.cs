@@ -47,7 +47,7 @@ public class NetBulletManager : GameServiceObject
         ack.ObjectType = 1;
         ack.ParentId = req.ParentId;
         ack.NetWorkId = bullet.netId;
-        PostProto(ProtoDef.InstantiationAck, ack, 122);
+        PostProto(ProtoDef.InstantiationAck, ack, UserID.SIMULATOR_INDEX_ALL);
 
         Shell.LogInfo_Debug(LogType.Log_Other, 0, "网络对象[{0}]已创建", bullet.netId);
     }

@@ -151,7 +151,7 @@ public class NetObjectManager : GameServiceObject
     private void OnSimulatorRpc(RecvProtoEvent ev)
     {
         var proto = ev.proto as SimulatorClientProto.SimulatorRpc;
-        PostProto(ProtoDef.SimulatorRpc, proto, 122);
+        PostProto(ProtoDef.SimulatorRpc, proto, UserID.SIMULATOR_INDEX_ALL);
     }
 
     private void OnSerializeProto(RecvProtoEvent ev)

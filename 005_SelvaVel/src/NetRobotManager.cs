@@ -47,7 +47,7 @@ public class NetRobotManager : GameServiceObject
         ack.ObjectType = req.ObjectType;
         ack.ParentId = req.ParentId;
         ack.NetWorkId = robot.netId;
-        PostProto(ProtoDef.InstantiationAck, ack, 122);
+        PostProto(ProtoDef.InstantiationAck, ack, UserID.SIMULATOR_INDEX_ALL);
 
         Shell.LogInfo_Debug(LogType.Log_Other, 0, "网络对象[{0}]已创建", robot.netId);
     }

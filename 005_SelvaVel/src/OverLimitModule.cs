@@ -128,7 +128,7 @@ public class OverLimitModule:GameServiceObject
             bullet_type = weaponFireEvent.bullet_type,
             speed = weaponFireEvent.speed
         };
-        PostProto(ProtoDef.WeaponFire, notify, 195);
+        PostProto(ProtoDef.WeaponFire, notify, UserID.CLIENTS_ALL);
     }
 
     /// <summary>

@@ -555,7 +555,7 @@ public class RFIDManager2020 : GameServiceObject
         rfid.blueUplands[1] = (byte)upland_blue1.caputure;
         rfid.blueUplands[2] = (byte)upland_blue2.caputure;
 
-        PostProto(ProtoDef.RFIDSync, rfid, 195);
+        PostProto(ProtoDef.RFIDSync, rfid, UserID.CLIENTS_ALL);
     }
     #endregion
 }

@@ -29,7 +29,7 @@ public class ResvcObject : BaseNetObject
                 syncProto.NetWorkId = netId;
                 syncProto.JsonContent = tmp;
                 syncProto.RouteType = 1;
-                PostProto(ProtoDef.SyncProto, syncProto, 122);
+                PostProto(ProtoDef.SyncProto, syncProto, UserID.SIMULATOR_INDEX_ALL);
             }
         }
     }

@@ -330,7 +330,7 @@ public class InventedShieldBuff : BattleRobotBuff
         proto.baseid = (byte)robotid;
         // The notify is also sent whenever the buff is destroyed, so clients may get it twice when
         // the shield breaks before removal.
-        PostProto(ProtoDef.BaseDefenceNotify, proto, 195);
+        PostProto(ProtoDef.BaseDefenceNotify, proto, UserID.CLIENTS_ALL);
         if (robotid == 10)
         {
             MessageManager.SendRed("我方虚拟护盾解除", UserID.PLAYER_CLIENTS_RED_ALL);

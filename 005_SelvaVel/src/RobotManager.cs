@@ -483,7 +483,7 @@ public class RobotManager : GameServiceObject
             robotKillInfoEvent.robotKillInfo.dead_id = ev.deathRtId;
             robotKillInfoEvent.robotKillInfo.isFirstBlood = 0;
             SendEvent(robotKillInfoEvent);
-            PostProto(ProtoDef.RobotEXPNotify, _data, 200);
+            PostProto(ProtoDef.RobotEXPNotify, _data, UserID.RMAR_ALL);
         }
         else
         {
@@ -514,7 +514,7 @@ public class RobotManager : GameServiceObject
         data.robotid_killer = (byte)ev.originMurderId;
         data.deathReason = (byte)robots[ev.deathRtId].m_rdata.deadReason;
         //发送广播
-        PostProto(ProtoDef.RobotDeathNotify, data, 195);
+        PostProto(ProtoDef.RobotDeathNotify, data, UserID.CLIENTS_ALL);
 
         if (m_data.progress == GameProgress.GAME_BATTLE)
         {
@@ -524,7 +524,7 @@ public class RobotManager : GameServiceObject
                 p.team = (byte)GetTeamId(ev.deathRtId);
                 p.killnum = (byte)redCurKillNum;
                 p.isace = ace;
-                PostProto(ProtoDef.KillAchievement, p, 195);
+                PostProto(ProtoDef.KillAchievement, p, UserID.CLIENTS_ALL);
                 //死亡机器人属于红方
             }
             else if (GetTeamId(ev.deathRtId) == 2)
@@ -533,7 +533,7 @@ public class RobotManager : GameServiceObject
                 p.team = (byte)GetTeamId(ev.deathRtId);
                 p.killnum = (byte)blueCurKillNum;
                 p.isace = ace;
-                PostProto(ProtoDef.KillAchievement, p, 195);
+                PostProto(ProtoDef.KillAchievement, p, UserID.CLIENTS_ALL);
                 //死亡机器人属于蓝方
             }
         }
@@ -658,7 +658,7 @@ public class RobotManager : GameServiceObject
         }
 
         //经验广播
-        PostProto(ProtoDef.RobotEXPNotify, _data, 200);
+        PostProto(ProtoDef.RobotEXPNotify, _data, UserID.RMAR_ALL);
     }
     void OnRobotLoginFail(RobotLoginFailEvent ev)
     {
@@ -803,15 +803,15 @@ public class RobotManager : GameServiceObject
         proto.schNameRed = username1;
         proto.schNameBlue = username2;
         //设置学校名称 （防止保存日志叠加）
-        PostProto(ProtoDef.SchoolNameToLog, proto, 66);
+        PostProto(ProtoDef.SchoolNameToLog, proto, UserID.ServerLog);
 
         SchoolNameToScreenCap proto2 = new SchoolNameToScreenCap();
         proto2.schNameRed = username1;
         proto2.schNameBlue = username2;
 
-        PostProto(ProtoDef.ScreenHeartTick, proto2, 147);//这里老协议，红方
+        PostProto(ProtoDef.ScreenHeartTick, proto2, UserID.ScreenVideoClient1);//这里老协议，红方
 
-        PostProto(ProtoDef.ScreenHeartTick, proto2, 148);//这里老协议，蓝方
+        PostProto(ProtoDef.ScreenHeartTick, proto2, UserID.ScreenVideoClient12);//这里老协议，蓝方
 
 
         for(int i = 180; i <= 189; i++)
@@ -1101,7 +1101,7 @@ public class RobotManager : GameServiceObject
         data.uwbNum = robots[robotIndex].m_rdata.uwbNum;
         data.capNum = robots[robotIndex].m_rdata.capNum;
         data.info = proto.status.status;
-        PostProto(ProtoDef.SyncRobotModuleErrorInfo, data, 60);
+        PostProto(ProtoDef.SyncRobotModuleErrorInfo, data, UserID.ServerUI);
     }
     void OnCustomDataReq(RecvProtoEvent ev)
     {
@@ -1228,7 +1228,7 @@ public class RobotManager : GameServiceObject
             golf_count = proto.golf_count,
             collision_count = proto.collision_count,
         };
-        PostProto(ProtoDef.AmorLifeNotify, notify, 60);
+        PostProto(ProtoDef.AmorLifeNotify, notify, UserID.ServerUI);
     }
     void OnMoudleLifeReq(RecvProtoEvent ev)
     {
@@ -1747,7 +1747,7 @@ public class RobotManager : GameServiceObject
             data.type = (byte)warningLevel;
             data.team ^= (byte)teamID;
         }
-        PostProto(ProtoDef.WarningAck, data, 195);
+        PostProto(ProtoDef.WarningAck, data, UserID.CLIENTS_ALL);
 
         WarningNotifyRecordEvent ev = new WarningNotifyRecordEvent(0);
         ev.warningNotify = new WarningNotifyRecord();
@@ -1771,15 +1771,15 @@ public class RobotManager : GameServiceObject
 
         if (id == 191)
         {
-            PostProto(ProtoDef.JudgeMessage, data, 196);
+            PostProto(ProtoDef.JudgeMessage, data, UserID.PLAYER_CLIENTS_ALL);
         }
         else if (id == 192)
         {
-            PostProto(ProtoDef.JudgeMessage, data, 197);
+            PostProto(ProtoDef.JudgeMessage, data, UserID.PLAYER_CLIENTS_RED_ALL);
         }
         else if (id == 193)
         {
-            PostProto(ProtoDef.JudgeMessage, data, 198);
+            PostProto(ProtoDef.JudgeMessage, data, UserID.PLAYER_CLIENTS_BLUE_ALL);
         }
         else
         {

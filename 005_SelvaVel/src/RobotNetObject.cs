@@ -44,7 +44,7 @@ public class RobotNetObject : NetObject
         DestroyAck ack = new DestroyAck();
         ack.UserId = RtData.userId;
         ack.NetWorkId = netId;
-        PostProto(ProtoDef.DestroyAck, ack, 122);
+        PostProto(ProtoDef.DestroyAck, ack, UserID.SIMULATOR_INDEX_ALL);
         m_netRobotMgr.robots.Remove(this);
         base.OnDestroy();
     }

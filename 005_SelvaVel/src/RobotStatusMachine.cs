@@ -252,7 +252,7 @@ public class RobotStatusMachine : GameServiceObject {
         p.idConflict = m_idConflict;
         p.batteryLow = m_batteryLow;
         p.wifiWeak = m_wifiWeak;
-        PostProto(ProtoDef.RobotStatusNotifiy, p, 195);
+        PostProto(ProtoDef.RobotStatusNotifiy, p, UserID.CLIENTS_ALL);
     }
 
     public void SetShootPowerUpState(bool isshooterpoweron)

@@ -138,8 +138,8 @@ public class SafetyManager : GameServiceObject
 				
 
 			// One message is sent per team, with the id field set to 1 for red and 2 for blue.
-			PostProto(ProtoDef.SafetySync,redsync, 195);
-			PostProto(ProtoDef.SafetySync, bluesync, 195);
+			PostProto(ProtoDef.SafetySync,redsync, UserID.CLIENTS_ALL);
+			PostProto(ProtoDef.SafetySync, bluesync, UserID.CLIENTS_ALL);
 		}
 	}
 

@@ -21,8 +21,8 @@ public class ScreenRecorder : GameServiceObject
         Screen_Heart_Tick heart = (Screen_Heart_Tick)ev.proto;
         heart.state = 2;
         // The heartbeat goes out with state 2 to user IDs 147, 148 and 180 to 189.
-        PostProto(ProtoDef.ScreenHeartTick, heart, 147);
-        PostProto(ProtoDef.ScreenHeartTick, heart, 148);
+        PostProto(ProtoDef.ScreenHeartTick, heart, UserID.ScreenVideoClient1);
+        PostProto(ProtoDef.ScreenHeartTick, heart, UserID.ScreenVideoClient12);
         for (int i = 180; i <= 189; i++)
         {
             PostProto(ProtoDef.ScreenHeartTick, heart, i);

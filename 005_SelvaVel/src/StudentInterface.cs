@@ -171,7 +171,7 @@ public class StudentInterface: GameServiceObject
         stuRobotCurrentHP.blueBase = (UInt16)robots[110].m_rdata.curhp;
 
         // Team-wide messages go to 191, while 192 and 193 are used for per-side environment data.
-        GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuRobotCurrentHP, 191);
+        GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuRobotCurrentHP, UserID.ROBOTS_ALL);
     }
 
 
@@ -265,7 +265,7 @@ public class StudentInterface: GameServiceObject
         stuGameStatus.GameStatus = (byte)(DataManager.Instance.progress-1);
         stuGameStatus.RemainTime = (UInt16)(DataManager.Instance.leftTime);
 
-        GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuGameStatus,191);
+        GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuGameStatus,UserID.ROBOTS_ALL);
     }
 
     /// <summary>
@@ -286,7 +286,7 @@ public class StudentInterface: GameServiceObject
         else
             stuGameResult.winner = (byte)Instance.m_data.Winner;
 
-       GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuGameResult,191);
+       GateManager.Instance.PostProto(ProtoDef.ServerToExt, stuGameResult,UserID.ROBOTS_ALL);
     }
 
     public void SendEnvEvent()  //发送环境信息
@@ -328,8 +328,8 @@ public class StudentInterface: GameServiceObject
         envStatus1.BaseDefence = (uint)(m_robot.robots[10].CheckBuffExist("永久虚拟护盾符")?1:0);  //基地防护盾
         envStatus2.BaseDefence = (uint)(m_robot.robots[110].CheckBuffExist("永久虚拟护盾符")?1:0); 
 
-        GateManager.Instance.PostProto(ProtoDef.ServerToExt, envStatus1,192);
-        GateManager.Instance.PostProto(ProtoDef.ServerToExt, envStatus2,193);
+        GateManager.Instance.PostProto(ProtoDef.ServerToExt, envStatus1,UserID.ROBOTS_RED_ALL);
+        GateManager.Instance.PostProto(ProtoDef.ServerToExt, envStatus2,UserID.ROBOTS_BLUE_ALL);
     }
 
     public static void  SendSupplyEnvStatus(int userid, byte supplyid, byte robotid, byte supplystate, byte bullets)    //发送补弹状态
@@ -356,7 +356,7 @@ public class StudentInterface: GameServiceObject
          // This sends the match's leftTime, not a launcher countdown; that countdown is sent by
          // SendMissileRemainingTime.
          missileStatus.remainingTime = (UInt16)(DataManager.Instance.leftTime);
-         GateManager.Instance.PostProto(ProtoDef.ServerToExt, missileStatus,191);
+         GateManager.Instance.PostProto(ProtoDef.ServerToExt, missileStatus,UserID.ROBOTS_ALL);
     }
 
     public void  SendMissileRemainingTime()    //发送导弹可发射剩余时间
@@ -368,8 +368,8 @@ public class StudentInterface: GameServiceObject
         // Countdown narrowed to a byte; values of 256 or more wrap.
         remainingTime1.time = (byte)m_env.silo1.countdown_time;
         remainingTime2.time = (byte)m_env.silo2.countdown_time;
-        GateManager.Instance.PostProto(ProtoDef.ServerToExt, remainingTime1,192);
-        GateManager.Instance.PostProto(ProtoDef.ServerToExt, remainingTime2,193);
+        GateManager.Instance.PostProto(ProtoDef.ServerToExt, remainingTime1,UserID.ROBOTS_RED_ALL);
+        GateManager.Instance.PostProto(ProtoDef.ServerToExt, remainingTime2,UserID.ROBOTS_BLUE_ALL);
     }
 
     public void SendSiloStatus()    //发送小弹的状态

@@ -253,7 +253,7 @@ public class SupplyEnv : BaseEnv
         supplySync.errorCodeArr = this.GetErrorCodeArr();
         supplySync.rfid_robotIdArr = this.GetRFIDRobotIdArr();
         // Station status goes to user id 195.
-        base.PostProto(ProtoDef.UpdateSupplyDataSync, supplySync, 195);
+        base.PostProto(ProtoDef.UpdateSupplyDataSync, supplySync, UserID.CLIENTS_ALL);
     }
 
     /// <summary>

@@ -207,7 +207,7 @@ public class WarningManager : GameServiceObject
             notifyData.leftcredit = (byte)m_robotMgr.robots[robotid].m_rdata.warningCredit;
         }
 
-        PostProto(ProtoDef.WarningAck, notifyData, 195);
+        PostProto(ProtoDef.WarningAck, notifyData, UserID.CLIENTS_ALL);
 
         //警告记录
         WarningNotifyRecordEvent ev = new WarningNotifyRecordEvent(0);

@@ -627,7 +627,7 @@ public class 性能体系_管理器 : GameServiceObject
             }
 
             // This notify goes to target 195, while the all-robots version sends to 60.
-            PostProto(ProtoDef.S2C_性能体系_Notify_数据, notify, 195);
+            PostProto(ProtoDef.S2C_性能体系_Notify_数据, notify, UserID.CLIENTS_ALL);
         }
         catch(Exception)
         {
@@ -698,7 +698,7 @@ public class 性能体系_管理器 : GameServiceObject
                     }
                 }
 
-                PostProto(ProtoDef.S2C_性能体系_Notify_数据, notify, 60);
+                PostProto(ProtoDef.S2C_性能体系_Notify_数据, notify, UserID.ServerUI);
             }
             catch (Exception)
             {
