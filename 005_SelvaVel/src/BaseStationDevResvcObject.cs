@@ -110,14 +110,14 @@ public class BaseStationDevResvcObject : ResvcObject
         }
         RecvProtoEvent recvEvent = new RecvProtoEvent(ProtoDef.BaseRobotDevReq, userid);
         recvEvent.proto = proto;
-        PostEvent(2, recvEvent);
+        PostEvent(ServiceID.Game, recvEvent);
     }
 
     public void BaseRobotLogin()
     {
         RobotLoginInitEvent evt = new RobotLoginInitEvent(userid);
         evt.type = 128;
-        PostEvent(2, evt);
+        PostEvent(ServiceID.Game, evt);
     }
 
     public void BaseRobotHeartTick()
@@ -129,7 +129,7 @@ public class BaseStationDevResvcObject : ResvcObject
         proto.status.powerBuffer = 60f;
         RecvProtoEvent recvEvent = new RecvProtoEvent(ProtoDef.RobotStatusReq, userid);
         recvEvent.proto = proto;
-        PostEvent(2, recvEvent);
+        PostEvent(ServiceID.Game, recvEvent);
     }
 
 
@@ -142,7 +142,7 @@ public class BaseStationDevResvcObject : ResvcObject
             // Decodes the remote event's raw bytes into an on_hit_event_t before handing it on as
             // a hit request.
             recvEvent.proto = ProtoManager.BytesToStruct(re.Paras.ToByteArray(), 0, typeof(on_hit_event_t));
-            PostEvent(2, recvEvent);
+            PostEvent(ServiceID.Game, recvEvent);
         }
     }
 }

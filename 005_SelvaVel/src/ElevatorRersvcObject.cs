@@ -74,7 +74,7 @@ public class ElevatorRersvcObject : ResvcObject
             // Posts the same report instance each time, so later control changes show up in
             // subsequent heartbeats.
             recvEvent.proto = elevatorStatus;
-            PostEvent(2, recvEvent);
+            PostEvent(ServiceID.Game, recvEvent);
         }
     }
 

@@ -145,7 +145,7 @@ public class EnvManager : GameServiceObject
         EnvStatusData[userid] = 1;
         SetEnvStatus(userid, 1);
         EnvLoginCompleteEvent sendev = new EnvLoginCompleteEvent(userid);
-        PostEvent(1, sendev);
+        PostEvent(ServiceID.Gate, sendev);
         
     }
     void SetEnvStatus(int userid, int isonline)
@@ -226,7 +226,7 @@ public class EnvManager : GameServiceObject
                 // tick does not fire the same offline event again.
                 env_session_time[IDList[i]] = 0;
                 RemoveSessionEvent revent = new RemoveSessionEvent(IDList[i]);
-                PostEvent(1, revent);
+                PostEvent(ServiceID.Gate, revent);
 
 
                 EnvStatusData[IDList[i]] = 0;

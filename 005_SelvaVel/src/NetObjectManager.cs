@@ -159,7 +159,7 @@ public class NetObjectManager : GameServiceObject
         SendProtoEvent tmpSend = new SendProtoEvent(ProtoDef.SerializeProto, 121);
         tmpSend.proto = ev.proto;
         tmpSend.simulator_selfid = ((SimulatorClientProto.SerializeProto)ev.proto).UserId;
-        PostEvent(1, tmpSend);
+        PostEvent(ServiceID.Gate, tmpSend);
     }
 
     private void OnRemoteEvent(RecvProtoEvent ev)
@@ -219,7 +219,7 @@ public class NetObjectManager : GameServiceObject
             SendProtoEvent tmpSend = new SendProtoEvent(ProtoDef.SyncProto, 121);
             tmpSend.proto = reqBody;
             tmpSend.simulator_selfid = reqBody.UserId;
-            PostEvent(1, tmpSend);
+            PostEvent(ServiceID.Gate, tmpSend);
         }
     }
 
@@ -320,6 +320,6 @@ public class NetObjectManager : GameServiceObject
         if (DataManager.Instance.GameStyle == 0)
             return;
         SimuDeviceNotifyEvent ev = new SimuDeviceNotifyEvent(protoid, proto, userid);
-        ServiceManager.Instance.m_svcArr[2].PostEvent(2, ev);
+        ServiceManager.Instance.m_svcArr[2].PostEvent(ServiceID.Game, ev);
     }
 }

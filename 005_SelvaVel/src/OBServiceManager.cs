@@ -24,7 +24,7 @@ internal class OBServiceManager : OBServiceObject
     m_httpHandler.InitHttpHandler();
 
     PreheatEndNotifyEvent ev = new PreheatEndNotifyEvent();
-    ServiceManager.Instance.m_svcArr[2].PostEvent(2, ev);
+    ServiceManager.Instance.m_svcArr[2].PostEvent(ServiceID.Game, ev);
   }
 
   public override void Start()

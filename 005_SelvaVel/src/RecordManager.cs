@@ -155,7 +155,7 @@ public class RecordManager : GameServiceObject
         evt.data = m_recordData;
         // The posted event keeps a reference to the old RecordData. Replacing the field afterwards
         // means later events cannot change the record being stored.
-        PostEvent(3, evt);
+        PostEvent(ServiceID.SQL, evt);
 
         m_recordData = new RecordData();
 

@@ -993,7 +993,7 @@ public class Robot : GameServiceObject
         {
             RemoveAllBuff();
             m_rdata.m_robotStateMachine.SetRobotSurvivalState(false);
-            PostEvent(2, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathByServer, true));
+            PostEvent(ServiceID.Game, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathByServer, true));
             m_rdata.m_robotStateMachine.SetSubStateInDeath((int)RobotSubStateInDeath.DEATHBYSERVER);
         }
         else
@@ -1051,11 +1051,11 @@ public class Robot : GameServiceObject
             robotrobotdeadinfo.all = m_rdata.rtsData.detail.all;
             robotdeadreq.robotDeadInfoData = robotrobotdeadinfo;
 
-            PostEvent(2, robotdeadreq);
+            PostEvent(ServiceID.Game, robotdeadreq);
         }
 
         RobotDeathEvent dataEvent = new RobotDeathEvent(m_rdata.userid);
-        PostEvent(2, dataEvent);
+        PostEvent(ServiceID.Game, dataEvent);
 
         Shell.LogError_Game(LogType.Log_Robot, m_rdata.id, "R[{0}]死亡,原因：{1}", m_rdata.userid, HpChangeType.HpChangeDescription[deathType]);
 

@@ -74,7 +74,7 @@ public class RobotLoginHandler : GateServiceObject
         {
             RobotLoginInitEvent e = new RobotLoginInitEvent(ev.userid);
             e.type = ev.robotType;
-            PostEvent(2, e);
+            PostEvent(ServiceID.Game, e);
         }
         else
         {
@@ -97,7 +97,7 @@ public class RobotLoginHandler : GateServiceObject
             RobotLoginFailEvent e1 = new RobotLoginFailEvent(ev.userid);
             e1.robotID = ev.userid;
             e1.cpuID = ev.robotIdentifier;
-            this.PostEvent(2, e1);
+            this.PostEvent(ServiceID.Game, e1);
             Shell.LogError_Game(LogType.Log_Other, ev.userid, "robot login failed userid : {0}", ev.userid);
         }
     }
@@ -120,7 +120,7 @@ public class RobotLoginHandler : GateServiceObject
         {
             EnvLoginInitEvent e = new EnvLoginInitEvent(ev.userid);
             e.type = ev.robotType;
-            PostEvent(2, e);
+            PostEvent(ServiceID.Game, e);
         }
         else
         {
@@ -184,7 +184,7 @@ public class RobotLoginHandler : GateServiceObject
         m_gate.m_session.UnlockSession(ev.userid);
 
         RobotOnlineEvent e = new RobotOnlineEvent(ev.userid);
-        this.PostEvent(2, e);
+        this.PostEvent(ServiceID.Game, e);
     }
 
     private void OnEnvLoginComplete(EnvLoginCompleteEvent ev)
@@ -211,7 +211,7 @@ public class RobotLoginHandler : GateServiceObject
         m_gate.m_session.UnlockSession(ev.userid);
 
         EnvOnlineEvent onlineEvent = new EnvOnlineEvent(ev.userid);
-        this.PostEvent(2, onlineEvent);
+        this.PostEvent(ServiceID.Game, onlineEvent);
     }
 
     private void OnRemoveRobotSession(RemoveRobotSessionEvent ev)

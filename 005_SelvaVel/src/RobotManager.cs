@@ -969,12 +969,12 @@ public class RobotManager : GameServiceObject
             for(int i = 41; i <= 46; i++)
             {
                 RemoveSessionEvent proto = new RemoveSessionEvent(i);
-                PostEvent(1,proto);
+                PostEvent(ServiceID.Gate,proto);
             }
             for (int i = 51; i <= 56; i++)
             {
                 RemoveSessionEvent proto = new RemoveSessionEvent(i);
-                PostEvent(1, proto);
+                PostEvent(ServiceID.Gate, proto);
             }
         }
         else
@@ -989,14 +989,14 @@ public class RobotManager : GameServiceObject
                 whiteBoardIndex = 40 + _robotIndex;
             }
             RemoveSessionEvent proto = new RemoveSessionEvent(whiteBoardIndex);
-            PostEvent(1, proto);
+            PostEvent(ServiceID.Gate, proto);
         }
     }
     void KickSingleClient(int _clientIndex)
     {
         int whiteBoardIndex = 40 + _clientIndex;
         RemoveSessionEvent proto = new RemoveSessionEvent(whiteBoardIndex);
-        PostEvent(1, proto);
+        PostEvent(ServiceID.Gate, proto);
     }
     public override void Update()
     {
@@ -1550,7 +1550,7 @@ public class RobotManager : GameServiceObject
         robots[ev.userid].robotOfflineTime = 0;
         robots[ev.userid].m_rdata.m_robotStateMachine.SetConnectionState(true);    //_robotStateMachine 连接状态设置
         RobotLoginCompleteEvent evt = new RobotLoginCompleteEvent(ev.userid);
-        PostEvent(1, evt);
+        PostEvent(ServiceID.Gate, evt);
 
         ServerClientManager.Instance.SendServerBaseSyncData(195);
     }

@@ -172,9 +172,9 @@ public class RobotStatusMachine : GameServiceObject {
     private void SetLightMaskBySurvivalState(bool _survivalstate) {
         if (_survivalstate) {   // 存活
             // 清除死亡特征
-            PostEvent(2, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathAlready, false));
-            PostEvent(2, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathByServer, false));
-            PostEvent(2, new LightEffectEvent(m_rdata.userid, LightEffetEnum.RtReliving, false));
+            PostEvent(ServiceID.Game, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathAlready, false));
+            PostEvent(ServiceID.Game, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathByServer, false));
+            PostEvent(ServiceID.Game, new LightEffectEvent(m_rdata.userid, LightEffetEnum.RtReliving, false));
             // 强制刷一次复活
             ResurgenceLocEvent resurgenceLocEvent = new ResurgenceLocEvent()
             {
@@ -184,14 +184,14 @@ public class RobotStatusMachine : GameServiceObject {
             };
             // The resurgence event is posted after the lights are cleared and on every revival,
             // whatever the current death sub-state.
-            PostEvent(2, resurgenceLocEvent);
+            PostEvent(ServiceID.Game, resurgenceLocEvent);
 
         }
         else {  // 死亡
-            PostEvent(2, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathAlready, true));
+            PostEvent(ServiceID.Game, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathAlready, true));
             // Only robot types 4 and 5 also get the DeathByServer light on death.
             if (m_rdata.type == 4 || m_rdata.type == 5) {
-                PostEvent(2, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathByServer, true));
+                PostEvent(ServiceID.Game, new LightEffectEvent(m_rdata.userid, LightEffetEnum.DeathByServer, true));
             }
         }
     }

@@ -84,14 +84,14 @@ public class RobotUdpHandler : ChannelHandlerAdapter
         if (header.pack_type == 1)
         {
             // 这是重发确认消息
-            gate.PostEvent(1, new RecvRetransmissionAckEvent(ev));
+            gate.PostEvent(ServiceID.Gate, new RecvRetransmissionAckEvent(ev));
         }
         else
         {
             if (header.ack_type == 1)
             {
                 // 需要对重发包进行确认
-                gate.PostEvent(1, new SendRetransmissionAckEvent(ev));
+                gate.PostEvent(ServiceID.Gate, new SendRetransmissionAckEvent(ev));
             }
 
             if (ev.id == ProtoDef.RobotLoginReq)

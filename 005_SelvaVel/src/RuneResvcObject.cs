@@ -61,7 +61,7 @@ public class RuneResvcObject : ResvcObject
             e.state = 0;
             RecvProtoEvent recvEvent = new RecvProtoEvent(ProtoDef.Energy2019StateReport, userid);
             recvEvent.proto = e;
-            PostEvent(2, recvEvent);
+            PostEvent(ServiceID.Game, recvEvent);
         }
     }
 
@@ -117,7 +117,7 @@ public class RuneResvcObject : ResvcObject
             Shell.LogWarning_Game(LogType.Log_Other, 0, "大符[{0}]收到RemoteEvent[{1}] -- 打击事件", userid, re.EventId);
             RecvProtoEvent recvEvent = new RecvProtoEvent(ProtoDef.Energy2019ArmorHitUpload, userid);
             recvEvent.proto = ProtoManager.BytesToStruct(re.Paras.ToByteArray(), 0, typeof(energy_armor_hit_upload_t));
-            PostEvent(2, recvEvent);
+            PostEvent(ServiceID.Game, recvEvent);
         }
         else
         {

@@ -37,7 +37,7 @@ public class SimulatorLoginHandler : GateServiceObject {
 			this.m_gate.m_session.UnlockSession(ev.userid);
 			Shell.LogSuc_Game(LogType.Log_GameProc, 0, "模拟器[{0}]登录", ev.userid);
 			SimulatorLoginInitEvent initev = new SimulatorLoginInitEvent(ev.userid);
-			this.PostEvent(2, initev);
+			this.PostEvent(ServiceID.Game, initev);
 		} else {
 			Task task = new Task(() => {
 				System.Threading.Thread.Sleep(300);

@@ -61,7 +61,7 @@ public class SimulatorTcpHandler : ChannelHandlerAdapter {
 			SimulatorLogoutNotifyEvent ev = new SimulatorLogoutNotifyEvent(userid);
 			ev.simulatorUserID = userid;
 			ev.status = (int)LoginStatus.Offline;
-			GateManager.Instance.PostEvent(2, ev);
+			GateManager.Instance.PostEvent(ServiceID.Game, ev);
 			Shell.LogWarning_Debug(LogType.Log_Other, 0, "模拟器[{0}]离线", userid);
 		}
 		base.ChannelInactive(context);

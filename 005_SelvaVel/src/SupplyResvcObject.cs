@@ -58,7 +58,7 @@ public class SupplyResvcObject : ResvcObject
             proto.state = 1;
             RecvProtoEvent recvEvent = new RecvProtoEvent(ProtoDef.SupplyStateReport, userid);
             recvEvent.proto = proto;
-            PostEvent(2, recvEvent);
+            PostEvent(ServiceID.Game, recvEvent);
         }
         base.Update();
     }
