@@ -33,7 +33,7 @@ public class ControlModule:GameServiceObject
         // Health is zeroed before Proc_OnDeath runs, so the death handling sees the robot at zero
         // health and does not depend on any earlier damage.
         m_rdata.curhp = 0;
-        m_robot.Proc_OnDeath(12);
+        m_robot.Proc_OnDeath(HpChangeType.SERVER_KILL);
     }
     /// <summary>
     /// 执行重置此机器人的操作

@@ -241,7 +241,7 @@ public class DeviceModule:GameServiceObject
             // The count passed here excludes RFID modules, although their cost is included in the
             // total.
             int realVal = m_robot.BuckleBloodByModuleOffline(-totalOfflineValue, bigAmorOfflineNum + smallSpeedOfflineNum + bigSpeedOfflineNum + uwbOfflineNum,offlinereason.ToString());
-            bool death = m_robot.Proc_OnDeath(10);
+            bool death = m_robot.Proc_OnDeath(HpChangeType.MODULE_OFFLINE);
             m_robot.Proc_HitRecord(-1, realVal, OverLimitType.Ov_Module_Offline, death);
             // The client notification is sent after the deduction and death check, only when the
             // total cost is positive.

@@ -124,7 +124,7 @@ public class ElevatorEnv : BaseEnv
 		}
 
 		//是否生成计时对象
-		if (ev.progress == 5)
+		if (ev.progress == GameProgressType.BATTLE)
 		{
 			if (EnvSettingConfig.ElevatorEventArr == null || EnvSettingConfig.ElevatorEventArr.Length == 0) return;
 			list = new List<ElevatorTimingBox>();

@@ -15,19 +15,19 @@ public class EnergyRuneDisable : BaseEnergyRuneState {
 
 	public override void Update() {
 		// After 230 s of progress 5, spinning starts only when neither attack rune is connected.
-		if (m_data.passTime > 230 && m_data.progress == 5 && parent.LogicRotateMod == 0 && parent.rune_freeze == false) {
+		if (m_data.passTime > 230 && m_data.progress == GameProgressType.BATTLE && parent.LogicRotateMod == 0 && parent.rune_freeze == false) {
 			if (EnvManager.Instance.AttackEnergyRune1.curState.logicState != EnergyRune_State.Connected && EnvManager.Instance.AttackEnergyRune2.curState.logicState != EnergyRune_State.Connected) {
 				parent.LogicRotateMod = (int)EnergyRuneAction.SpinStart;
 				parent.SetRuneRotate(parent.LogicRotateMod);
 			}
-		} else if (m_data.passTime > 240 && m_data.progress == 5 && parent.LogicRotateMod == 0 && parent.rune_freeze == true && parent.rune_end_timer < 10) {
+		} else if (m_data.passTime > 240 && m_data.progress == GameProgressType.BATTLE && parent.LogicRotateMod == 0 && parent.rune_freeze == true && parent.rune_end_timer < 10) {
 			parent.LogicRotateMod = (int)EnergyRuneAction.SpinStart;
 			parent.SetRuneRotate(parent.LogicRotateMod);
 		}
 
 		// From 240 s on, each big rune becomes available only if its paired attack rune is not
 		// connected.
-		if (m_data.passTime > 240 && m_data.progress == 5 && parent.rune_freeze == false) {
+		if (m_data.passTime > 240 && m_data.progress == GameProgressType.BATTLE && parent.rune_freeze == false) {
 			if (parent.userID == (int)UserId.BigRune_Right && EnvManager.Instance.AttackEnergyRune2.curState.logicState != EnergyRune_State.Connected) {
 				parent.SetState(typeof(EnergyRuneAvailable));
 			}

@@ -22,7 +22,7 @@ public class FirstDeathMechanism
     void OnGameProgressNotify(NotifyGameProgressEvent ev)
     {
         // Progress 6 is not in this list, so first-death ids survive into it.
-        if (ev.progress == 5 || ev.progress == 1 || ev.progress == 2 || ev.progress == 3 || ev.progress == 4)
+        if (ev.progress == GameProgressType.BATTLE || ev.progress == GameProgressType.FREE || ev.progress == GameProgressType.PREPARE || ev.progress == GameProgressType.SELFCHECK || ev.progress == GameProgressType.FREEZE)
         {
             m_redFirstDeathRbtId = 0;
             m_blueFirstDeathRbtId = 0;
@@ -35,7 +35,7 @@ public class FirstDeathMechanism
     {
         // Only deaths during progress 5 count; type 5 robots, the outposts, are left out of first
         // death.
-        if (DataManager.Instance.progress != 5)
+        if (DataManager.Instance.progress != GameProgressType.BATTLE)
             return false;
         if (RobotManager.Instance.robots[robotid].GetRobotType() == 5)
             return false;//不计算前哨站

@@ -46,7 +46,7 @@ public class LightEffectItem :GameServiceObject
     public override void Update()
     {
         //重置光效
-        if (m_data.progress ==5)
+        if (m_data.progress ==GameProgressType.BATTLE)
         {
             if(RobotManager.GetTeamId(m_robotUserid)==1)
             {

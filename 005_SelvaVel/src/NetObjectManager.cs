@@ -105,10 +105,10 @@ public class NetObjectManager : GameServiceObject
 
     private void OnNotifyGameState(NotifyGameProgressEvent ev)
     {
-        if (ev.progress == 1 ||
-            ev.progress == 2 ||
-            ev.progress == 5 ||
-            ev.progress == 6)
+        if (ev.progress == GameProgressType.FREE ||
+            ev.progress == GameProgressType.PREPARE ||
+            ev.progress == GameProgressType.BATTLE ||
+            ev.progress == GameProgressType.BATTLE_VALIDATE)
         {
             m_ArenaDevMgr.InitData();
         }

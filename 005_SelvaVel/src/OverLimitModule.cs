@@ -240,7 +240,7 @@ public class OverLimitModule:GameServiceObject
         notify.type = OverLimitType.Ov_Speed;
         notify.value = buckleValue;
         PostProto(ProtoDef.OverLimit, notify, m_rdata.userid + 40);
-        bool death = m_robot.Proc_OnDeath(8);
+        bool death = m_robot.Proc_OnDeath(HpChangeType.OVER_SPEED);
         m_robot.Proc_HitRecord(-1, buckleValue, OverLimitType.Ov_Speed, death);
     }
 
@@ -289,7 +289,7 @@ public class OverLimitModule:GameServiceObject
     {
         int value = (int)Math.Round(damageHp, MidpointRounding.AwayFromZero);
         int buckleValue = m_robot.BuckleBloodByOverFreq(value, frequency,bulletType);
-        bool death = m_robot.Proc_OnDeath(7);
+        bool death = m_robot.Proc_OnDeath(HpChangeType.OVER_FREQ);
         m_robot.Proc_HitRecord(-1, buckleValue, OverLimitType.Ov_Freq, death);
     }
 
@@ -335,7 +335,7 @@ public class OverLimitModule:GameServiceObject
         notify.type = OverLimitType.Ov_Power;
         notify.value = buckleValue;
         PostProto(ProtoDef.OverLimit, notify, m_rdata.userid + 40);
-        bool death = m_robot.Proc_OnDeath(6);
+        bool death = m_robot.Proc_OnDeath(HpChangeType.OVER_POWER);
         m_robot.Proc_HitRecord(-1, buckleValue, OverLimitType.Ov_Power, death);
     }
     public void Proc_OnOverPowerGuardOff()
@@ -523,7 +523,7 @@ public class OverLimitModule:GameServiceObject
         notify.type = OverLimitType.Ov_HeatEnergy;
         notify.value = value;
         PostProto(ProtoDef.OverLimit, notify, m_rdata.userid + 40);
-        bool death = m_robot.Proc_OnDeath(9);
+        bool death = m_robot.Proc_OnDeath(HpChangeType.OVER_HEAT);
         m_robot.Proc_HitRecord(-1, value, OverLimitType.Ov_HeatEnergy, death);
     }
     

@@ -1655,7 +1655,7 @@ public class RobotManager : GameServiceObject
             deltahp = (robots[rtIndex].m_rdata.curhp - 1);
         }
         deltahp = robots[rtIndex].BuckleBloodByWarning(-deltahp);
-        bool isDeath = robots[rtIndex].Proc_OnDeath(5);
+        bool isDeath = robots[rtIndex].Proc_OnDeath(HpChangeType.WARNING);
         robots[rtIndex].Proc_HitRecord(-1, deltahp, 5, isDeath);
         string info = string.Format("对{0} {1}发起一次2级警告", _team, robotid);
         Shell.LogWarning_Game(LogType.Log_Robot, 0, info, "");
@@ -1708,7 +1708,7 @@ public class RobotManager : GameServiceObject
 
         int deltahp = (int)Math.Round(WarningConfig.Level3DeductHp * robots[rtIndex].m_rdata.fixHp, MidpointRounding.AwayFromZero);
         deltahp = robots[rtIndex].BuckleBloodByWarning(-deltahp);
-        bool isDeath = robots[rtIndex].Proc_OnDeath(5);
+        bool isDeath = robots[rtIndex].Proc_OnDeath(HpChangeType.WARNING);
         robots[rtIndex].Proc_HitRecord(-1, deltahp, 5, isDeath);
         string info = string.Format("对{0} {1}发起一次3级警告", _team, robotid);
         Shell.LogWarning_Game(LogType.Log_Robot, 0, info, "");
@@ -1733,7 +1733,7 @@ public class RobotManager : GameServiceObject
                     deltahp = (robots[i].m_rdata.curhp - 1);
                 }
                 deltahp = robots[i].BuckleBloodByWarning(-deltahp);
-                bool isDeath = robots[i].Proc_OnDeath(5);
+                bool isDeath = robots[i].Proc_OnDeath(HpChangeType.WARNING);
                 robots[i].Proc_HitRecord(-1, deltahp, 5, isDeath);
             }
         }

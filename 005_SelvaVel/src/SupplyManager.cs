@@ -101,7 +101,7 @@ public class SupplyManager : GameServiceObject
         }
         // When loading closes at phase 3, every connected station that is not full is named on the
         // operator screen.
-        if (ev.progress == 3)
+        if (ev.progress == GameProgressType.SELFCHECK)
         {
             // 检查补给站是否装满子弹
             string text = string.Empty;
@@ -117,7 +117,7 @@ public class SupplyManager : GameServiceObject
         }
         // Only phase 5 gets a real allowance. Every other phase zeroes both teams' remaining and
         // used counts.
-        if (ev.progress == 5)
+        if (ev.progress == GameProgressType.BATTLE)
         {
             this.InitGameStartSupplyInfo();
         }
@@ -129,7 +129,7 @@ public class SupplyManager : GameServiceObject
             this.blueUsedBullets = 0;
         }
         // This runs after the zeroing above, so phase 1 ends with 999 remaining for each team.
-        if (ev.progress == 1)
+        if (ev.progress == GameProgressType.FREE)
         {
             this.redLeftBullets = 999;
             this.blueLeftBullets = 999;
@@ -365,7 +365,7 @@ public class SupplyManager : GameServiceObject
             return;
         }
         // Manual loading is allowed only in phases 1, 2 and 6.
-        if (this.m_data.progress != 2 && this.m_data.progress != 1 && this.m_data.progress != 6)
+        if (this.m_data.progress != GameProgressType.PREPARE && this.m_data.progress != GameProgressType.FREE && this.m_data.progress != GameProgressType.BATTLE_VALIDATE)
         {
             Shell.LogErrorOnConsole("非空闲、3分钟倒计时、比赛结束，不可装填子弹", Array.Empty<object>());
             return;
@@ -409,7 +409,7 @@ public class SupplyManager : GameServiceObject
     {
         // In phase 1 bullets are counted as used but never taken from the remaining count, and the
         // request always succeeds.
-        if (this.m_data.progress == 1)
+        if (this.m_data.progress == GameProgressType.FREE)
         {
             if (maker >= 1 && maker <= 10)
             {

@@ -35,7 +35,7 @@ public class TimeLineManager : GameServiceObject
     {
         // Progress 5 starts the timeline from the current pass time; any other progress stops it
         // and drops all handlers.
-        if(ev.progress == 5)
+        if(ev.progress == GameProgressType.BATTLE)
         {
              StartTimer(DataManager.Instance.passTime);
         }

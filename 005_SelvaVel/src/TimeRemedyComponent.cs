@@ -17,11 +17,11 @@ public class TimeRemedyComponent : GameServiceObject
 
     private void OnNotifyGameProgress(NotifyGameProgressEvent ev)
     {
-        if (ev.progress == 1 ||
-            ev.progress == 4 ||
-            ev.progress == 2 ||
-            ev.progress == 5 ||
-            ev.progress == 6)
+        if (ev.progress == GameProgressType.FREE ||
+            ev.progress == GameProgressType.FREEZE ||
+            ev.progress == GameProgressType.PREPARE ||
+            ev.progress == GameProgressType.BATTLE ||
+            ev.progress == GameProgressType.BATTLE_VALIDATE)
         {
             InitCompTime();
         }
