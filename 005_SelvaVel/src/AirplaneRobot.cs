@@ -91,8 +91,7 @@ public class AirplaneRobot : Robot
         {
             //无人机增加能量
             float energy = m_rbMgr.robots[ev.deathRtId].m_rdata.expOffer;
-            float Multiple = AirPlaneEnergyConfig.Multiple;
-            AddEnergy((float)Math.Round(energy * Multiple, 1, MidpointRounding.AwayFromZero));
+            AddEnergy((float)Math.Round(energy * AirPlaneEnergyConfig.Multiple, 1, MidpointRounding.AwayFromZero));
         }
     }
 

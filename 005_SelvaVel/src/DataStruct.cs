@@ -78,7 +78,7 @@ public struct IOCtrSetLightsRgbType2
     /// Always 128 colors on the wire, whatever led_num says. led_num only tells the receiver how
     /// many of them to apply.
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)128)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 128)]
     public IoLedColor[] leds_colors;        /* Color value of each LED. */
     public UInt32 seq;                         /* Sequence number. */
 }
@@ -143,17 +143,17 @@ public struct position_mode_pid_t
 [StructLayout(LayoutKind.Sequential, Pack = 1)]
 public struct IOCtrSetRmMotorsCfg
 {
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public speed_mode_pid_t[] speed_pid;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public position_mode_pid_t[] position_pid; /* Position mode pid of 8 motors, suppressed if it is not a position mode. */
     /* Transmission ratio, calculate : [output] = [input]/trans_ratio
      * It can only be applied to IO, and is disabled by default in SDK.
      * Application layer software has applied it.
      */
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public float[] trans_ratio;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public byte[] is_status_return;    /* Status information return is 1, otherwise is 0. */
     public uint seq;                /* Sequence number. */
 }
@@ -171,13 +171,13 @@ public struct IOCtrSetRmMotorsCfgAck
 [StructLayout(LayoutKind.Sequential, Pack = 1)]
 public struct IOCtrRmMotorsStatus
 {
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public ushort[] real_angle;        /* 编码器原始值 */
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public Int64[] real_position;       /* Position:unit, degree. */
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public short[] real_speed;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public byte[] real_temperature;    /* Unit, degree Celsius. */
 }
 
@@ -188,9 +188,9 @@ public struct IOCtrRmMotorsStatus
 [StructLayout(LayoutKind.Sequential, Pack = 1)]
 public struct IOCtrSetRmMotorsMoveVal
 {
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public byte[] loop_mode;           /* Control mode of motor loop 0:current loop ,1:speed loop,2:position loop. */
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)8)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
     public Int64[] expect_val;          /* Expect value, unit : current -> one, speed -> RPM,or degree. */
 }
 

@@ -27,7 +27,7 @@ public class DeathDurationBuff2020 : BattleRobotBuff
 		//发送给底盘复活了
 		//发送给UI复活了
 		RobotManager.Instance.robots[this.m_rdata.userid].Resurgence();
-		PostEvent((int)EventDef.LightEffect, new LightEffectEvent(m_rdata.userid, LightEffetEnum.ResurgeInVincible, true));
+		PostEvent(EventDef.LightEffect, new LightEffectEvent(m_rdata.userid, LightEffetEnum.ResurgeInVincible, true));
 	}
 
 	public int currentResurrectionPoint;
@@ -100,8 +100,8 @@ public class DeathDurationBuff2020 : BattleRobotBuff
 				{
 					revivePoint.data = 100;
 				}
-				PostUDPReliableProto(ProtoDef.RobotControlAck, revivePoint, (int)m_rdata.userid);
-				PostEvent((int)EventDef.LightEffect, new LightEffectEvent(m_rdata.userid, LightEffetEnum.RtReliving, true));
+				PostUDPReliableProto(ProtoDef.RobotControlAck, revivePoint, m_rdata.userid);
+				PostEvent(EventDef.LightEffect, new LightEffectEvent(m_rdata.userid, LightEffetEnum.RtReliving, true));
 			}
 		}
 		else
@@ -112,7 +112,7 @@ public class DeathDurationBuff2020 : BattleRobotBuff
 				SendEventTimer -= 0.15f;
 				// Off the pads the sub-state and light update run at the same 0.15 s cadence.
 				m_robot.m_rdata.m_robotStateMachine.SetSubStateInDeath(EDeathState.defencebuff_nullincrement);
-				PostEvent((int)EventDef.LightEffect, new LightEffectEvent(m_rdata.userid, LightEffetEnum.RtReliving, false));
+				PostEvent(EventDef.LightEffect, new LightEffectEvent(m_rdata.userid, LightEffetEnum.RtReliving, false));
 			}
 		}
 

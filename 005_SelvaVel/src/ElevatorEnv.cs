@@ -105,8 +105,7 @@ public class ElevatorEnv : BaseEnv
 	}
 
 	private void OnElevatorReport(RecvProtoEvent ev) {
-		ElevatorReport report = (ElevatorReport)ev.proto;
-		m_report = report;
+		m_report = (ElevatorReport)ev.proto;
 	}
 
 	private void OnElevatorAck(RecvProtoEvent ev) {

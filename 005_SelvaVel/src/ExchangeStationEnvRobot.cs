@@ -188,7 +188,7 @@ internal class ExchangeStationEnvRobot : EnvDeviceXRobot
     {
         // Acts only when both the id and the robot type match this station.
         if (ev.userid == envRobotID &&
-           RobotManager.Instance.robots[(int)ev.userid].GetRobotType() == envRobotType)
+           RobotManager.Instance.robots[ev.userid].GetRobotType() == envRobotType)
         {
             InitIOCtr();
             

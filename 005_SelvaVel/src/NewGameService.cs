@@ -51,8 +51,7 @@ public class NewGameService : BaseService {
             }
 
             if (remedyDeltTimeMs > 0) {
-                Int64 x = (updateTime + remedyDeltTimeMs);
-                deltaTime = (float)(x / 1000f);
+                deltaTime = (updateTime + remedyDeltTimeMs) / 1000f;
                 remedyDeltTimeMs = 0;
             }
             else if (remedyDeltTimeMs < 0) {

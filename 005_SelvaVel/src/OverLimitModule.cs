@@ -501,8 +501,7 @@ public class OverLimitModule:GameServiceObject
         overheat = heatTemp * GolfOverHeatPenaltyFactor * m_rdata.fixHp;
         m_rdata.bigShooters[_shooter_index].curBigHeatEnergy = SecondStageHeatThreashold * m_rdata.fixBigHeatEnergy;
         overheat = overheat * -1;
-        float temp_head = m_rdata.bigShooters[_shooter_index].curBigHeatEnergy;
-        Proc_OnOverHeatEnergyDesHP(overheat, temp_head, weaponFireEvent.bullet_type);
+        Proc_OnOverHeatEnergyDesHP(overheat, m_rdata.bigShooters[_shooter_index].curBigHeatEnergy, weaponFireEvent.bullet_type);
     }
 
 

@@ -62,7 +62,7 @@ public struct VTMSettingFull
 public struct StuCustomControlData
 {
     public ushort cmd;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)30)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30)]
     public Byte[] data;
 };
 
@@ -75,7 +75,7 @@ public struct ClientCustomControlData
 {
     public Int32 robotid;
     public Int32 datalen;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)30)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30)]
     public Byte[] data;
 };
 
@@ -158,7 +158,7 @@ public struct CheckInTimeStampNotifyData
     /// <summary>
     /// 22 entries of 4 bytes each make 88 bytes.
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)22)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 22)]
     public UInt32[] time;
 };
 

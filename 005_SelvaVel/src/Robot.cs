@@ -63,8 +63,8 @@ public class Robot : GameServiceObject
             m_rdata.y);
 
         RobotHurtData hurtData = new RobotHurtData();
-        hurtData.robotID = (int)m_rdata.userid;
-        hurtData.hitType = (int)hitType;
+        hurtData.robotID = m_rdata.userid;
+        hurtData.hitType = hitType;
         hurtData.val = hpchange;
         hurtData.strikeId = strikeId;
         PostProto(ProtoDef.RobotHurtValue, hurtData, UserID.CLIENTS_ALL);
@@ -554,8 +554,7 @@ public class Robot : GameServiceObject
     }
     bool CheckBattery()
     {
-        bool benergy = false;
-        return benergy;
+        return false;
     }
 
     bool CheckWifiWeak()
@@ -815,7 +814,7 @@ public class Robot : GameServiceObject
     {
         if (hpChangeType != HpChangeType.HpByServer && hpChangeType != HpChangeType.HpWIFIOffline)
         {
-            if (m_rdata.type == (byte)RobotType.WATCHER_ROBOT)
+            if (m_rdata.type == RobotType.WATCHER_ROBOT)
             {
                 return 0;
             }
@@ -872,7 +871,7 @@ public class Robot : GameServiceObject
             m_rdata.byAttackTotal += Math.Abs(val);
             if (m_data.progress == (int)ProgressEnum.Progress_RTS)
             {
-                if (m_rdata.type != (byte)RobotType.WATCHER_ROBOT)
+                if (m_rdata.type != RobotType.WATCHER_ROBOT)
                 {
                     // For team ids 1 and 2, the index 2 - teamId maps to 1 and 0. This robot's
                     // loss is added to the other team's slot in teamInfo.
@@ -1192,7 +1191,7 @@ public class Robot : GameServiceObject
                     // Surplus experience carries over to the next level instead of being lost.
                     m_rdata.curExp -= m_rdata.fixExpUpgradeNeed;
                     //升级要处理的属性
-                    if (m_rdata.type == (byte)RobotType.INFANTRY_ROBOT)
+                    if (m_rdata.type == RobotType.INFANTRY_ROBOT)
                     {
                         RobotDataConfigItem infantryConfig = RobotsConfig.GetInfantaryRobotDataConfig(m_rdata.level);
                         m_rdata.fixExpUpgradeNeed = infantryConfig.upgradeExp;
@@ -1215,7 +1214,7 @@ public class Robot : GameServiceObject
                             m_rdata.bigShooters[i].curBigHeatEnergyCoolRate = m_rdata.fixBigHeatEnergyCoolRate;
                         }
                     }
-                    if (m_rdata.type == (byte)RobotType.HEERO_ROBOT)
+                    if (m_rdata.type == RobotType.HEERO_ROBOT)
                     {
                         RobotDataConfigItem heroConfig = RobotsConfig.GetHeroRobotDataConfig(m_rdata.level);
                         m_rdata.fixExpUpgradeNeed = heroConfig.upgradeExp;
@@ -1460,7 +1459,7 @@ public class Robot : GameServiceObject
             bMyBigRuneAchieved = (rAura != null);
             // Observer and radar robots get no own-side big-rune buffs. They do still receive the
             // enemy-side one.
-            if (bMyBigRuneAchieved && m_rdata.type != ObserverRobotType && m_rdata.type != (byte)RobotType.RADAR_ROBOT)
+            if (bMyBigRuneAchieved && m_rdata.type != ObserverRobotType && m_rdata.type != RobotType.RADAR_ROBOT)
             {
                 m_rbMgr.AddBuffInTop(m_rdata.userid, BuffNames.大能量正符);
                 m_rbMgr.AddBuffInTop(m_rdata.userid, BuffNames.能量机关防御符);
@@ -1468,7 +1467,7 @@ public class Robot : GameServiceObject
                 // The new buff starts at the aura's elapsed time, so both end together.
                 bBuff.CurTime = rAura.PassTime;
             }
-            else if (!bMyBigRuneAchieved && m_rdata.type != ObserverRobotType && m_rdata.type != (byte)RobotType.RADAR_ROBOT)
+            else if (!bMyBigRuneAchieved && m_rdata.type != ObserverRobotType && m_rdata.type != RobotType.RADAR_ROBOT)
             {
                 m_rbMgr.RemoveBuffInTop(m_rdata.userid, BuffNames.大能量正符);
                 m_rbMgr.RemoveBuffInTop(m_rdata.userid, BuffNames.能量机关防御符);

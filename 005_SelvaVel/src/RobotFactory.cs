@@ -113,7 +113,7 @@ public class RobotFactory
     //创建基地
     private Robot OnCreateBaseStation(int id,int level)
     {
-        BaseStationRobot rbot = new BaseStationRobot(id, (byte)RobotType.BASESTATION,level);
+        BaseStationRobot rbot = new BaseStationRobot(id, RobotType.BASESTATION,level);
         RobotDataConfigItem item = RobotsConfig.GetBaseRobotDataConfig(level);
         RobotModuleNumConfigItem moduleItem = RobotsConfig.GetRobotModuleNumConfig((int)RobotType.BASESTATION);
         InitRobotData(id, level, rbot, item,moduleItem);
@@ -124,7 +124,7 @@ public class RobotFactory
     //创建飞机
     private Robot OnCreateAirPlane(int id, int level)
     {
-        AirplaneRobot rbot = new AirplaneRobot(id, (byte)RobotType.AIRPLANE, level);
+        AirplaneRobot rbot = new AirplaneRobot(id, RobotType.AIRPLANE, level);
         RobotDataConfigItem item = RobotsConfig.GetAirplaneRobotDataConfig(level);
         RobotModuleNumConfigItem moduleItem = RobotsConfig.GetRobotModuleNumConfig((int)RobotType.AIRPLANE);
         InitRobotData(id, level, rbot, item, moduleItem);
@@ -134,7 +134,7 @@ public class RobotFactory
     //创建哨兵
     private Robot OnCreateGuard(int id, int level)
     {
-        GuardRobot rbot = new GuardRobot(id, (byte)RobotType.GUARD, level);
+        GuardRobot rbot = new GuardRobot(id, RobotType.GUARD, level);
         RobotDataConfigItem item = RobotsConfig.GetGuardRobotDataConfig(level);
         RobotModuleNumConfigItem moduleItem =
             RobotsConfig.GetRobotModuleNumConfig((int)RobotType.GUARD);
@@ -149,7 +149,7 @@ public class RobotFactory
     //创建英雄
     private Robot OnCreateHero(int id, int level)
     {
-        HeroRobot rbot = new HeroRobot(id, (byte)RobotType.HERO, level);
+        HeroRobot rbot = new HeroRobot(id, RobotType.HERO, level);
         RobotDataConfigItem item = RobotsConfig.GetHeroRobotDataConfig(level);
         RobotModuleNumConfigItem moduleItem =
             RobotsConfig.GetRobotModuleNumConfig((int)RobotType.HERO);
@@ -171,7 +171,7 @@ public class RobotFactory
     //创建工程
     private Robot OnCreateSapper(int id, int level)
     {
-        SapperRobot rbot = new SapperRobot(id, (byte)RobotType.SAPPER, level);
+        SapperRobot rbot = new SapperRobot(id, RobotType.SAPPER, level);
         RobotDataConfigItem item = RobotsConfig.GetSapperRobotDataConfig(level);
         RobotModuleNumConfigItem moduleItem = RobotsConfig.GetRobotModuleNumConfig((int)RobotType.SAPPER);
 
@@ -185,7 +185,7 @@ public class RobotFactory
     //创建步兵
     private Robot OnCreateInfantry(int id, int level)
     {
-        InfantryRobot rbot = new InfantryRobot(id, (byte)RobotType.INFANTRY, level);
+        InfantryRobot rbot = new InfantryRobot(id, RobotType.INFANTRY, level);
 
         RobotDataConfigItem item = RobotsConfig.GetInfantaryRobotDataConfig(level);
         RobotModuleNumConfigItem moduleItem = RobotsConfig.GetRobotModuleNumConfig((int)RobotType.INFANTRY);
@@ -206,7 +206,7 @@ public class RobotFactory
     //创建前哨站
     private Robot OnCreateOutpost(int id, int level)
     {
-        OutpostRobot rbot = new OutpostRobot(id, (byte)RobotType.OUTPOST, level);
+        OutpostRobot rbot = new OutpostRobot(id, RobotType.OUTPOST, level);
         RobotDataConfigItem item = RobotsConfig.GetOutpostRobotDataConfig(level);
         RobotModuleNumConfigItem moduleItem = RobotsConfig.GetRobotModuleNumConfig((int)RobotType.OUTPOST);
         InitRobotData(id, level, rbot, item, moduleItem);
@@ -216,7 +216,7 @@ public class RobotFactory
     //创建雷达
     private Robot OnCreateRadar(int id, int level)
     {
-        RadarRobot rbot = new RadarRobot(id, (byte)RobotType.RADAR, level);
+        RadarRobot rbot = new RadarRobot(id, RobotType.RADAR, level);
         RobotDataConfigItem item = RobotsConfig.GetRadarRobotDataConfig(level);
         RobotModuleNumConfigItem moduleItem = RobotsConfig.GetRobotModuleNumConfig((int)RobotType.RADAR);
         InitRobotData(id, level, rbot, item, moduleItem);
@@ -226,7 +226,7 @@ public class RobotFactory
     //创建导弹
     private Robot OnCreateMisslie(int id, int level)
     {
-        MissleRobot rbot = new MissleRobot(id, (byte)RobotType.MISSLIE, level);
+        MissleRobot rbot = new MissleRobot(id, RobotType.MISSLIE, level);
         RobotDataConfigItem item = RobotsConfig.GetMissleRobotDataConfig(level);
         RobotModuleNumConfigItem moduleItem = RobotsConfig.GetRobotModuleNumConfig((int)RobotType.MISSLIE);
         InitRobotData(id, level, rbot, item, moduleItem);

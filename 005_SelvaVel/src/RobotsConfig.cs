@@ -263,7 +263,7 @@ public class RobotsConfig
     {
         // Custom robots always use the ninth row (index 8), so the module count table needs at
         // least 9 data rows.
-        if (robot_type == (byte)RobotType.Custom)
+        if (robot_type == RobotType.Custom)
         {
             return m_robotsModuleNumConfigItems[8];
         }

@@ -86,8 +86,7 @@ public class Common
     public static string CSharpStr_to_LuaStr(string csharp_str)
     {
         byte[] data = System.Text.Encoding.GetEncoding("gb2312").GetBytes(csharp_str);
-        string lua_string = Convert.ToBase64String(data);
-        return lua_string;
+        return Convert.ToBase64String(data);
     }
 
 	// 获得当前网络环境能够通信的IP地址
