@@ -94,7 +94,7 @@ public static class UserIDConvertor {
 
     public static void GetRobotTypeAndID(int _userid, ref byte _type, ref byte _id)
     {
-        if (_userid >= 190)
+        if (_userid >= UserID.GROUPID)
         {
             _type = 255;
             _id = 255;
@@ -118,9 +118,9 @@ public static class UserIDConvertor {
     public static int GetRobotUserID(byte _type, byte _id)
     {
         if((_type >= 1 && _type <= 5) ||
-            _type == 254 ||
+            _type == RobotType.ROBOT_BUT_BASE ||
             _type == 6 || _type == 7 || _type == 8 ||
-            _type == 0x80)
+            _type == RobotType.BASESTATION)
         {
             if (_id > 0 && _id < 200)
                 return _id;
@@ -130,22 +130,22 @@ public static class UserIDConvertor {
         {
             switch (_type)
             {
-                case 36:
-                    return 21;
-                case 37:
-                    return 22 + _id - 1;
-                case 38:
-                    return 24 + _id - 1;
-                case 35:
-                    return 32 + _id - 1;
-                case 39:
-                    return 26 + _id - 1;
-                case 40:
-                    return 36 + _id - 1;
-                case 48:
-                    return 28 + _id - 1;
-                case 49:
-                    return 19 + _id - 1;
+                case RobotType.ISLAND:
+                    return UserID.ENV_ISLAND;
+                case RobotType.MAIN_BUFF:
+                    return UserID.ENV_MAINBUFF1 + _id - 1;
+                case RobotType.AIRPORT:
+                    return UserID.ENV_AIRPORT1 + _id - 1;
+                case RobotType.SUPPLY:
+                    return UserID.ENV_SUPPLY_RED1 + _id - 1;
+                case RobotType.LIFT:
+                    return UserID.ENV_REDLIFT1 + _id - 1;
+                case RobotType.FLYCAT:
+                    return UserID.ENV_REDFLYCAT + _id - 1;
+                case RobotType.MISSILESILO:
+                    return UserID.ENV_MISSILE1 + _id - 1;
+                case RobotType.MOTODOOR:
+                    return UserID.ENV_REDMOTODOOR + _id - 1;
             }
         }
         return 0;
