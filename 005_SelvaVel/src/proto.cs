@@ -535,7 +535,7 @@ public static class RemoteEventDef
 
 
 #region 服务器传输结构体
-///2020-比赛系统增加(step:30)
+///2020-比赛系统增加
 ///
 /// <summary>
 /// 比赛状态
