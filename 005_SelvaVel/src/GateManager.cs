@@ -112,7 +112,7 @@ public class GateManager : GateServiceObject {
 		   ev.userid == ProtoDef.CGAUTO || ev.userid == ProtoDef.CGWAL || ev.userid == ProtoDef.CGQAL) { //机器人
 			this.SendRobotProto(ev);
 		}
-		else if ((ev.userid >= ProtoDef.CGAA && ev.userid < ProtoDef.CGAL) || ev.userid == ProtoDef.CGENVL || ev.userid == 145 || ev.userid == 146) {
+		else if ((ev.userid >= ProtoDef.CGAA && ev.userid < ProtoDef.CGAL) || ev.userid == ProtoDef.CGENVL || ev.userid == UserID.RedSupplyScreen || ev.userid == UserID.BlueSupplyScreen) {
 			SendEnvProto(ev);
 		}
 		else if((ev.userid >= ProtoDef.CGHA && ev.userid <= ProtoDef.CGHL) || (ev.userid >= ProtoDef.CGSAND && ev.userid <= ProtoDef.CGNOTIFY)) { //调度器alser监控器(调试Log)
@@ -177,10 +177,10 @@ public class GateManager : GateServiceObject {
 				for (int i = ProtoDef.CGN1; i <= ProtoDef.CGN6; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
-				for (int i = 63; i <= 64; i++) {
+				for (int i = UserID.OB0; i <= UserID.OB1; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
-				for (int i = 131; i <= 135; i++) {
+				for (int i = UserID.VIDEO_RECORD_CLIENT1; i <= UserID.VIDEO_RECORD_CLIENT5; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
 				for (int i = ProtoDef.CGZA; i <= ProtoDef.CGZI; i++) {
