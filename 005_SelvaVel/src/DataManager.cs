@@ -152,7 +152,7 @@ public class DataManager
         }
     }
 
-    public RobotData[] robots = new RobotData[ProtoDef.CCSL];
+    public RobotData[] robots = new RobotData[UserID.GROUPID];
     public TeamInfoData[] teamInfo = new TeamInfoData[2];
 
     public int GameMode;

@@ -107,19 +107,19 @@ public class GateManager : GateServiceObject {
 		if(ev.proto is Google.Protobuf.IMessage) { //模拟器
 			this.SendSimulatorProto(ev);
 		}
-		else if((ev.userid >= ProtoDef.CGWA && ev.userid < ProtoDef.CGL) ||
-		   (ev.userid >= ProtoDef.CGQA && ev.userid < ProtoDef.CGQL) ||
-		   ev.userid == ProtoDef.CGAUTO || ev.userid == ProtoDef.CGWAL || ev.userid == ProtoDef.CGQAL) { //机器人
+		else if((ev.userid >= ProtoDef.RED_ROBOTS_FIRST && ev.userid < ProtoDef.RED_ROBOTS_END) ||
+		   (ev.userid >= ProtoDef.BLUE_ROBOTS_FIRST && ev.userid < ProtoDef.BLUE_ROBOTS_END) ||
+		   ev.userid == UserID.ROBOTS_ALL || ev.userid == UserID.ROBOTS_RED_ALL || ev.userid == UserID.ROBOTS_BLUE_ALL) { //机器人
 			this.SendRobotProto(ev);
 		}
-		else if ((ev.userid >= ProtoDef.CGAA && ev.userid < ProtoDef.CGAL) || ev.userid == ProtoDef.CGENVL || ev.userid == UserID.RedSupplyScreen || ev.userid == UserID.BlueSupplyScreen) {
+		else if ((ev.userid >= UserID.ENV_NONE && ev.userid < UserID.ENV_END) || ev.userid == UserID.ENVS_ALL || ev.userid == UserID.RedSupplyScreen || ev.userid == UserID.BlueSupplyScreen) {
 			SendEnvProto(ev);
 		}
-		else if((ev.userid >= ProtoDef.CGHA && ev.userid <= ProtoDef.CGHL) || (ev.userid >= ProtoDef.CGSAND && ev.userid <= ProtoDef.CGNOTIFY)) { //调度器alser监控器(调试Log)
+		else if((ev.userid >= UserID.ServerLog1 && ev.userid <= UserID.ServerLog6) || (ev.userid >= UserID.ServerMap1 && ev.userid <= UserID.ServerMap3)) { //调度器alser监控器(调试Log)
 			this.SendLogProto(ev);
-		} else if(ev.userid == ProtoDef.GGSAND) {
+		} else if(ev.userid == UserID.ServerLog) {
 			this.SendLogProtoAll(ev);
-		} else if(ev.userid == ProtoDef.RSTSAND) {
+		} else if(ev.userid == UserID.ServerMap) {
 			this.SendMapProtoAll(ev);
 		} else { //客户端
 			this.SendClientProto(ev);
@@ -147,34 +147,34 @@ public class GateManager : GateServiceObject {
 			RM_AR_Send_Server_Data(ev.protoid, timestamp, intPtrStruct,Marshal.SizeOf(type));
 			Marshal.FreeHGlobal(intPtrStruct);
 		} else { 
-			if (ev.userid == ProtoDef.CGA) {
-				this.SendClientTcp(ProtoDef.CGA, buf.Copy());
-				this.SendClientTcp(ProtoDef.CGJNP, buf.Copy());
-				for (int i = ProtoDef.CGP; i <= ProtoDef.CGU; i++) {
+			if (ev.userid == UserID.ServerUI) {
+				this.SendClientTcp(UserID.ServerUI, buf.Copy());
+				this.SendClientTcp(UserID.SITELIGHT_CLIENT, buf.Copy());
+				for (int i = UserID.ServerUI1; i <= UserID.ServerUI6; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
-				for (int i = ProtoDef.CGNA; i <= ProtoDef.CGNF; i++) {
+				for (int i = UserID.ServerEnvUI1; i <= UserID.ServerEnvUI6; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
 			}
-			else if (ev.userid < ProtoDef.CCSL) {
+			else if (ev.userid < UserID.GROUPID) {
 				this.SendClientTcp(ev.userid, buf.Copy());
 				return;
 			}
 
 			if (ev.userid == 195) {
-				this.SendClientTcp(ProtoDef.CGA, buf.Copy());
-				this.SendClientTcp(ProtoDef.CGJNP, buf.Copy());
-				for (int i = ProtoDef.CGNA; i <= ProtoDef.CGNF; i++) {
+				this.SendClientTcp(UserID.ServerUI, buf.Copy());
+				this.SendClientTcp(UserID.SITELIGHT_CLIENT, buf.Copy());
+				for (int i = UserID.ServerEnvUI1; i <= UserID.ServerEnvUI6; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
-				for (int i = ProtoDef.CGP; i <= ProtoDef.CGU; i++) {
+				for (int i = UserID.ServerUI1; i <= UserID.ServerUI6; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
-				for (int i = ProtoDef.CGK1; i <= ProtoDef.CGK6; i++) {
+				for (int i = UserID.CLIENT_RED1; i <= UserID.CLIENT_RED6; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
-				for (int i = ProtoDef.CGN1; i <= ProtoDef.CGN6; i++) {
+				for (int i = UserID.CLIENT_BLUE1; i <= UserID.CLIENT_BLUE6; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
 				for (int i = UserID.OB0; i <= UserID.OB1; i++) {
@@ -183,44 +183,44 @@ public class GateManager : GateServiceObject {
 				for (int i = UserID.VIDEO_RECORD_CLIENT1; i <= UserID.VIDEO_RECORD_CLIENT5; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
-				for (int i = ProtoDef.CGZA; i <= ProtoDef.CGZI; i++) {
+				for (int i = UserID.AR_BLOOD_CLIENT1; i <= UserID.AR_BLOOD_CLIENT9; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
-				this.SendClientTcp(ProtoDef.CGGRA, buf.Copy());
-				this.SendClientTcp(ProtoDef.CGM, buf.Copy());
-				this.SendClientTcp(ProtoDef.CGN, buf.Copy());
-				this.SendClientTcp(ProtoDef.CGVCA, buf.Copy());
-				this.SendClientTcp(ProtoDef.CGVCB, buf.Copy());
-				for (int i = ProtoDef.CGTA; i <= ProtoDef.CGTJ; i++) {
+				this.SendClientTcp(UserID.VIDEOJUDGE_CLIENT, buf.Copy());
+				this.SendClientTcp(UserID.ChallengeClient_Red, buf.Copy());
+				this.SendClientTcp(UserID.ChallengeClient_Blue, buf.Copy());
+				this.SendClientTcp(UserID.ScreenVideoClient1, buf.Copy());
+				this.SendClientTcp(UserID.ScreenVideoClient12, buf.Copy());
+				for (int i = UserID.ScreenVideoClient2; i <= UserID.ScreenVideoClient11; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
 			}
-			else if(ev.userid == ProtoDef.CGRAU) {
-				for(int i = ProtoDef.CGK1; i <= ProtoDef.CGK6; i++) {
+			else if(ev.userid == UserID.PLAYER_CLIENTS_ALL) {
+				for(int i = UserID.CLIENT_RED1; i <= UserID.CLIENT_RED6; i++) {
 					SendClientTcp(i, buf.Copy());
 				}
-				for(int i = ProtoDef.CGN1; i <= ProtoDef.CGN6; i++) {
-					SendClientTcp(i, buf.Copy());
-				}
-			}
-			else if(ev.userid == ProtoDef.CGRIU) {
-				for(int i = ProtoDef.CGK1; i <= ProtoDef.CGK6; i++) {
+				for(int i = UserID.CLIENT_BLUE1; i <= UserID.CLIENT_BLUE6; i++) {
 					SendClientTcp(i, buf.Copy());
 				}
 			}
-			else if(ev.userid == ProtoDef.CGRMU) {
-				for(int i = ProtoDef.CGN1; i <= ProtoDef.CGN6; i++) {
+			else if(ev.userid == UserID.PLAYER_CLIENTS_RED_ALL) {
+				for(int i = UserID.CLIENT_RED1; i <= UserID.CLIENT_RED6; i++) {
 					SendClientTcp(i, buf.Copy());
 				}
-			} else if(ev.userid == ProtoDef.CGRFI) {
-				this.SendClientTcp(ProtoDef.CGA, buf.Copy());
-				this.SendClientTcp(ProtoDef.CGJNP, buf.Copy());
-				for (int i = ProtoDef.CGP; i <= ProtoDef.CGU; i++) {
+			}
+			else if(ev.userid == UserID.PLAYER_CLIENTS_BLUE_ALL) {
+				for(int i = UserID.CLIENT_BLUE1; i <= UserID.CLIENT_BLUE6; i++) {
+					SendClientTcp(i, buf.Copy());
+				}
+			} else if(ev.userid == UserID.SERVERUI_ALL) {
+				this.SendClientTcp(UserID.ServerUI, buf.Copy());
+				this.SendClientTcp(UserID.SITELIGHT_CLIENT, buf.Copy());
+				for (int i = UserID.ServerUI1; i <= UserID.ServerUI6; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
 			} 
-			else if(ev.userid == ProtoDef.CGRBID) {
-				for (int i = ProtoDef.CGZA; i <= ProtoDef.CGZI; i++) {
+			else if(ev.userid == UserID.RMAR_ALL) {
+				for (int i = UserID.AR_BLOOD_CLIENT1; i <= UserID.AR_BLOOD_CLIENT9; i++) {
 					this.SendClientTcp(i, buf.Copy());
 				}
 			}
@@ -236,11 +236,11 @@ public class GateManager : GateServiceObject {
 			sendBuf = ProtoV3Encoder.Encode(ev);
 			ev.bUDPReliable = false;
 		}
-		if (ev.userid < ProtoDef.CCSL) {
+		if (ev.userid < UserID.GROUPID) {
 			SendRobotUdp(ev.userid, sendBuf.Copy());
 			TrySaveReliableUDPProto(ev.bUDPReliable, ev.userid, ev.protoid, seq, sendBuf.Copy());
-		}else if(ev.userid == ProtoDef.CGENVL) {
-			for (int i = ProtoDef.CGAA + 1; i < ProtoDef.CGAL; i++) {
+		}else if(ev.userid == UserID.ENVS_ALL) {
+			for (int i = UserID.ENV_NONE + 1; i < UserID.ENV_END; i++) {
 				SendRobotUdp(i, sendBuf.Copy());
 				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
 			}
@@ -256,25 +256,25 @@ public class GateManager : GateServiceObject {
 			sendBuf = ProtoV3Encoder.Encode(ev);
 			ev.bUDPReliable = false;
 		}
-		if(ev.userid < ProtoDef.CCSL) {
+		if(ev.userid < UserID.GROUPID) {
 			SendRobotUdp(ev.userid, sendBuf.Copy());
 			TrySaveReliableUDPProto(ev.bUDPReliable, ev.userid, ev.protoid, seq, sendBuf.Copy());
-		} else if(ev.userid == ProtoDef.CGAUTO) {
-			for(int i = ProtoDef.CGWA; i < ProtoDef.CGL; i++) {
+		} else if(ev.userid == UserID.ROBOTS_ALL) {
+			for(int i = ProtoDef.RED_ROBOTS_FIRST; i < ProtoDef.RED_ROBOTS_END; i++) {
 				SendRobotUdp(i, sendBuf.Copy());
 				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
 			}
-			for (int i = ProtoDef.CGQA; i < ProtoDef.CGQL; i++) {
+			for (int i = ProtoDef.BLUE_ROBOTS_FIRST; i < ProtoDef.BLUE_ROBOTS_END; i++) {
 				SendRobotUdp(i, sendBuf.Copy());
 				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
 			}
-		} else if(ev.userid == ProtoDef.CGWAL) {
-			for (int i = ProtoDef.CGWA; i < ProtoDef.CGL; i++) {
+		} else if(ev.userid == UserID.ROBOTS_RED_ALL) {
+			for (int i = ProtoDef.RED_ROBOTS_FIRST; i < ProtoDef.RED_ROBOTS_END; i++) {
 				SendRobotUdp(i, sendBuf.Copy());
 				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
 			}
-		} else if(ev.userid == ProtoDef.CGQAL) {
-			for (int i = ProtoDef.CGQA; i < ProtoDef.CGQL; i++) {
+		} else if(ev.userid == UserID.ROBOTS_BLUE_ALL) {
+			for (int i = ProtoDef.BLUE_ROBOTS_FIRST; i < ProtoDef.BLUE_ROBOTS_END; i++) {
 				SendRobotUdp(i, sendBuf.Copy());
 				TrySaveReliableUDPProto(ev.bUDPReliable, i, ev.protoid, seq, sendBuf.Copy());
 			}
@@ -282,7 +282,7 @@ public class GateManager : GateServiceObject {
 	}
 
 	void TrySaveReliableUDPProto(bool bUDPReliable, int targetUid, int cmdid, ushort seq, IByteBuffer data) {
-		if (targetUid >= ProtoDef.CCSL) {
+		if (targetUid >= UserID.GROUPID) {
 			return;
 		}
 		if (m_udpRobot == null) return;
@@ -298,12 +298,12 @@ public class GateManager : GateServiceObject {
 
 	public void SendLogProtoAll(SendProtoEvent ev) {
 		IByteBuffer buf = ProtoClientEncoder.Encode(ev);
-		SendClientUdp(ProtoDef.CGHA, buf.Copy());
-		SendClientUdp(ProtoDef.CGHA + 1, buf.Copy());
-		SendClientUdp(ProtoDef.CGHA + 2, buf.Copy());
-		SendClientUdp(ProtoDef.CGHA + 3, buf.Copy());
-		SendClientUdp(ProtoDef.CGHA + 4, buf.Copy());
-		SendClientUdp(ProtoDef.CGHL, buf.Copy());
+		SendClientUdp(UserID.ServerLog1, buf.Copy());
+		SendClientUdp(UserID.ServerLog1 + 1, buf.Copy());
+		SendClientUdp(UserID.ServerLog1 + 2, buf.Copy());
+		SendClientUdp(UserID.ServerLog1 + 3, buf.Copy());
+		SendClientUdp(UserID.ServerLog1 + 4, buf.Copy());
+		SendClientUdp(UserID.ServerLog6, buf.Copy());
 	}
 
 	public void SendLogProto(SendProtoEvent ev) {
@@ -321,9 +321,9 @@ public class GateManager : GateServiceObject {
 	public void SendMapProtoAll(SendProtoEvent ev) {
 		IByteBuffer buf = null;
 		buf = ProtoClientEncoder.Encode(ev);
-		this.SendClientUdp(ProtoDef.CGSAND, buf.Copy());
-		this.SendClientUdp(ProtoDef.CGSAND + 1, buf.Copy());
-		this.SendClientUdp(ProtoDef.CGNOTIFY, buf.Copy());
+		this.SendClientUdp(UserID.ServerMap1, buf.Copy());
+		this.SendClientUdp(UserID.ServerMap1 + 1, buf.Copy());
+		this.SendClientUdp(UserID.ServerMap3, buf.Copy());
 	}
 	/// <summary>
 	/// 发送client协议(带加锁判断)
@@ -331,7 +331,7 @@ public class GateManager : GateServiceObject {
 	/// <param name="_userid"></param>
 	/// <param name="sendBuffer"></param>
 	public void SendClientTcp(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		SessionItem session = this.m_session.GetSession(_userid);
@@ -345,7 +345,7 @@ public class GateManager : GateServiceObject {
 			return;
 		}
 		int repeatCount = 1;
-		if(_userid==ProtoDef.CGA) {
+		if(_userid==UserID.ServerUI) {
 			try {
 				send_count += repeatCount;
 				send_totals += sendBuffer.Capacity* repeatCount;
@@ -370,7 +370,7 @@ public class GateManager : GateServiceObject {
 	/// <param name="_userid"></param>
 	/// <param name="sendBuffer"></param>
 	public void SendClientUdp(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		if(m_udpClient == null) return;
@@ -390,7 +390,7 @@ public class GateManager : GateServiceObject {
 	/// <param name="_userid"></param>
 	/// <param name="sendBuffer"></param>
 	public void SendClientTcp_Force(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		SessionItem session = this.m_session.GetSession(_userid);
@@ -417,7 +417,7 @@ public class GateManager : GateServiceObject {
 	/// <param name="_userid"></param>
 	/// <param name="sendBuffer"></param>
 	public void SendClientUdp_Force(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		SessionItem session = this.m_session.GetSession(_userid);
@@ -460,7 +460,7 @@ public class GateManager : GateServiceObject {
 	/// <param name="_userid"></param>
 	/// <param name="sendBuffer"></param>
 	public void SendSimulatorTcp(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		SessionItem session = this.m_session.GetSession(_userid);
@@ -482,7 +482,7 @@ public class GateManager : GateServiceObject {
 	/// <param name="_userid"></param>
 	/// <param name="sendBuffer"></param>
 	public void SendSimulatorTcp_Force(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		SessionItem session = this.m_session.GetSession(_userid);
@@ -501,7 +501,7 @@ public class GateManager : GateServiceObject {
 	/// <param name="_userid"></param>
 	/// <param name="sendBuffer"></param>
 	public void SendRobotTcp(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		SessionItem session = this.m_session.GetSession(_userid);
@@ -523,7 +523,7 @@ public class GateManager : GateServiceObject {
 	/// <param name="_userid"></param>
 	/// <param name="sendBuffer"></param>
 	public void SendRobotUdp(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		if(m_udpRobot == null) return;
@@ -543,7 +543,7 @@ public class GateManager : GateServiceObject {
     /// <param name="_userid"></param>
     /// <param name="sendBuffer"></param>
     public void SendRobotTcp_Force(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		SessionItem session = this.m_session.GetSession(_userid);
@@ -563,7 +563,7 @@ public class GateManager : GateServiceObject {
 	/// <param name="_userid"></param>
 	/// <param name="sendBuffer"></param>
 	public void SendRobotUdp_Force(int _userid, IByteBuffer sendBuffer) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		SessionItem session = this.m_session.GetSession(_userid);
@@ -581,7 +581,7 @@ public class GateManager : GateServiceObject {
 	/// 发送机器人协议(无加锁判断)
 	/// </summary>
 	public void SendRobotUdp_Force_ByEndPoint(int _userid, IByteBuffer sendBuffer, EndPoint endpoint) {
-		if(_userid >= ProtoDef.CCSL) {
+		if(_userid >= UserID.GROUPID) {
 			return;
 		}
 		DatagramPacket packet = new DatagramPacket(sendBuffer, endpoint);

@@ -24,7 +24,7 @@ public class GateSession {
 	}
 
     public SessionItem GetSession(int userid) {
-        if(userid >= ProtoDef.CCSL) {
+        if(userid >= UserID.GROUPID) {
             return null;
         }
         lock(m_lock) {
@@ -38,7 +38,7 @@ public class GateSession {
     }
 
 	public bool GetServicesLogin(int robotId) {
-		if (robotId >= ProtoDef.CCSL) {
+		if (robotId >= UserID.GROUPID) {
 			return false;
 		}
 		lock (m_lock) {
@@ -55,7 +55,7 @@ public class GateSession {
 	}
 
 	public bool SetServicesLogin(int robotId) {
-		if (robotId >= ProtoDef.CCSL) {
+		if (robotId >= UserID.GROUPID) {
 			return false;
 		}
 		lock (m_lock) {
@@ -70,7 +70,7 @@ public class GateSession {
 	}
 
 	public bool RemoveSession(int userid) {
-        if(userid >= ProtoDef.CCSL) {
+        if(userid >= UserID.GROUPID) {
             return false;
         }
 
@@ -94,7 +94,7 @@ public class GateSession {
     }
 
     public bool AddLockedSession(int userid, IPEndPoint endPoint, IChannel channel) {
-        if(userid >= ProtoDef.CCSL) {
+        if(userid >= UserID.GROUPID) {
             return false;
         }
 

@@ -85,7 +85,7 @@ public static class Shell
         notify.log = new byte[ServerLogNotify.size];
         byte[] bytes = Encoding.UTF8.GetBytes(text);
         Array.Copy(bytes, notify.log, Math.Min(bytes.Length, notify.log.Length));
-        SendProtoEvent ev = new SendProtoEvent(ProtoDef.ServerLogNotify, ProtoDef.GGSAND);
+        SendProtoEvent ev = new SendProtoEvent(ProtoDef.ServerLogNotify, UserID.ServerLog);
         ev.proto = notify;
         BaseService.Deliver(ServiceID.Gate, ev);
     }

@@ -479,47 +479,10 @@ public static class ProtoDef
     public static int IOCtr_TriggerUpload = DefType(247, typeof(IOCtrTriggerVal));
 
     //用户ID分组(UserID), Gate按它转发: 机器人、场地设备走UDP 62101, 日志和地图客户端走UDP 62103, 其他客户端走TCP
-    public const int CGWA = 1;                   //红方机器人 1..11, 兑换站 12
-    public const int CGL = 13;
-    public const int CGQA = 101;                 //蓝方机器人 101..111, 兑换站 112
-    public const int CGQL = 113;
-    public const int CGAUTO = UserID.ROBOTS_ALL;
-    public const int CGWAL = UserID.ROBOTS_RED_ALL;
-    public const int CGQAL = UserID.ROBOTS_BLUE_ALL;
-    public const int CGAA = UserID.ENV_NONE;            //场地设备 (CGAA, CGAL)
-    public const int CGAL = UserID.ENV_END;
-    public const int CGENVL = UserID.ENVS_ALL;
-    public const int CGHA = UserID.ServerLog1;          //日志客户端 [CGHA, CGHL]
-    public const int CGHL = UserID.ServerLog6;
-    public const int GGSAND = UserID.ServerLog;         //所有日志客户端
-    public const int CGSAND = UserID.ServerMap1;        //地图客户端 [CGSAND, CGNOTIFY]
-    public const int CGNOTIFY = UserID.ServerMap3;
-    public const int RSTSAND = UserID.ServerMap;        //所有地图客户端
-    public const int CGA = UserID.ServerUI;
-    public const int CGP = UserID.ServerUI1;            //比赛服务器UI [CGP, CGU]
-    public const int CGU = UserID.ServerUI6;
-    public const int CGNA = UserID.ServerEnvUI1;        //场地UI [CGNA, CGNF]
-    public const int CGNF = UserID.ServerEnvUI6;
-    public const int CGRFI = UserID.SERVERUI_ALL;
-    public const int CGK1 = UserID.CLIENT_RED1;         //红方操作手 [CGK1, CGK6]
-    public const int CGK6 = UserID.CLIENT_RED6;
-    public const int CGN1 = UserID.CLIENT_BLUE1;        //蓝方操作手 [CGN1, CGN6]
-    public const int CGN6 = UserID.CLIENT_BLUE6;
-    public const int CGRAU = UserID.PLAYER_CLIENTS_ALL;
-    public const int CGRIU = UserID.PLAYER_CLIENTS_RED_ALL;
-    public const int CGRMU = UserID.PLAYER_CLIENTS_BLUE_ALL;
-    public const int CGZA = UserID.AR_BLOOD_CLIENT1;    //AR血条 [CGZA, CGZI]
-    public const int CGZI = UserID.AR_BLOOD_CLIENT9;
-    public const int CGRBID = UserID.RMAR_ALL;
-    public const int CGTA = UserID.ScreenVideoClient2;  //录课显示 [CGTA, CGTJ]
-    public const int CGTJ = UserID.ScreenVideoClient11;
-    public const int CGVCA = UserID.ScreenVideoClient1;
-    public const int CGVCB = UserID.ScreenVideoClient12;
-    public const int CGJNP = UserID.SITELIGHT_CLIENT;
-    public const int CGGRA = UserID.VIDEOJUDGE_CLIENT;
-    public const int CGM = UserID.ChallengeClient_Red;
-    public const int CGN = UserID.ChallengeClient_Blue;
-    public const int CCSL = UserID.GROUPID;             //单个用户的ID都小于它, 从它起是分组广播ID
+    public const int RED_ROBOTS_FIRST = 1;                   //红方机器人 1..11, 兑换站 12
+    public const int RED_ROBOTS_END = 13;
+    public const int BLUE_ROBOTS_FIRST = 101;                 //蓝方机器人 101..111, 兑换站 112
+    public const int BLUE_ROBOTS_END = 113;
                                                                                      #endregion
 }
 
