@@ -56,40 +56,27 @@ public class ClientLoginTests
         stream.ReadTimeout = 5000;
         ClientLoginReq req = new ClientLoginReq();
         req.client_name = new byte[16];
-        req.user_id = UserID.CLIENT_RED1;
+        req.user_id = UserID.CLIENT_BLUE1;
 
-        byte[] frame = ClientFrame(UserID.CLIENT_RED1, ProtoDef.LoginClientReq, req);
+        byte[] frame = ClientFrame(UserID.CLIENT_BLUE1, ProtoDef.LoginClientReq, req);
         stream.Write(frame, 0, frame.Length);
 
         IByteBuffer buffer = Unpooled.Buffer();
         RecvProtoEvent ack = ReadUntil(stream, buffer, ProtoDef.LoginClientAck);
         Assert.NotNull(ack);
         Assert.Equal(0u, ((ClientLoginAck)ack.proto).result);
+        // the operators of both teams get the upgrade table
+        RecvProtoEvent table = ReadUntil(stream, buffer, ProtoDef.PerformanceSync);
+        Assert.NotNull(table);
+        Assert.Equal(PerformanceConfig.Hero[1].hp, ((PerformanceSync)table.proto).hero[1].hp);
 
         ClientHeartBeatData beat = new ClientHeartBeatData();
-        beat.clientid = UserID.CLIENT_RED1;
-        frame = ClientFrame(UserID.CLIENT_RED1, ProtoDef.ClientHeartBeat, beat);
+        beat.clientid = UserID.CLIENT_BLUE1;
+        frame = ClientFrame(UserID.CLIENT_BLUE1, ProtoDef.ClientHeartBeat, beat);
         stream.Write(frame, 0, frame.Length);
         RecvProtoEvent answer = ReadUntil(stream, buffer, ProtoDef.ClientHeartBeatAck);
         Assert.NotNull(answer);
-        Assert.Equal((byte)UserID.CLIENT_RED1, ((ClientHeartBeatDataAck)answer.proto).clientid);
-    }
-
-    [Fact]
-    public void BlueOperatorGetsTheUpgradeTable()
-    {
-        using TcpClient client = new TcpClient("127.0.0.1", GateManager.TCP_PORT_CLIENT);
-        NetworkStream stream = client.GetStream();
-        stream.ReadTimeout = 5000;
-        ClientLoginReq req = new ClientLoginReq();
-        req.client_name = new byte[16];
-        req.user_id = UserID.CLIENT_BLUE1;
-        byte[] frame = ClientFrame(UserID.CLIENT_BLUE1, ProtoDef.LoginClientReq, req);
-        stream.Write(frame, 0, frame.Length);
-
-        RecvProtoEvent table = ReadUntil(stream, Unpooled.Buffer(), ProtoDef.PerformanceSync);
-        Assert.NotNull(table);
-        Assert.Equal(PerformanceConfig.Hero[1].hp, ((PerformanceSync)table.proto).hero[1].hp);
+        Assert.Equal((byte)UserID.CLIENT_BLUE1, ((ClientHeartBeatDataAck)answer.proto).clientid);
     }
 
     [Fact]
