@@ -124,6 +124,14 @@ public class SupplyWidget : MonoBehaviour
         {
             m_nextAddNum = m_data.supplyStatus[m_userid].nextaddBullets;
         }
+        if (m_usableBox != m_data.supplyStatus[m_userid].readyBox)
+        {
+            m_usableBox = m_data.supplyStatus[m_userid].readyBox;
+        }
+        if (m_usedBox != m_data.supplyStatus[m_userid].freedBox)
+        {
+            m_usedBox = m_data.supplyStatus[m_userid].freedBox;
+        }
         // Box counts are converted to rounds at 50 per box. For example, 3 boxes display as 150.
         usableBox.text = (m_usableBox * 50) + "";
         studentUsableBulletsNum.text = m_studentUsableNum + "";

@@ -151,17 +151,12 @@ public class DetectKillerConfig
         m_bullettype_factor = float.Parse(oneNode.GetAttribute("factor"));
 
         oneNode = nodeList[7] as XmlElement;
-        // Children 6 and 7 both write m_bullettype_factor, so child 7 decides the final value.
-        m_bullettype_factor = float.Parse(oneNode.GetAttribute("factor"));
-
-        oneNode = nodeList[8] as XmlElement;
         m_bullet2golf_factor = float.Parse(oneNode.GetAttribute("factor"));
 
-        oneNode = nodeList[9] as XmlElement;
+        oneNode = nodeList[8] as XmlElement;
         m_golf2bullet_factor = float.Parse(oneNode.GetAttribute("factor"));
 
         oneNode = nodeList[9] as XmlElement;
-        // Child 9 is read again here, so TeamFactor takes the same value as Golf2BulletFactor.
         m_team_factor = float.Parse(oneNode.GetAttribute("factor"));
     }
 }

@@ -129,8 +129,8 @@ public class ElevatorRersvcObject : ResvcObject
 
     public void OnProtoElevatorControlAll(ElevatorReq_ControlAll proto)
     {
-        // Sets only the report's overall state. The per-elevator fields are copied back unchanged,
-        // so the synced values keep their last single-control settings.
+        // The report's state holds one bit per elevator, so the per-elevator fields read the new
+        // settings back into the synced values.
         elevatorStatus.state = proto.control;
         RtData.elevator_0 = (byte)elevatorStatus.elevator_0;
         RtData.elevator_1 = (byte)elevatorStatus.elevator_1;

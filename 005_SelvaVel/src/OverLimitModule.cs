@@ -148,20 +148,20 @@ public class OverLimitModule:GameServiceObject
             return;
         }
 
-        // The sentry is not docked health for excess power. With chassis_power equal to 1, PowerUp
-        // is sent once cachePower is above m_guardPowerUp (100). Otherwise the chassis is cut once
-        // cachePower reaches 0.
+        // The sentry is not docked health for excess power. A powered chassis (chassis_power 1) is
+        // cut once cachePower reaches 0; a cut one gets PowerUp once cachePower is above
+        // m_guardPowerUp (100).
         if (m_rdata.type == robotType.Sentry_ID)
         {
-            if(m_rdata.chassis_power==1)
-            {//底盘是上电状态
+            if(m_rdata.chassis_power==0)
+            {//底盘是下电状态
                 if (m_rdata.cachePower > m_guardPowerUp)
                 {//有容量，恢复上电
                     m_robot.controlModule.PowerUp();
                 }
             }
             else
-            {//底盘是下电状态
+            {//底盘是上电状态
                 if (m_rdata.cachePower <= 0)
                 {//超功率，断电
                     Proc_OnOverPowerGuardOff();
@@ -452,7 +452,7 @@ public class OverLimitModule:GameServiceObject
     public void SmallShooterHeatCalc(int _shooter_index, weapon_fire_event_t weaponFireEvent)
     {
         float overheat = 0f;
-        if (m_rdata.fixSmallHeatEnergy < 0)
+        if (m_rdata.fixSmallHeatEnergy <= 0)
             return;
         // When heat starts from zero the shared timer is reset, so the first cooling tick comes a
         // full step after this shot. The reset also delays the other small shooter's tick.
@@ -483,7 +483,7 @@ public class OverLimitModule:GameServiceObject
     public void BiglShooterHeatCalc(int _shooter_index, weapon_fire_event_t weaponFireEvent)
     {
         float overheat = 0f;
-        if (m_rdata.fixBigHeatEnergy < 0)
+        if (m_rdata.fixBigHeatEnergy <= 0)
             return;
         if (m_rdata.bigShooters[_shooter_index].curBigHeatEnergy == 0)
         {  //大能量机关开始计时

@@ -281,8 +281,6 @@ public class ResurgenceLocManager : BaseLocationManager,IRfidFilter  // 补血�
         // bCapture is reset at the start of each pass and stays true only while a robot remains
         // inside the 2 second window.
         bCapture = false;
-        // The loop stops at the first robot still present, so robots with higher ids are not aged
-        // or released during that pass.
         for (int i = 0; i < 200; i++)
         {
             if (ownerIdArray[i])
@@ -307,7 +305,6 @@ public class ResurgenceLocManager : BaseLocationManager,IRfidFilter  // 补血�
                         res = false;
                     }
                     bCapture = true;
-                    break;
                 }
             }
         }

@@ -372,7 +372,7 @@ public static class ProtoDef
     public static int GroundLightEffectRecoverPoint = DefType(64, typeof(LightEffectRecoverPoint));   //地面灯光复活点模块返回信息
     public static int GroundLightEffectBaseDevice = DefType(65, typeof(LightEffectBaseDevice));   //地面灯光基地装置返回信息
     public static int GroundLightEffectHeartBeat = DefType(66, typeof(LightEffectHeartBeat));   //地面灯光心跳
-    public static int BaseLightEffect = DefType(67, typeof(BaseLightingEffect));//基地灯光效果
+    public static int BaseLightEffect = DefType(471, typeof(BaseLightingEffect));//基地灯光效果
     public static int SetSupplyStateReq = DefType(67, typeof(SetSupplyStateReq));
     public static int SupplyStateReport = DefType(68, typeof(SupplyReport));
     public static int SupplyReloadReq = DefType(69, typeof(SupplyReloadReq));

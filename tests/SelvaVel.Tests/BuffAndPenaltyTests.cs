@@ -30,9 +30,10 @@ public class BuffAndPenaltyTests
 
     /// <summary>
     /// A robot's status report as its main control sends it: its chassis power and buffer, every
-    /// module online (0) unless offlineArmor names one armour reported offline (255).
+    /// module online (0) unless offlineArmor names one armour reported offline (255), and whether
+    /// its chassis is powered (1) or cut (0).
     /// </summary>
-    public static void ReportStatus(UdpClient robot, int robotid, float chassisPower, float powerBuffer, int offlineArmor = -1)
+    public static void ReportStatus(UdpClient robot, int robotid, float chassisPower, float powerBuffer, int offlineArmor = -1, byte chassis = 0)
     {
         pkg_robot_status_t report = new pkg_robot_status_t();
         report.status.rssi = 100;
@@ -41,6 +42,7 @@ public class BuffAndPenaltyTests
         report.status.status.reserved = new byte[2];
         if (offlineArmor == 0)
             report.status.status.armor0 = 255;
+        report.status.powerState.chassis = chassis;
         RobotUdpTests.Send(robot, robotid, ProtoDef.RobotStatusReq, report);
     }
 
@@ -134,6 +136,21 @@ public class BuffAndPenaltyTests
         ReportStatus(robot, 3, 0, 60, 0);
         Assert.True(SpinWait.SpinUntil(() => data.curhp < hp, 2500));
         ReportStatus(robot, 3, 0, 60);
+    }
+
+    [Fact]
+    public void SentryChassisIsCutWhenItsBufferRunsOutAndPoweredAgainOnceRefilled()
+    {
+        using Referee referee = new Referee();
+        using UdpClient robot = RobotUdpTests.LoggedInRobot(107);
+        Battle(referee, robot, 107);
+
+        ReportStatus(robot, 107, 100, 0, -1, 1);
+        Assert.NotNull(RobotUdpTests.Receive(robot, 107, e => e.id == ProtoDef.RobotControlAck
+            && ((CONTROL_CMD_T)e.proto).opt_code == control_opt_code_def.power_mode && ((CONTROL_CMD_T)e.proto).data == (ushort)ControlType.Power_Off, 3000));
+        ReportStatus(robot, 107, 0, 150);
+        Assert.NotNull(RobotUdpTests.Receive(robot, 107, e => e.id == ProtoDef.RobotControlAck
+            && ((CONTROL_CMD_T)e.proto).opt_code == control_opt_code_def.power_mode && ((CONTROL_CMD_T)e.proto).data == (ushort)ControlType.Power_On, 3000));
     }
 
     [Fact]

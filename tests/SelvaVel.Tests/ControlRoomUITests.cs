@@ -85,9 +85,21 @@ public class ControlRoomUITests
     [Fact]
     public void SupplyWidgetShowsALoggedInStationOnline()
     {
+        using (UdpClient station = RobotUdpTests.LoggedInRobot(UserID.ENV_SUPPLY_BLUE2))
+        {
+            SupplyReport report = new SupplyReport();
+            report.box_readyNum = 3;
+            report.box_freedNum = 2;
+            RobotUdpTests.Send(station, UserID.ENV_SUPPLY_BLUE2, ProtoDef.SupplyStateReport, report);
+            Assert.True(SpinWait.SpinUntil(() => SupplyManager.Instance.supplyArr[4].freedBox == 2, 3000));
+        }
+
         string text = RunHost(UserID.ENV_SUPPLY_BLUE2, 0, "wait");
 
         Assert.Contains("UI: MainUI/SupplyWidget4/connect: 在线", text);
+        // Boxes show in rounds, 50 a box.
+        Assert.Contains("UI: MainUI/SupplyWidget4/usableBox: 150", text);
+        Assert.Contains("UI: MainUI/SupplyWidget4/usedBox: 100", text);
     }
 
     [Fact]

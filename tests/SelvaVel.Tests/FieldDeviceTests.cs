@@ -103,6 +103,7 @@ public class FieldDeviceTests
     {
         using Referee referee = new Referee();
         using UdpClient robot = RobotUdpTests.LoggedInRobot(101);
+        RobotUdpTests.Login(robot, 103);
         Battle(referee, 101);
         RobotData data = DataManager.Instance.robots[101];
         referee.Gm("-hitsmall 101 1");
@@ -113,5 +114,19 @@ public class FieldDeviceTests
         Assert.False(SpinWait.SpinUntil(() => data.curhp != hp, 1000));
         SendCard(robot, 101, RfidAttribute.HomeP, RfidArea.Blue);
         Assert.True(SpinWait.SpinUntil(() => data.curhp > hp, 3000));
+
+        // Robot 103 joins 101 on the point, then leaves it while 101 stays: its buff goes 2 s
+        // after its last read.
+        SendCard(robot, 103, RfidAttribute.HomeP, RfidArea.Blue);
+        Assert.True(SpinWait.SpinUntil(() => RobotManager.Instance.robots[103].CheckBuffExist("补血点回血符"), 3000));
+        for (int i = 0; i < 15; i++)
+        {
+            SendCard(robot, 101, RfidAttribute.HomeP, RfidArea.Blue);
+            BuffAndPenaltyTests.ReportStatus(robot, 101, 0, 60);
+            BuffAndPenaltyTests.ReportStatus(robot, 103, 0, 60);
+            Thread.Sleep(200);
+        }
+        Assert.False(RobotManager.Instance.robots[103].CheckBuffExist("补血点回血符"));
+        Assert.True(RobotManager.Instance.robots[101].CheckBuffExist("补血点回血符"));
     }
 }

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.IO;
 using System.Net.Sockets;
 using System.Threading;
 using Xunit;
@@ -58,6 +59,26 @@ public class RobotMatchTests
         Assert.True(death.bFirstBlood);
         Assert.Equal(1, DataManager.Instance.robots[1].assistNum);
         Assert.Equal(0, DataManager.Instance.robots[4].assistNum);
+    }
+
+    [Fact]
+    public void KillDetectionTakesEachWeightFromItsOwnChild()
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, "<root><DetectKiller waitime=\"1\"><attack atkfore=\"1\" /><attack atkback=\"1\" /><damage dmgfore=\"10\" />"
+            + "<damage dmgback=\"1\" /><distance factor=\"1\" /><angle factor=\"1\" /><bullettype factor=\"2\" /><bullet2golf factor=\"3\" />"
+            + "<golf2bullet factor=\"4\" /><team factor=\"5\" /></DetectKiller></root>");
+        try
+        {
+            DetectKillerConfig.LoadConfig(path);
+            Assert.Equal(new float[] { 2, 3, 4, 5 }, new[] { DetectKillerConfig.BulletTypeFactor, DetectKillerConfig.Bullet2GolfFactor,
+                DetectKillerConfig.Golf2BulletFactor, DetectKillerConfig.TeamFactor });
+        }
+        finally
+        {
+            DetectKillerConfig.LoadConfig("./Config/Standard/detectKillerConfig.xml");
+            File.Delete(path);
+        }
     }
 
     [Fact]

@@ -647,6 +647,8 @@ namespace SelvaVelLog
         {
             if (!File.Exists(_histroyLogPath))
                 return false;
+            History_DataList.Clear();
+            history_log_index = 0;
             foreach (string line in File.ReadLines(_histroyLogPath, Encoding.Default))
             {
                 ParseLogCSV(line);
